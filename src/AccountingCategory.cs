@@ -1,0 +1,7 @@
+enum AccountingCategory
+{
+  /// <summary>
+  /// Values are numbered from zero in declaration order, so reordering changes them.
+  /// </summary>
+  Nakladovy, Revenue, HospodarskyVysledek
+}

@@ -1,0 +1,362 @@
+using System.Collections.Generic;
+using System.Data;
+
+/// <summary>
+/// Builds the cash and bank balance summary per currency as of a date; options persist in the
+/// settings store under one shared section.
+/// </summary>
+internal sealed class CashBalanceReport
+{
+	private AppContext session;
+
+	private string configPath;
+
+	private string errorText;
+
+	private bool showZeroBalances;
+
+	private string accountFilter;
+
+	private bool hideSettled;
+
+	private string reportTitle;
+
+	/// <summary>
+	/// New instances start with both include-all flags on, so every account and register is listed
+	/// until settings are loaded.
+	/// </summary>
+	public CashBalanceReport(AppContext session, string configPath)
+	{
+		SetSession(session);
+		SetConfigPath(configPath);
+		SetShowZeroBalances(true);
+		SetHideSettled(true);
+	}
+
+	public AppContext GetSession()
+	{
+		return session;
+	}
+
+	public void SetSession(AppContext value)
+	{
+		session = value;
+	}
+
+	public string GetConfigPath()
+	{
+		return configPath;
+	}
+
+	public void SetConfigPath(string value)
+	{
+		configPath = value;
+	}
+
+	public string GetErrorText()
+	{
+		return errorText;
+	}
+
+	private void SetErrorText(string value)
+	{
+		errorText = value;
+	}
+
+	public bool GetShowZeroBalances()
+	{
+		return showZeroBalances;
+	}
+
+	public void SetShowZeroBalances(bool value)
+	{
+		showZeroBalances = value;
+	}
+
+	public string GetAccountFilter()
+	{
+		return accountFilter;
+	}
+
+	public void SetAccountFilter(string value)
+	{
+		accountFilter = value;
+	}
+
+	public bool GetHideSettled()
+	{
+		return hideSettled;
+	}
+
+	public void SetHideSettled(bool value)
+	{
+		hideSettled = value;
+	}
+
+	public string GetReportTitle()
+	{
+		return reportTitle;
+	}
+
+	public void SetReportTitle(string value)
+	{
+		reportTitle = value;
+	}
+
+	/// <summary>
+	/// Returns true only when settings loaded, the dialog closed with OK, and the save succeeded; a
+	/// cancelled dialog keeps the edited values in memory but does not persist them.
+	/// </summary>
+	public bool EditSettings()
+	{
+		bool result = false;
+		if (!LoadSettings())
+		{
+			GetSession().bfv(GetErrorText(), false);
+			return result;
+		}
+		using (OptionsForm form = new OptionsForm())
+		{
+			form.Settings(this);
+			if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK && SaveSettings())
+			{
+				result = true;
+			}
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Values missing from the store fall back to the same defaults the constructor uses.
+	/// </summary>
+	public bool LoadSettings()
+	{
+		SettingsStore store = new SettingsStore(GetConfigPath(), false);
+		SetShowZeroBalances(store.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764295111), true));
+		SetAccountFilter(store.ReadString(StringTable.iv(1764295116), StringTable.iv(1764295137), string.Empty));
+		SetHideSettled(store.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764294935), true));
+		SetReportTitle(store.ReadString(StringTable.iv(1764295116), StringTable.iv(1764294961), string.Empty));
+		store.Release();
+		store = null;
+		return true;
+	}
+
+	/// <summary>
+	/// The store is built empty and its serialized content replaces the config path, so the config
+	/// path holds the saved content rather than a file location.
+	/// </summary>
+	public bool SaveSettings()
+	{
+		SettingsStore store = new SettingsStore(string.Empty, false);
+		store.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764295111), GetShowZeroBalances(), false);
+		store.WriteString(StringTable.iv(1764295116), StringTable.iv(1764295137), GetAccountFilter(), false);
+		store.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764294935), GetHideSettled(), false);
+		store.WriteString(StringTable.iv(1764295116), StringTable.iv(1764294961), GetReportTitle(), false);
+		store.Save();
+		SetConfigPath(store.Content());
+		store.Release();
+		store = null;
+		return true;
+	}
+
+	/// <summary>
+	/// Returns false, with both lists empty, when either balance load fails or is cancelled; bank
+	/// rows are summed first, then cash rows.
+	/// </summary>
+	public bool BuildSummary(System.DateTime date, out List<CashBankRecord> records, out List<CurrencyAmounts> totals)
+	{
+		bool result = false;
+		records = new List<CashBankRecord>();
+		totals = new List<CurrencyAmounts>();
+		CashBankRecord record = null;
+		DataTable dataTable = LoadBalances(bankAccounts: true, date);
+		if (dataTable == null)
+		{
+			return result;
+		}
+		DataTable dataTable2 = LoadBalances(bankAccounts: false, date);
+		if (dataTable2 == null)
+		{
+			return result;
+		}
+		DataTable dataTable3 = new DataTable(StringTable.iv(1764294951));
+		dataTable3.Columns.Add(StringTable.iv(1764308003), typeof(string));
+		dataTable3.Columns.Add(StringTable.iv(1764294996), typeof(decimal));
+		dataTable3.Columns.Add(StringTable.iv(1764294981), typeof(decimal));
+		dataTable3.Columns.Add(StringTable.iv(1764295018), typeof(decimal));
+		DataRow[] array2 = null;
+		DataRow dataRow = null;
+		// Pass 1 reads bank balances and pass 2 cash balances; the pass number decides which
+		// currency column is increased, while the total column always grows.
+		for (int i = 1; i <= 2; i++)
+		{
+			foreach (DataRow row in (i == 1) ? dataTable.Rows : dataTable2.Rows)
+			{
+				record = new CashBankRecord();
+				record.Zkratka = row[StringTable.iv(1764294813)].ToString();
+				record.Popis = row[StringTable.iv(1764294795)].ToString();
+				record.Castka = (decimal)row[StringTable.iv(1764294791)];
+				// An empty currency on a row is shown as the session's default currency, but the
+				// grouping below still keys on the raw empty value.
+				record.Mena = (string.IsNullOrEmpty(row[StringTable.iv(1764308003)].ToString()) ? GetSession().cih().bhq() : row[StringTable.iv(1764308003)].ToString());
+				records.Add(record);
+				// Grouping uses the raw currency text, so an empty currency forms its own group
+				// separate from an explicit default-currency code.
+				array2 = dataTable3.Select(string.Format(StringTable.iv(1764294836), row[StringTable.iv(1764308003)].ToString()));
+				if (array2.Length == 0)
+				{
+					dataRow = dataTable3.NewRow();
+					dataRow[StringTable.iv(1764308003)] = row[StringTable.iv(1764308003)].ToString();
+					dataRow[StringTable.iv(1764294996)] = 0m;
+					dataRow[StringTable.iv(1764294981)] = 0m;
+					dataRow[StringTable.iv(1764295018)] = 0m;
+					dataTable3.Rows.Add(dataRow);
+				}
+				else
+				{
+					dataRow = array2[0];
+				}
+				dataRow.BeginEdit();
+				if (i == 1)
+				{
+					dataRow[StringTable.iv(1764294996)] = (decimal)dataRow[StringTable.iv(1764294996)] + (decimal)row[StringTable.iv(1764294791)];
+				}
+				else
+				{
+					dataRow[StringTable.iv(1764294981)] = (decimal)dataRow[StringTable.iv(1764294981)] + (decimal)row[StringTable.iv(1764294791)];
+				}
+				dataRow[StringTable.iv(1764295018)] = (decimal)dataRow[StringTable.iv(1764295018)] + (decimal)row[StringTable.iv(1764294791)];
+				dataRow.AcceptChanges();
+			}
+		}
+		// Each currency group becomes one totals entry; the total equals the bank plus cash
+		// amounts, e.g. 1200 + 300 = 1500.
+		foreach (DataRow row2 in dataTable3.Rows)
+		{
+			CurrencyAmounts amounts = new CurrencyAmounts();
+			amounts.Mena = (string.IsNullOrEmpty(row2[StringTable.iv(1764308003)].ToString()) ? GetSession().cih().bhq() : row2[StringTable.iv(1764308003)].ToString());
+			amounts.CastkaUcet = (decimal)row2[StringTable.iv(1764294996)];
+			amounts.CastkaHotovost = (decimal)row2[StringTable.iv(1764294981)];
+			amounts.CastkaCelkem = (decimal)row2[StringTable.iv(1764295018)];
+			totals.Add(amounts);
+		}
+		result = true;
+		return result;
+	}
+
+	/// <summary>
+	/// Returns null when the user cancels; otherwise one row per account code, whose amount is the
+	/// signed sum of movements dated on or before the date.
+	/// </summary>
+	private DataTable LoadBalances(bool bankAccounts, System.DateTime date)
+	{
+		DataTable result = null;
+		// Bank accounts use the zero-balance flag and account filter; cash registers reuse the
+		// settled flag and title as their include-all flag and filter.
+		bool includeAll = bankAccounts ? GetShowZeroBalances() : GetHideSettled();
+		string filter = bankAccounts ? GetAccountFilter() : GetReportTitle();
+		// The filter is wrapped with the same format as each code and upper-cased, so the Contains
+		// test below matches whole wrapped codes, case-insensitively.
+		filter = string.Format(StringTable.iv(1764294823), filter).ToUpper();
+		DataTable dataTable = new DataTable(StringTable.iv(1764294867));
+		dataTable.Columns.Add(StringTable.iv(1764294813), typeof(string));
+		dataTable.Columns.Add(StringTable.iv(1764294795), typeof(string));
+		dataTable.Columns.Add(StringTable.iv(1764294791), typeof(decimal));
+		dataTable.Columns.Add(StringTable.iv(1764308003), typeof(string));
+		DataColumn[] primaryKey = new DataColumn[1]
+		{
+			dataTable.Columns[StringTable.iv(1764294813)]
+		};
+		dataTable.PrimaryKey = primaryKey;
+		string[] array = new string[2]
+		{
+			string.Format(StringTable.iv(1764294863), GetSession().cih().cjf().acx),
+			null
+		};
+		array[1] = string.Format(StringTable.iv(1764294896), bankAccounts ? StringTable.iv(1764294685) : StringTable.iv(1764294885));
+		ConditionList conditions = RecordQueries.HashUtil.alj(array);
+		QueryResult query = RecordQueries.FetchFirstRecord(GetSession().cih().cjd(), StringTable.iv(1764294677), conditions, null, null, 0, -1);
+		if (query != null)
+		{
+			do
+			{
+				string code = query.bce(StringTable.iv(1764294660)).bxn().ToUpper();
+				// Codes outside the filter are skipped unless include-all is set, and a repeated
+				// code keeps only its first record, consistent with the primary key.
+				if ((!includeAll && !filter.Contains(string.Format(StringTable.iv(1764294823), code))) || dataTable.Select(string.Format(StringTable.iv(1764294704), code)).Length > 0)
+				{
+					continue;
+				}
+				DataRow dataRow = dataTable.NewRow();
+				dataRow[StringTable.iv(1764294813)] = code;
+				dataRow[StringTable.iv(1764294795)] = query.bce(StringTable.iv(1764294795)).bxn();
+				dataRow[StringTable.iv(1764294791)] = query.bce(StringTable.iv(1764294694)).bxm();
+				dataRow[StringTable.iv(1764308003)] = query.bce(StringTable.iv(1764308003)).bxn();
+				dataTable.Rows.Add(dataRow);
+			}
+			while (query.bce());
+		}
+		if (dataTable.Rows.Count > 0)
+		{
+			string[] array2 = new string[2]
+			{
+				string.Format(StringTable.iv(1764294863), GetSession().cih().cjf().acx),
+				StringTable.iv(1764294740)
+			};
+			ConditionList conditions2 = RecordQueries.HashUtil.alj(array2);
+			DataRow[] array3 = null;
+			decimal d = 0m;
+			// Movements are read in pages of 10000 until a fetch returns null; a cancel only
+			// leaves the current page, and the check after the loop then discards the result.
+			int pageSize = 10000;
+			int offset = 0;
+			while (true)
+			{
+				QueryResult page = RecordQueries.FetchFirstRecord(GetSession().cih().cjd(), bankAccounts ? StringTable.iv(1764294773) : StringTable.iv(1764294726), conditions2, null, null, offset, pageSize);
+				if (page == null)
+				{
+					break;
+				}
+				do
+				{
+					if (GetSession().cin())
+					{
+						break;
+					}
+					// Movements with no account code, an unset date, a currency equal to the
+					// excluded marker, or a date after the report day are not counted.
+					if (string.IsNullOrEmpty(page.bce(StringTable.iv(1764294756)).bxn()) || page.bce(StringTable.iv(1764296593)).bxp() == new System.DateTime(1, 1, 1) || page.bce(StringTable.iv(1764308003)).bxn() == StringTable.iv(1764296591) || page.bce(StringTable.iv(1764296593)).bxp() > date.Date)
+					{
+						continue;
+					}
+					array3 = dataTable.Select(string.Format(StringTable.iv(1764294704), page.bce(bankAccounts ? StringTable.iv(1764296629) : StringTable.iv(1764296634)).bxn()));
+					if (array3.Length != 0)
+					{
+						array3[0].BeginEdit();
+						// Movements with a currency take the foreign-currency amount; those
+						// without take the domestic amount. When the flag is set the amount is
+						// subtracted.
+						d = ((!string.IsNullOrEmpty(page.bce(StringTable.iv(1764308003)).bxn())) ? page.bce(StringTable.iv(1764296608)).bxm() : page.bce(StringTable.iv(1764296657)).bxm());
+						if (page.bce(StringTable.iv(1764296654)).bxo())
+						{
+							array3[0][StringTable.iv(1764294791)] = (decimal)array3[0][StringTable.iv(1764294791)] - d;
+						}
+						else
+						{
+							array3[0][StringTable.iv(1764294791)] = (decimal)array3[0][StringTable.iv(1764294791)] + d;
+						}
+						array3[0].AcceptChanges();
+					}
+				}
+				while (page.bce());
+				offset += pageSize;
+			}
+		}
+		if (GetSession().cin())
+		{
+			return result;
+		}
+		result = dataTable;
+		return result;
+	}
+}

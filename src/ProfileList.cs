@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// List of column descriptors with linear lookups; when several entries match, the first in list
+/// order wins.
+/// </summary>
+public sealed class ProfileList : List<ColumnDescriptor>
+{
+    /// <summary>
+    /// Returns the first entry whose DataType is Active, not the last; null when none is.
+    /// </summary>
+    public ColumnDescriptor FindLastActive()
+    {
+        ColumnDescriptor result = null;
+        foreach (ColumnDescriptor current in this)
+        {
+            if (current.DataType == ColumnType.Active)
+            {
+                result = current;
+                return result;
+            }
+        }
+        return null;
+    }
+    public ColumnDescriptor FindByName(String name)
+    {
+        // Only the argument is lower-cased, so stored keys must already be lower case to match; a
+        // null name throws.
+        name = name.ToLower();
+        foreach (ColumnDescriptor current in this)
+        {
+            if (current.Key == name)
+            {
+                return current;
+            }
+        }
+        return null;
+    }
+}

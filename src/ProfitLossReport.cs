@@ -1,0 +1,1194 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+
+internal sealed class ProfitLossReport
+{
+    private string dateColumn = StringTable.iv(1764299574);
+    private DateTime periodStart;
+    private DateTime periodEnd;
+    private List<PeriodRecord> periods;
+    private DataSet workData;
+    private decimal totalCosts;
+    private decimal totalRevenues;
+    private decimal totalProfit;
+    private AppContext context;
+    private string settingsPath;
+    private string reportName;
+    private bool includeCurrentYear;
+    private bool includePreviousYear;
+    private DataTable resultTable;
+
+    public ProfitLossReport(AppContext tab, string filePath) {
+        SetContext(tab);
+        SetSettingsPath(filePath);
+        SetIncludeCurrentYear(true);
+        SetIncludePreviousYear(false);
+        CreateResultTable();
+    }
+
+    public AppContext GetContext()
+    {
+        return context;
+    }
+
+    public void SetContext(AppContext value)
+    {
+        context = value;
+    }
+
+    public string GetSettingsPath()
+    {
+        return settingsPath;
+    }
+
+    public void SetSettingsPath(string value)
+    {
+        settingsPath = value;
+    }
+
+    public string GetReportName()
+    {
+        return reportName;
+    }
+
+    private void SetReportName(string value)
+    {
+        reportName = value;
+    }
+
+    public bool GetIncludeCurrentYear()
+    {
+        return includeCurrentYear;
+    }
+
+    public void SetIncludeCurrentYear(bool value)
+    {
+        includeCurrentYear = value;
+    }
+
+    public bool GetIncludePreviousYear()
+    {
+        return includePreviousYear;
+    }
+
+    public void SetIncludePreviousYear(bool value)
+    {
+        includePreviousYear = value;
+    }
+
+    public bool CanIncludeUnpaid() {
+        return true;
+    }
+
+    public bool CanIncludePaid() {
+        return true;
+    }
+
+    public bool ExcludesDrafts() {
+        return true;
+    }
+
+    public PercentBase GetPercentBase() {
+        return PercentBase.Costs;
+    }
+
+    public DataTable GetResultTable()
+    {
+        return resultTable;
+    }
+
+    public void SetResultTable(DataTable value) {
+        resultTable = value;
+    }
+
+    public bool EditSettings()
+    {
+        bool flag = false;
+        // A load failure is reported through the context, and the dialog is not shown.
+        if (!LoadSettings()) {
+            GetContext().bfv(GetReportName(), false);
+            return flag;
+        }
+
+        using (ReportOptionsDialog c = new ReportOptionsDialog())
+        {
+            c.afk(this);
+            if (c.ShowDialog() == DialogResult.OK) {
+                bool zuResult = SaveSettings();
+                flag = zuResult;
+            }
+        }
+        return flag;
+    }
+
+    public bool LoadSettings() {
+        int num;
+        SettingsStore ajVarTemp = new SettingsStore(GetSettingsPath(), false);
+        SetIncludeCurrentYear(ajVarTemp.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764299554), true));
+        SetIncludePreviousYear(ajVarTemp.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764299592), false));
+        // Clears the existing line items before reloading, so repeated calls do not append
+        // duplicates.
+        GetResultTable().Rows.Clear();
+        GetResultTable().AcceptChanges();
+        SettingsStore ajVar;
+        DataRow dataRow;
+        string str = ajVarTemp.ReadString(StringTable.iv(1764295116), StringTable.iv(1764299647), string.Empty);
+        // If no nested item settings are stored, the four defaults are used. An explicitly stored
+        // count of 0 gives an empty list instead.
+        if (!string.IsNullOrEmpty(str)) {
+            ajVar = new SettingsStore(str, false);
+            int num1 = ajVar.ReadInt(StringTable.iv(1764295116), StringTable.iv(1764299420), 0);
+            if (num1 > 0) {
+                for (num = 1; num <= num1; num++) {
+                    dataRow = GetResultTable().NewRow();
+                    dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
+                    dataRow[StringTable.iv(1764299400)] = num;
+                    dataRow[StringTable.iv(1764299397)] = ajVar.ReadString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299441), num), string.Empty);
+                    dataRow[StringTable.iv(1764299424)] = ajVar.ReadString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299484), num), string.Empty);
+                    GetResultTable().Rows.Add(dataRow);
+                    GetResultTable().AcceptChanges();
+                }
+            }
+
+            ajVar.Release();
+            ajVar = null;
+        }
+        else {
+            AddDefaultItems();
+        }
+        ajVarTemp.Release();
+        ajVarTemp = null;
+        return true;
+    }
+
+    public bool SaveSettings()
+    {
+        SettingsStore ajVar = new SettingsStore(string.Empty, false);
+        ajVar.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764299554), GetIncludeCurrentYear(), false);
+        ajVar.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764299592), GetIncludePreviousYear(), false);
+        SettingsStore ajVar1 = new SettingsStore(string.Empty, false);
+        ajVar1.WriteInt(StringTable.iv(1764295116), StringTable.iv(1764299420), GetResultTable().Rows.Count, false);
+        if (GetResultTable().Rows.Count > 0) {
+            int num = 1;
+            // Rows are written sorted by the order column and renumbered from 1, so the stored
+            // indices are always contiguous.
+            foreach (DataRow dataRow in GetResultTable().Select(string.Empty, StringTable.iv(1764299467))) {
+                ajVar1.WriteString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299441), num), dataRow[StringTable.iv(1764299397)].ToString(), false);
+                ajVar1.WriteString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299484), num), dataRow[StringTable.iv(1764299424)].ToString(), false);
+                num++;
+            }
+        }
+        ajVar1.Save();
+        // The item settings are serialised first and then embedded as a string inside the main
+        // settings. The settings path is then replaced with the saved content itself, which
+        // LoadSettings reads back.
+        ajVar.WriteString(StringTable.iv(1764295116), StringTable.iv(1764299647), ajVar1.Content(), false);
+        ajVar1.Release();
+        ajVar1 = null;
+        ajVar.Save();
+        SetSettingsPath(ajVar.Content());
+        ajVar.Release();
+        ajVar = null;
+        return true;
+    }
+
+    public string GetReportTitle() {
+        return StringTable.iv(1764299516);
+    }
+
+    public bool BuildReport(out List<LineItem> vytahy, out List<ReportRow> vysledkyHospodareni, out List<CashBankItem> sestavy)
+    {
+        CashBankItem dkVar;
+        ReportRow gmVar;
+        bool flag = false;
+        vytahy = new List<LineItem>();
+        vysledkyHospodareni = new List<ReportRow>();
+        sestavy = new List<CashBankItem>();
+        int num = 0;
+        int num1 = 0;
+        int num2 = 0;
+        string graphData;
+        int groupOrder = 0;
+        // Iteration 1 is the current year and 2 the previous year. A disabled year is skipped with
+        // continue, and the year number comes from the local clock.
+        for (int i = 1; i <= 2; i++)
+        {
+            int num3 = 0;
+            switch (i)
+            {
+                case 1:
+                    {
+                        if (!GetIncludeCurrentYear())
+                        {
+                            continue;
+                        }
+
+                        DateTime now = DateTime.Now;
+                        DateTime date = now.Date;
+                        num3 = date.Year;
+                        break;
+                    }
+                case 2:
+                    {
+                        if (!GetIncludePreviousYear())
+                        {
+                            continue;
+                        }
+
+                        DateTime now1 = DateTime.Now;
+                        num3 = now1.Date.Year - 1;
+                        break;
+                    }
+            }
+            // Work tables are rebuilt for each year, so the second year's sums never include the
+            // first year's rows.
+            CreateWorkData();
+            LedgerSheet diVar = new LedgerSheet(GetContext(), workData.Tables[StringTable.iv(1764299241)], 0);
+            periodStart = new DateTime(num3, 1, 1);
+            periodEnd = new DateTime(num3, 12, 31);
+            // Periods are processed newest first. LoadCategories keeps the first name seen for an
+            // account, so the newest period's name wins.
+            periods = GetPeriods().OrderByDescending<PeriodRecord, int>((PeriodRecord o) => o.Number).ToList<PeriodRecord>();
+            // Cancellation is checked between every stage. Returning here leaves the out lists
+            // partly filled and returns false.
+            if (GetContext().cin())
+            {
+                return flag;
+            }
+
+            if (!LoadCategories())
+            {
+                return flag;
+            }
+
+            if (GetContext().cin())
+            {
+                return flag;
+            }
+
+            if (!LoadBalances())
+            {
+                return flag;
+            }
+
+            if (GetContext().cin())
+            {
+                return flag;
+            }
+
+            if (!ComputeResults())
+            {
+                return flag;
+            }
+
+            if (GetContext().cin())
+            {
+                return flag;
+            }
+
+            num2++;
+            num++;
+            dkVar = new CashBankItem();
+            dkVar.ID = num;
+            dkVar.Poradi = num2;
+            dkVar.Nazev = StringTable.iv(1764299238);
+            dkVar.ZobrazitNazev = true;
+            dkVar.PridatObdobiDoNazvu = true;
+            dkVar.DatumOd = periodStart;
+            dkVar.DatumDo = periodEnd;
+            dkVar.NejvyssiAbsolutniZisk = new decimal(0);
+            dkVar.TypSestavyID = 0;
+            dkVar.VerticalGraphData = string.Empty;
+            sestavy.Add(dkVar);
+            num1++;
+            gmVar = new ReportRow();
+            gmVar.ID = num1;
+            gmVar.ParentID = dkVar.ID;
+            gmVar.Poradi = 1;
+            gmVar.Nazev = string.Empty;
+            gmVar.Naklady = totalCosts;
+            gmVar.Vynosy = totalRevenues;
+            gmVar.Zisk = totalProfit;
+            vysledkyHospodareni.Add(gmVar);
+            int num4 = 0;
+            foreach (DataRow dataRow in GetResultTable().Rows) {
+                num4++;
+                LineItem foVar = new LineItem();
+                foVar.ParentID = gmVar.ID;
+                foVar.Poradi = num4;
+                foVar.Nazev = dataRow[StringTable.iv(1764299397)].ToString();
+                foVar.Castka = SumItem(diVar, dataRow[StringTable.iv(1764299424)].ToString());
+                vytahy.Add(foVar);
+            }
+
+            num2++;
+            num++;
+            dkVar = new CashBankItem();
+            dkVar.ID = num;
+            dkVar.Poradi = num2;
+            dkVar.Nazev = StringTable.iv(1764299031);
+            dkVar.ZobrazitNazev = true;
+            dkVar.PridatObdobiDoNazvu = false;
+            dkVar.DatumOd = periodStart;
+            dkVar.DatumDo = periodEnd;
+            dkVar.NejvyssiAbsolutniZisk = new decimal(0);
+            dkVar.TypSestavyID = 2;
+            dkVar.VerticalGraphData = string.Empty;
+            sestavy.Add(dkVar);
+            {
+                decimal absoluteProfit;
+                char[] chrArray;
+                LineItem foVar1;
+                CashBankItem graphReport = dkVar;
+                num2++;
+                num++;
+                dkVar = new CashBankItem();
+                dkVar.ID = num;
+                dkVar.Poradi = num2;
+                dkVar.Nazev = StringTable.iv(1764299031);
+                dkVar.ZobrazitNazev = false;
+                dkVar.PridatObdobiDoNazvu = false;
+                dkVar.DatumOd = periodStart;
+                dkVar.DatumDo = periodEnd;
+                dkVar.NejvyssiAbsolutniZisk = new decimal(0);
+                dkVar.TypSestavyID = 1;
+                dkVar.VerticalGraphData = string.Empty;
+                sestavy.Add(dkVar);
+                groupOrder = 0;
+                graphData = string.Empty;
+                foreach (DataRow row in workData.Tables[StringTable.iv(1764299096)].Select(string.Empty, StringTable.iv(1764299094)))
+                {
+                    groupOrder++;
+                    num1++;
+                    gmVar = new ReportRow();
+                    gmVar.ID = num1;
+                    gmVar.ParentID = dkVar.ID;
+                    gmVar.Poradi = groupOrder;
+                    gmVar.Nazev = row[StringTable.iv(1764299397)].ToString();
+                    gmVar.Naklady = (decimal)row[StringTable.iv(1764299128)];
+                    gmVar.Vynosy = (decimal)row[StringTable.iv(1764299112)];
+                    gmVar.Zisk = (decimal)row[StringTable.iv(1764299111)];
+                    vysledkyHospodareni.Add(gmVar);
+                    absoluteProfit = gmVar.Zisk;
+                    // Taking the absolute value lets negative months set the chart scale too.
+                    // Example: profits 40 and -90 give 90.
+                    if (absoluteProfit < new decimal(0))
+                    {
+                        absoluteProfit = decimal.Multiply(absoluteProfit, new decimal(-1));
+                    }
+
+                    if (absoluteProfit > dkVar.NejvyssiAbsolutniZisk)
+                    {
+                        dkVar.NejvyssiAbsolutniZisk = absoluteProfit;
+                    }
+
+                    if (!string.IsNullOrEmpty(graphData))
+                    {
+                        graphData = string.Concat(graphData, StringTable.iv(1764297895));
+                    }
+
+                    string str = graphData;
+                    string str1 = row[StringTable.iv(1764294813)].ToString();
+                    chrArray = new char[1];
+                    chrArray[0] = '/';
+                    // The month key is expected to be "year/month"; element [1] is the month
+                    // number. A key without '/' throws here and at 558.
+                    graphData = string.Concat(str, FormatGraphPoint(Convert.ToInt32(str1.Split(chrArray)[1]), gmVar.Zisk, row.Table.Rows.Count));
+                    num4 = 0;
+                    foreach (DataRow dataRow1 in GetResultTable().Rows)
+                    {
+                        // Apply evaluates the line formula for a single month row. Only formulas
+                        // that apply produce a LineItem, so Poradi numbering has gaps only
+                        // relative to the settings, not within one month.
+                        if (!diVar.Apply(dataRow1[StringTable.iv(1764299424)].ToString(), (Guid)row[StringTable.iv(1764310478)]))
+                        {
+                            continue;
+                        }
+
+                        num4++;
+                        foVar1 = new LineItem();
+                        foVar1.ParentID = gmVar.ID;
+                        foVar1.Poradi = num4;
+                        foVar1.Nazev = dataRow1[StringTable.iv(1764299397)].ToString();
+                        foVar1.Castka = diVar.Quantities()[0];
+                        vytahy.Add(foVar1);
+                    }
+                }
+
+                // The graph data and the maximum absolute profit are computed on the detail report
+                // (dkVar) but copied back to the preceding chart report, which is the one that
+                // displays them.
+                graphReport.VerticalGraphData = graphData;
+                graphReport.NejvyssiAbsolutniZisk = dkVar.NejvyssiAbsolutniZisk;
+            }
+        }
+
+        flag = true;
+        return flag;
+    }
+
+    private decimal SumItem(LedgerSheet param, string formula)
+    {
+        DataRow dataRow = null;
+        decimal num = new decimal(0);
+        foreach (DataRow dataRow1 in workData.Tables[StringTable.iv(1764299096)].Rows) {
+            dataRow = dataRow1;
+            if (!param.Apply(formula, (Guid)dataRow[StringTable.iv(1764310478)])) {
+                continue;
+            }
+
+            // Adds the formula's first quantity across all months; a formula that never applies
+            // gives 0.
+            num = decimal.Add(num, param.Quantities()[0]);
+        }
+        return num;
+    }
+
+    private string FormatGraphPoint(int poradi, decimal vysledek, int pocetVytahu)
+    {
+        string str = string.Empty;
+        string obdobi = string.Empty;
+        // The label style depends on how many months exist. Up to 5 use the period calculator's
+        // label, 6 to 8 use fixed short labels by number, and more than 8 use the plain number. A
+        // month number above 8 in the middle band yields an empty label.
+        if (pocetVytahu <= 5) {
+            obdobi = DateUtilities.PeriodCalculator.rf(poradi);
+        }
+        else if (pocetVytahu <= 8) {
+            int num = poradi;
+            switch (num) {
+                case 1:
+                    obdobi = StringTable.iv(1764298902);
+                    break;
+                case 2:
+                    obdobi = StringTable.iv(1764298880);
+                    break;
+                case 3:
+                    obdobi = StringTable.iv(1764298938);
+                    break;
+                case 4:
+                    obdobi = StringTable.iv(1764298935);
+                    break;
+                case 5:
+                    obdobi = StringTable.iv(1764298913);
+                    break;
+                case 6:
+                    obdobi = StringTable.iv(1764298974);
+                    break;
+                case 7:
+                    obdobi = StringTable.iv(1764298955);
+                    break;
+                case 8:
+                    obdobi = StringTable.iv(1764299000);
+                    break;
+            }
+        }
+        else
+        {
+            obdobi = poradi.ToString();
+        }
+
+        // Invariant culture keeps the decimal point as '.', whatever the user's locale.
+        str = string.Format(StringTable.iv(1764298994), new object[] { obdobi, Convert.ToString(vysledek, CultureInfo.InvariantCulture) });
+        return str;
+    }
+
+    private bool ComputeResults()
+    {
+        decimal naklady;
+        decimal num;
+        bool flag = false;
+        naklady = new decimal(0);
+        num = new decimal(0);
+        totalCosts = new decimal(0);
+        totalRevenues = new decimal(0);
+        totalProfit = new decimal(0);
+        decimal num1 = new decimal(0);
+        decimal num2 = new decimal(0);
+        bool flag1;
+        DataTable item = workData.Tables[StringTable.iv(1764299096)];
+        DataTable dataTable = workData.Tables[StringTable.iv(1764299241)];
+        foreach (DataRow dataRow in item.Rows) {
+            if (GetContext().cin()) {
+                flag1 = flag;
+                return flag1;
+            }
+
+            dataRow.BeginEdit();
+            naklady = new decimal(0);
+            num = new decimal(0);
+            // The third format argument, 0, is also passed for revenues at 515, while the second
+            // argument switches between 0 and 1 for the category. Only rows with a zero value in
+            // that third field are summed. If AddToParents rows were counted here as well, totals
+            // would multiply.
+            DataRow[] dataRowArray = dataTable.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)dataRow[StringTable.iv(1764310478)]).ToString(), 0, 0 }));
+            foreach (DataRow dataRow1 in dataRowArray) {
+                if (GetContext().cin()) {
+                    flag1 = flag;
+                    return flag1;
+                }
+
+                dataRow1.BeginEdit();
+                // Cost-side leaves take one balance column minus the other, while revenue leaves
+                // (523) subtract in the opposite order, so both come out positive in their normal
+                // direction. The same column names are reused for both categories, so swapping the
+                // order flips the sign of every revenue or cost figure.
+                dataRow1[StringTable.iv(1764298791)] = decimal.Subtract((decimal)dataRow1[StringTable.iv(1764298838)], (decimal)dataRow1[StringTable.iv(1764298817)]);
+                dataRow1[StringTable.iv(1764298875)] = decimal.Subtract((decimal)dataRow1[StringTable.iv(1764298858)], (decimal)dataRow1[StringTable.iv(1764298853)]);
+                dataRow1[StringTable.iv(1764300703)] = decimal.Add((decimal)dataRow1[StringTable.iv(1764298791)], (decimal)dataRow1[StringTable.iv(1764298875)]);
+                dataRow1.AcceptChanges();
+                naklady = decimal.Add(naklady, (decimal)dataRow1[StringTable.iv(1764298791)]);
+                num = decimal.Add(num, (decimal)dataRow1[StringTable.iv(1764298875)]);
+                AddToParents(dataRow1);
+            }
+            dataRow[StringTable.iv(1764300686)] = naklady;
+            dataRow[StringTable.iv(1764299128)] = num;
+            dataRow[StringTable.iv(1764300734)] = decimal.Add((decimal)dataRow[StringTable.iv(1764300686)], (decimal)dataRow[StringTable.iv(1764299128)]);
+            naklady = new decimal(0);
+            num = new decimal(0);
+            DataRow[] dataRowArray1 = dataTable.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)dataRow[StringTable.iv(1764310478)]).ToString(), 1, 0 }));
+            foreach (DataRow dataRow2 in dataRowArray1) {
+                if (GetContext().cin()) {
+                    flag1 = flag;
+                    return flag1;
+                }
+
+                dataRow2.BeginEdit();
+                dataRow2[StringTable.iv(1764298791)] = decimal.Subtract((decimal)dataRow2[StringTable.iv(1764298817)], (decimal)dataRow2[StringTable.iv(1764298838)]);
+                dataRow2[StringTable.iv(1764298875)] = decimal.Subtract((decimal)dataRow2[StringTable.iv(1764298853)], (decimal)dataRow2[StringTable.iv(1764298858)]);
+                dataRow2[StringTable.iv(1764300703)] = decimal.Add((decimal)dataRow2[StringTable.iv(1764298791)], (decimal)dataRow2[StringTable.iv(1764298875)]);
+                dataRow2.AcceptChanges();
+                naklady = decimal.Add(naklady, (decimal)dataRow2[StringTable.iv(1764298791)]);
+                num = decimal.Add(num, (decimal)dataRow2[StringTable.iv(1764298875)]);
+                AddToParents(dataRow2);
+            }
+            dataRow[StringTable.iv(1764300718)] = naklady;
+            dataRow[StringTable.iv(1764299112)] = num;
+            dataRow[StringTable.iv(1764300765)] = decimal.Add((decimal)dataRow[StringTable.iv(1764300718)], (decimal)dataRow[StringTable.iv(1764299112)]);
+            // The difference columns are "revenue-side minus cost-side" for each of the three
+            // pairs. Profit on the next line is revenues minus costs, with costs 300 and revenues
+            // 500 giving 200.
+            dataRow[StringTable.iv(1764300748)] = decimal.Subtract((decimal)dataRow[StringTable.iv(1764300718)], (decimal)dataRow[StringTable.iv(1764300686)]);
+            dataRow[StringTable.iv(1764299111)] = decimal.Subtract((decimal)dataRow[StringTable.iv(1764299112)], (decimal)dataRow[StringTable.iv(1764299128)]);
+            dataRow[StringTable.iv(1764300797)] = decimal.Subtract((decimal)dataRow[StringTable.iv(1764300765)], (decimal)dataRow[StringTable.iv(1764300734)]);
+            num1 = (decimal)dataRow[StringTable.iv(1764299128)];
+            num2 = (decimal)dataRow[StringTable.iv(1764299112)];
+            // Normalises before the percentage. If both costs and revenues are negative, they are
+            // swapped and negated. A negative cost alone moves to revenues and costs become zero;
+            // a negative revenue alone moves to costs. Example: costs -100 and revenues 50 become
+            // costs 0 and revenues 150.
+            if ((decimal)dataRow[StringTable.iv(1764299128)] < new decimal(0) && (decimal)dataRow[StringTable.iv(1764299112)] < new decimal(0))
+            {
+                num1 = decimal.Multiply((decimal)dataRow[StringTable.iv(1764299112)], new decimal(-1));
+                num2 = decimal.Multiply((decimal)dataRow[StringTable.iv(1764299128)], new decimal(-1));
+            }
+            else if ((decimal)dataRow[StringTable.iv(1764299128)] < new decimal(0) && (decimal)dataRow[StringTable.iv(1764299112)] >= new decimal(0))
+            {
+                num2 = decimal.Add(num2, decimal.Multiply((decimal)dataRow[StringTable.iv(1764299128)], new decimal(-1)));
+                num1 = new decimal(0);
+            }
+            else if ((decimal)dataRow[StringTable.iv(1764299112)] < new decimal(0) && (decimal)dataRow[StringTable.iv(1764299128)] >= new decimal(0))
+            {
+                num1 = decimal.Add(num1, decimal.Multiply((decimal)dataRow[StringTable.iv(1764299112)], new decimal(-1)));
+                num2 = new decimal(0);
+            }
+            dataRow[StringTable.iv(1764300782)] = CalculatePercent(num2, num1);
+            string str = dataRow[StringTable.iv(1764294813)].ToString();
+            char[] chrArray = new char[1];
+            chrArray[0] = '/';
+            string str1 = DateUtilities.PeriodCalculator.rf(Convert.ToInt32(str.Split(chrArray)[1]));
+            string str2 = string.Empty;
+            dataRow[StringTable.iv(1764299397)] = str1;
+            dataRow[StringTable.iv(1764300560)] = str2;
+            // Year totals are taken from the unnormalised month values, so they can differ from
+            // what the percentage used.
+            totalCosts = decimal.Add(totalCosts, (decimal)dataRow[StringTable.iv(1764299128)]);
+            totalRevenues = decimal.Add(totalRevenues, (decimal)dataRow[StringTable.iv(1764299112)]);
+            totalProfit = decimal.Add(totalProfit, (decimal)dataRow[StringTable.iv(1764299111)]);
+            dataRow.AcceptChanges();
+        }
+        flag1 = true;
+        return flag1;
+    }
+
+    /// <summary>
+    /// The argument order is (revenues, costs), while the caller passes num2 first; keep that
+    /// pairing.
+    /// </summary>
+    private decimal CalculatePercent(decimal vynosy, decimal naklady) {
+        decimal num = new decimal(0);
+        if (GetPercentBase() == PercentBase.Costs) {
+            if (naklady == new decimal(0)) {
+                return num;
+            }
+
+            // Margin is calculated against costs: (revenues - costs) / costs * 100, rounded to 2
+            // places with midpoints away from zero. Example: revenues 150 and costs 120 give
+            // 25.00. A zero base returns 0 instead of dividing.
+            num = Math.Round(decimal.Multiply(decimal.Divide(decimal.Subtract(vynosy, naklady), naklady), new decimal(100)), 2, MidpointRounding.AwayFromZero);
+        }
+        else
+        {
+            if (vynosy == new decimal(0)) {
+                return num;
+            }
+
+            num = Math.Round(decimal.Multiply(decimal.Divide(decimal.Subtract(vynosy, naklady), vynosy), new decimal(100)), 2, MidpointRounding.AwayFromZero);
+        }
+        return num;
+    }
+
+    /// <summary>
+    /// Parent rows are added to the same table that ComputeResults is filtering through Select.
+    /// That is safe only because each Select returns an array snapshot taken before this method
+    /// runs. The filter format is given 0 as a third argument, so parents that carry a nonzero kind
+    /// value are presumably excluded from the leaf sums.
+    /// </summary>
+    private void AddToParents(DataRow row) {
+        Guid guid;
+        DataRow[] dataRowArray1 = null;
+        DataRow dataRow = null;
+        AllocationKind xVar = AllocationKind.Group;
+        // Adds the row's amounts to four ancestor rows in the same table: the grand total (i = 1),
+        // two group levels (i = 2 and 3), and the synthetic account (i = 4). Parents are looked up
+        // by mask, month row and category, so cost and revenue never share a parent.
+        for (int i = 1; i <= 4; i++)
+        {
+            // Builds the mask of parent account numbers. For i = 1 every character becomes 'x'
+            // (the total row). For i = 2 the first character is kept, for i = 3 two, and for i = 4
+            // three. Example: for "518100" the masks are "xxxxxx", "5xxxxx", "51xxxx" and
+            // "518xxx". It assumes the account string has at least three characters; a shorter one
+            // makes Substring throw.
+            string str = row[StringTable.iv(1764300559)].ToString().Substring(0, i - 1) + new string('x', row[StringTable.iv(1764300559)].ToString().Length - i + 1);
+            if (i != 1)
+            {
+                xVar = (i != 4 ? AllocationKind.Group : AllocationKind.Synthetic);
+            }
+            else
+            {
+                xVar = AllocationKind.Total;
+            }
+
+            DataTable table = row.Table;
+            string str1 = StringTable.iv(1764300605);
+            guid = (Guid)row[StringTable.iv(1764300659)];
+            dataRowArray1 = table.Select(string.Format(str1, new object[] { str, guid.ToString(), (int)row[StringTable.iv(1764300644)] }));
+            // The first leaf in a given month and category that reaches this mask creates the
+            // parent with zero amounts. Later leaves only add to it, so parents exist only for
+            // masks that actually occur.
+            if (dataRowArray1.Length == 0)
+            {
+                dataRow = row.Table.NewRow();
+                dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
+                dataRow[StringTable.iv(1764300659)] = row[StringTable.iv(1764300659)];
+                dataRow[StringTable.iv(1764298858)] = new decimal(0);
+                dataRow[StringTable.iv(1764298853)] = new decimal(0);
+                dataRow[StringTable.iv(1764298875)] = new decimal(0);
+                dataRow[StringTable.iv(1764298838)] = new decimal(0);
+                dataRow[StringTable.iv(1764298817)] = new decimal(0);
+                dataRow[StringTable.iv(1764298791)] = new decimal(0);
+                dataRow[StringTable.iv(1764300703)] = new decimal(0);
+                dataRow[StringTable.iv(1764300435)] = default(Guid);
+                string str2 = string.Format(StringTable.iv(1764300417), str.Replace(StringTable.iv(1764300478), string.Empty));
+                if (xVar == AllocationKind.Total)
+                {
+                    str2 = StringTable.iv(1764304298);
+                    string str3 = str2;
+                    object[] objArray = new object[] { (AccountingCategory)row[StringTable.iv(1764300644)] == AccountingCategory.Cost ? StringTable.iv(1764300501) : StringTable.iv(1764300449) };
+                    str2 = str3 + string.Format(StringTable.iv(1764300470), objArray);
+                }
+                else if (xVar == AllocationKind.Synthetic)
+                {
+                    str2 = string.Empty;
+                    // The synthetic name is looked up by the first three characters of the mask,
+                    // the part not replaced by 'x'. If no category matches, the row has only the
+                    // suffix text.
+                    if (str.Length >= 3)
+                    {
+                        DataRow[] dataRowArray2 = workData.Tables[StringTable.iv(1764300538)].Select(string.Format(StringTable.iv(1764300533), str.Substring(0, 3)));
+                        if (dataRowArray2.Length > 0)
+                        {
+                            str2 = string.Concat(str2, string.Format(StringTable.iv(1764310790), dataRowArray2[0][StringTable.iv(1764299397)].ToString()));
+                        }
+                    }
+                    str2 = string.Concat(str2, StringTable.iv(1764300315));
+                }
+                dataRow[StringTable.iv(1764299397)] = str2;
+                dataRow[StringTable.iv(1764300644)] = row[StringTable.iv(1764300644)];
+                dataRow[StringTable.iv(1764300559)] = str;
+                dataRow[StringTable.iv(1764300309)] = (int)xVar;
+                row.Table.Rows.Add(dataRow);
+            }
+            else
+            {
+                dataRow = dataRowArray1[0];
+            }
+            // All seven amount columns are summed, including the derived ones. The caller must
+            // therefore compute the leaf's differences before calling, or the parent gets stale
+            // zeros.
+            dataRow.BeginEdit();
+            dataRow[StringTable.iv(1764298858)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298858)], (decimal)row[StringTable.iv(1764298858)]);
+            dataRow[StringTable.iv(1764298853)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298853)], (decimal)row[StringTable.iv(1764298853)]);
+            dataRow[StringTable.iv(1764298875)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298875)], (decimal)row[StringTable.iv(1764298875)]);
+            dataRow[StringTable.iv(1764298838)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298838)], (decimal)row[StringTable.iv(1764298838)]);
+            dataRow[StringTable.iv(1764298817)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298817)], (decimal)row[StringTable.iv(1764298817)]);
+            dataRow[StringTable.iv(1764298791)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298791)], (decimal)row[StringTable.iv(1764298791)]);
+            dataRow[StringTable.iv(1764300703)] = decimal.Add((decimal)dataRow[StringTable.iv(1764300703)], (decimal)row[StringTable.iv(1764300703)]);
+            dataRow.AcceptChanges();
+        }
+    }
+
+    private bool LoadBalances()
+    {
+        PeriodRecord bzVar = null;
+        QueryResult evVar;
+        DataRow dataRow;
+        string str;
+        bool flag = false;
+        bool flag2;
+        DataTable item = workData.Tables[StringTable.iv(1764300538)];
+        ConditionList queryy = null;
+        DateTime dateTime = new DateTime();
+        DataTable dataTable = workData.Tables[StringTable.iv(1764299096)];
+        DataTable item1 = workData.Tables[StringTable.iv(1764299241)];
+        queryy = null;
+        evVar = null;
+        bool flag1 = false;
+        foreach (var item2 in periods)
+        {
+            if (GetContext().cin())
+            {
+                flag1 = flag;
+                return flag1;
+            }
+            bzVar = item2;
+            foreach (DataRow row in item.Rows)
+            {
+                if (GetContext().cin())
+                {
+                    flag1 = flag;
+                    return flag1;
+                }
+
+                // Pass 1 and pass 2 query the two ledger sides with different prefixes. The prefix
+                // chosen here is also used to build the balance column names, so the two must stay
+                // in step.
+                for (int i = 1; i <= 2; i++)
+                {
+                    str = (i == 1 ? StringTable.iv(1764300350) : StringTable.iv(1764300294));
+                    string[] strArrays = new string[] { string.Format(StringTable.iv(1764294863), bzVar.Number), string.Format(StringTable.iv(1764300343), str, row[StringTable.iv(1764296629)].ToString()) };
+                    queryy = RecordQueries.HashUtil.alj(strArrays);
+                    evVar = RecordQueries.FetchFirstRecord(GetContext().cih().cjd(), StringTable.iv(1764300379), queryy, null, null, 0, -1);
+                    if (evVar == null)
+                    {
+                        continue;
+                    }
+
+                    do
+                    {
+                        if (GetContext().cin())
+                        {
+                            flag1 = flag;
+                            return flag1;
+                        }
+
+                        if (!IsValidRecord(evVar))
+                        {
+                            continue;
+                        }
+
+                        dateTime = evVar.bce(dateColumn).bxp();
+                        if (dateTime > periodEnd)
+                        {
+                            continue;
+                        }
+
+                        dataRow = FindOrCreateMonthRow(evVar, dataTable);
+                        flag2 = false;
+                        // Records of this type count only when they belong to the period whose
+                        // number equals the report year. Otherwise they are skipped entirely, to
+                        // avoid counting the same opening entry once per period.
+                        if (evVar.bce(StringTable.iv(1764300361)).bxn() == StringTable.iv(1764300357))
+                        {
+                            if (bzVar.Number == periodEnd.Year)
+                            {
+                                flag2 = true;
+                            }
+                            if (!flag2)
+                            {
+                                continue;
+                            }
+                        }
+                        else
+                        {
+                            if (dateTime < periodStart)
+                            {
+                                flag2 = true;
+                            }
+                        }
+                        DataRow dataRow1 = FindOrCreateBalanceRow(evVar, str, dataRow, item1, item);
+                        if (dataRow1 == null)
+                        {
+                            continue;
+                        }
+
+                        dataRow1.BeginEdit();
+                        if (flag2)
+                        {
+                            // Opening amounts are routed separately: records dated before
+                            // periodStart, or of the special type in the matching period, go to
+                            // the first column pattern, and everything else goes to the second.
+                            // Only the year-end bound is filtered earlier, so earlier records are
+                            // kept as opening balances.
+                            dataRow1[string.Format(StringTable.iv(1764300414), str)] = decimal.Add((decimal)dataRow1[string.Format(StringTable.iv(1764300414), str)], evVar.bce(StringTable.iv(1764294791)).bxm());
+                        }
+                        else
+                        {
+                            dataRow1[string.Format(StringTable.iv(1764300394), str)] = decimal.Add((decimal)dataRow1[string.Format(StringTable.iv(1764300394), str)], evVar.bce(StringTable.iv(1764294791)).bxm());
+                        }
+                        dataRow1.AcceptChanges();
+                    }
+                    while (evVar.bce());
+                }
+            }
+        }
+
+        flag = true;
+        return flag;
+    }
+
+    private DataRow FindOrCreateBalanceRow(QueryResult record, string strana, DataRow r, DataTable s, DataTable k)
+    {
+        DataRow dataRow = null;
+        // Returns null when the record's account for this side is not among the loaded categories;
+        // the caller skips those.
+        DataRow[] dataRowArray = k.Select(string.Format(StringTable.iv(1764300390), record.bce(string.Format(StringTable.iv(1764300169), strana)).bxn()));
+        if (dataRowArray.Length == 0)
+        {
+            return dataRow;
+        }
+
+        DataRow dataRow1 = dataRowArray[0];
+        DataRow[] dataRowArray1 = s.Select(string.Format(StringTable.iv(1764300165), ((Guid)r[StringTable.iv(1764310478)]).ToString(), ((Guid)dataRow1[StringTable.iv(1764310478)]).ToString()));
+        if (dataRowArray1.Length == 0)
+        {
+            dataRow = CreateBalanceRow((Guid)r[StringTable.iv(1764310478)], s, dataRow1);
+        }
+        else
+        {
+            dataRow = dataRowArray1[0];
+        }
+        return dataRow;
+    }
+
+    private DataRow CreateBalanceRow(Guid idPasma, DataTable table, DataRow kategorie)
+    {
+        DataRow dataRow = table.NewRow();
+        dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
+        dataRow[StringTable.iv(1764300659)] = idPasma;
+        dataRow[StringTable.iv(1764298858)] = new decimal(0);
+        dataRow[StringTable.iv(1764298853)] = new decimal(0);
+        dataRow[StringTable.iv(1764298875)] = new decimal(0);
+        dataRow[StringTable.iv(1764298838)] = new decimal(0);
+        dataRow[StringTable.iv(1764298817)] = new decimal(0);
+        dataRow[StringTable.iv(1764298791)] = new decimal(0);
+        dataRow[StringTable.iv(1764300703)] = new decimal(0);
+        dataRow[StringTable.iv(1764300435)] = kategorie[StringTable.iv(1764310478)];
+        dataRow[StringTable.iv(1764299397)] = kategorie[StringTable.iv(1764299397)];
+        dataRow[StringTable.iv(1764300644)] = kategorie[StringTable.iv(1764300644)];
+        dataRow[StringTable.iv(1764300559)] = FormatAccountNumber(kategorie[StringTable.iv(1764296629)].ToString());
+        dataRow[StringTable.iv(1764300309)] = 0;
+        table.Rows.Add(dataRow);
+        return dataRow;
+    }
+
+    private string FormatAccountNumber(string trimmedString) {
+        string splitterString = trimmedString;
+        // Only when account numbers are configured longer than 3 digits and the source is exactly
+        // 6 characters. In that case zeros are inserted either between or after the two
+        // 3-character halves, depending on the flag. Example: a length of 5 with the flag on gives
+        // "518" + "00" + "100" in the format's layout.
+        if (GetContext().cih().cja() > 3) {
+            if (trimmedString.Length == 6) {
+                if (GetContext().cih().cjh()) {
+                    splitterString = string.Format(StringTable.iv(1764300246), trimmedString.Substring(0, 3), new string('0', GetContext().cih().cja() - 3), trimmedString.Substring(3, 3));
+                }
+                else {
+                    splitterString = string.Format(StringTable.iv(1764300246), trimmedString.Substring(0, 3), trimmedString.Substring(3, 3), new string('0', GetContext().cih().cja() - 3));
+                }
+            }
+        }
+        return splitterString;
+    }
+
+    private DataRow FindOrCreateMonthRow(QueryResult item, DataTable table)
+    {
+        DataRow dataRow = null;
+        DataRow[] dataRowArray = null;
+        string str = string.Empty;
+        // Month key: year plus the formatted month of the record date. This must match the
+        // "/"-split parsing in ComputeResults and BuildReport.
+        str = string.Format(StringTable.iv(1764300230), item.bce(dateColumn).bxp().Year, item.bce(dateColumn).bxp().ToString(StringTable.iv(1764300276)));
+        dataRowArray = table.Select(string.Format(StringTable.iv(1764294704), str));
+        if (dataRowArray.Length == 0)
+        {
+            dataRow = CreateMonthRow(table, str);
+        }
+        else
+        {
+            dataRow = dataRowArray[0];
+        }
+        return dataRow;
+    }
+
+    private DataRow CreateMonthRow(DataTable table, string klic)
+    {
+        DataRow dataRow = table.NewRow();
+        dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
+        dataRow[StringTable.iv(1764294813)] = klic;
+        dataRow[StringTable.iv(1764299397)] = string.Empty;
+        dataRow[StringTable.iv(1764300560)] = string.Empty;
+        dataRow[StringTable.iv(1764300686)] = new decimal(0);
+        dataRow[StringTable.iv(1764299128)] = new decimal(0);
+        dataRow[StringTable.iv(1764300734)] = new decimal(0);
+        dataRow[StringTable.iv(1764300718)] = new decimal(0);
+        dataRow[StringTable.iv(1764299112)] = new decimal(0);
+        dataRow[StringTable.iv(1764300765)] = new decimal(0);
+        dataRow[StringTable.iv(1764300748)] = new decimal(0);
+        dataRow[StringTable.iv(1764299111)] = new decimal(0);
+        dataRow[StringTable.iv(1764300797)] = new decimal(0);
+        dataRow[StringTable.iv(1764300782)] = new decimal(0);
+        table.Rows.Add(dataRow);
+        return dataRow;
+    }
+
+    private bool IsValidRecord(QueryResult o)
+    {
+        bool flag;
+        flag = false;
+        if (o.bce(StringTable.iv(1764300269)).bxo())
+        {
+            return flag;
+        }
+
+        if (o.bce(StringTable.iv(1764300263)).bxo())
+        {
+            return flag;
+        }
+
+        // Records other than the special opening type need a non-empty value in this field.
+        // Missing, inactive or draft records are all skipped.
+        if (o.bce(StringTable.iv(1764300361)).bxn() != StringTable.iv(1764300357) && string.IsNullOrEmpty(o.bce(StringTable.iv(1764294756)).bxn()))
+        {
+            return flag;
+        }
+
+        if (ExcludesDrafts() && o.bce(StringTable.iv(1764300361)).bxn() == StringTable.iv(1764300050))
+        {
+            return flag;
+        }
+        flag = true;
+        return flag;
+    }
+
+    private bool LoadCategories()
+    {
+        string[] funkce = null;
+        bool flag = false;
+        DataTable item = workData.Tables[StringTable.iv(1764300538)];
+        ConditionList queryy = null;
+        bool flag1 = false;
+        PeriodRecord bzVar = null;
+        QueryResult evVar;
+        foreach (var item1 in periods)
+        {
+            if (GetContext().cin())
+            {
+                flag1 = flag;
+                return flag1;
+            }
+
+            bzVar = item1;
+            funkce = new string[] { string.Format(StringTable.iv(1764294863), bzVar.Number), StringTable.iv(1764300043), StringTable.iv(1764300094) };
+            queryy = RecordQueries.HashUtil.alj(funkce);
+            evVar = RecordQueries.FetchFirstRecord(GetContext().cih().cjd(), StringTable.iv(1764300079), queryy, null, null, 0, -1);
+            if (evVar == null)
+            {
+                continue;
+            }
+
+            do
+            {
+                if (GetContext().cin())
+                {
+                    flag1 = flag;
+                    return flag1;
+                }
+
+                // Default is true; only code 4 makes it false. Any other code also counts as the
+                // true case.
+                bool flag2 = true;
+                if (evVar.bce(StringTable.iv(1764300126)).bxk() == 3)
+                {
+                    flag2 = true;
+                }
+
+                if (evVar.bce(StringTable.iv(1764300126)).bxk() == 4)
+                {
+                    flag2 = false;
+                }
+                if (flag2 && !CanIncludeUnpaid() || !flag2 && !CanIncludePaid())
+                {
+                    continue;
+                }
+
+                // An account is added only once across all periods; later duplicates are ignored.
+                if (item.Select(string.Format(StringTable.iv(1764300390), new object[] { evVar.bce(StringTable.iv(1764296629)).bxn() })).Length == 0)
+                {
+                    DataRow dataRow = item.NewRow();
+                    dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
+                    dataRow[StringTable.iv(1764296629)] = evVar.bce(StringTable.iv(1764296629)).bxn();
+                    dataRow[StringTable.iv(1764299397)] = evVar.bce(StringTable.iv(1764299397)).bxn();
+                    // Category type 3 maps to Cost and everything else to Revenue.
+                    dataRow[StringTable.iv(1764300644)] = evVar.bce(StringTable.iv(1764300111)).bxk() == 3 ? AccountingCategory.Cost : AccountingCategory.Revenue;
+                    dataRow[StringTable.iv(1764300157)] = flag2;
+                    dataRow[StringTable.iv(1764300560)] = evVar.bce(StringTable.iv(1764300143)).bxn();
+                    item.Rows.Add(dataRow);
+                }
+            }
+            while (evVar.bce());
+        }
+        flag = true;
+        return flag;
+    }
+
+    private List<PeriodRecord> GetPeriods()
+    {
+        PeriodRecord bzVar = null;
+        List<PeriodRecord> zs = new List<PeriodRecord>();
+        foreach (var item in GetContext().cih().cjd().bzb())
+        {
+            bzVar = item;
+            bool flag = true;
+            if (bzVar.StartDate > periodEnd)
+            {
+                flag = false;
+            }
+            else if (bzVar.EndDate < periodStart)
+            {
+                flag = false;
+            }
+            if (!flag)
+            {
+                continue;
+            }
+            zs.Add(bzVar);
+        }
+        // If no period overlaps the year, the context's fallback period is used, so later queries
+        // still have a period number.
+        if (zs.Count == 0)
+        {
+            zs.Add(GetContext().cih().cjf());
+        }
+        return zs;
+    }
+
+    private void CreateWorkData()
+    {
+        workData = new DataSet();
+        DataTable dataTable = new DataTable(StringTable.iv(1764300538));
+        dataTable.Columns.Add(StringTable.iv(1764310478), typeof(Guid));
+        dataTable.Columns.Add(StringTable.iv(1764296629), typeof(string));
+        dataTable.Columns.Add(StringTable.iv(1764299397), typeof(string));
+        dataTable.Columns.Add(StringTable.iv(1764300644), typeof(int));
+        dataTable.Columns.Add(StringTable.iv(1764300157), typeof(bool));
+        dataTable.Columns.Add(StringTable.iv(1764300560), typeof(string));
+        workData.Tables.Add(dataTable);
+        DataTable dataTable1 = new DataTable(StringTable.iv(1764299096));
+        dataTable1.Columns.Add(StringTable.iv(1764310478), typeof(Guid));
+        dataTable1.Columns.Add(StringTable.iv(1764294813), typeof(string));
+        dataTable1.Columns.Add(StringTable.iv(1764299397), typeof(string));
+        dataTable1.Columns.Add(StringTable.iv(1764300560), typeof(string));
+        dataTable1.Columns.Add(StringTable.iv(1764300686), typeof(decimal));
+        dataTable1.Columns.Add(StringTable.iv(1764299128), typeof(decimal));
+        dataTable1.Columns.Add(StringTable.iv(1764300734), typeof(decimal));
+        dataTable1.Columns.Add(StringTable.iv(1764300718), typeof(decimal));
+        dataTable1.Columns.Add(StringTable.iv(1764299112), typeof(decimal));
+        dataTable1.Columns.Add(StringTable.iv(1764300765), typeof(decimal));
+        dataTable1.Columns.Add(StringTable.iv(1764300748), typeof(decimal));
+        dataTable1.Columns.Add(StringTable.iv(1764299111), typeof(decimal));
+        dataTable1.Columns.Add(StringTable.iv(1764300797), typeof(decimal));
+        dataTable1.Columns.Add(StringTable.iv(1764300782), typeof(decimal));
+        workData.Tables.Add(dataTable1);
+        DataTable dataTable2 = new DataTable(StringTable.iv(1764299241));
+        dataTable2.Columns.Add(StringTable.iv(1764310478), typeof(Guid));
+        dataTable2.Columns.Add(StringTable.iv(1764300659), typeof(Guid));
+        dataTable2.Columns.Add(StringTable.iv(1764298858), typeof(decimal));
+        dataTable2.Columns.Add(StringTable.iv(1764298853), typeof(decimal));
+        dataTable2.Columns.Add(StringTable.iv(1764298875), typeof(decimal));
+        dataTable2.Columns.Add(StringTable.iv(1764298838), typeof(decimal));
+        dataTable2.Columns.Add(StringTable.iv(1764298817), typeof(decimal));
+        dataTable2.Columns.Add(StringTable.iv(1764298791), typeof(decimal));
+        dataTable2.Columns.Add(StringTable.iv(1764300703), typeof(decimal));
+        dataTable2.Columns.Add(StringTable.iv(1764300435), typeof(Guid));
+        dataTable2.Columns.Add(StringTable.iv(1764299397), typeof(string));
+        dataTable2.Columns.Add(StringTable.iv(1764300644), typeof(int));
+        dataTable2.Columns.Add(StringTable.iv(1764300559), typeof(string));
+        dataTable2.Columns.Add(StringTable.iv(1764300309), typeof(int));
+        DataColumn[] dataColumn = new DataColumn[3];
+        dataColumn[0] = dataTable2.Columns[StringTable.iv(1764300659)];
+        dataColumn[1] = dataTable2.Columns[StringTable.iv(1764300435)];
+        dataColumn[2] = dataTable2.Columns[StringTable.iv(1764310478)];
+        // The key is month row, category and own Guid. Because the Guid is always new, the key
+        // never rejects duplicates; lookups rely on Select filters instead.
+        dataTable2.PrimaryKey = dataColumn;
+        workData.Tables.Add(dataTable2);
+    }
+
+    private void AddDefaultItems()
+    {
+        for (int i = 1; i <= 4; i++)
+        {
+            string str = string.Empty;
+            string str1 = string.Empty;
+            switch (i) {
+                case 1:
+                    str = StringTable.iv(1764299930);
+                    str1 = StringTable.iv(1764299997);
+                    break;
+                case 2:
+                    str = StringTable.iv(1764299991);
+                    str1 = StringTable.iv(1764300000);
+                    break;
+                case 3:
+                    str = StringTable.iv(1764299802);
+                    str1 = StringTable.iv(1764299859);
+                    break;
+                case 4:
+                    str = StringTable.iv(1764299853);
+                    str1 = StringTable.iv(1764301702);
+                    break;
+            }
+            DataRow dataRow = GetResultTable().NewRow();
+            dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
+            dataRow[StringTable.iv(1764299400)] = i;
+            dataRow[StringTable.iv(1764299397)] = str;
+            dataRow[StringTable.iv(1764299424)] = str1;
+            GetResultTable().Rows.Add(dataRow);
+            GetResultTable().AcceptChanges();
+        }
+    }
+
+    private void CreateResultTable()
+    {
+        SetResultTable(new DataTable());
+        GetResultTable().Columns.Add(StringTable.iv(1764310478), typeof(Guid));
+        GetResultTable().Columns.Add(StringTable.iv(1764299400), typeof(int));
+        GetResultTable().Columns.Add(StringTable.iv(1764299397), typeof(string));
+        GetResultTable().Columns.Add(StringTable.iv(1764299424), typeof(string));
+    }
+}

@@ -1,0 +1,1499 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+internal sealed partial class ReportGenerator
+{
+    #region 変数
+
+    /// <summary>
+    /// Shared across all passes and overwritten by ConfigureColumns for each kind.
+    /// </summary>
+    private ReportGenerator.ColumnNames columns = new ReportGenerator.ColumnNames();
+    private RecordWriter writer;
+    /// <summary>
+    /// Set for each account inside the load loops and read by the row builders and
+    /// ApplyAdjustments. It is only valid during a load.
+    /// </summary>
+    private PeriodRecord currentAccount;
+    private AppContext session;
+    private DataTable reportTable;
+    private bool resultsReady;
+    private DateTime startDate;
+    private DateTime endDate;
+    private bool firstPass;
+    private bool secondPass;
+    private DataTable adjustmentTable;
+    private bool adjustmentsReady;
+    private bool hasPostings;
+    private DateTime periodStart;
+    private decimal threshold;
+    private DataTable detailTable;
+    private bool isDetailed;
+    private bool includeZero;
+    private DateTime periodEnd;
+    private decimal limit;
+
+    private PriceSchedule query;
+    private List<PeriodRecord> accounts;
+    private string label;
+
+    #endregion
+
+    #region プロパティ
+
+    public AppContext GetSession()
+    {
+        return this.session;
+    }
+
+    public void SetSession( AppContext a )
+    {
+        this.session = a;
+    }
+
+    public DataTable GetReportTable()
+    {
+        return this.reportTable;
+    }
+
+    public void SetReportTable( DataTable a )
+    {
+        this.reportTable = a;
+    }
+
+    public bool GetResultsReady()
+    {
+        return this.resultsReady;
+    }
+
+    public void SetResultsReady( bool a )
+    {
+        this.resultsReady = a;
+    }
+
+    public DateTime GetStartDate()
+    {
+        return this.startDate;
+    }
+
+    public void SetStartDate( DateTime a )
+    {
+        this.startDate = a;
+    }
+
+    public DateTime GetEndDate()
+    {
+        return this.endDate;
+    }
+
+    public void SetEndDate( DateTime a )
+    {
+        this.endDate = a;
+    }
+
+    public bool GetFirstPass()
+    {
+        return this.firstPass;
+    }
+
+    public void SetFirstPass( bool a )
+    {
+        this.firstPass = a;
+    }
+
+    public bool GetSecondPass()
+    {
+        return this.secondPass;
+    }
+
+    public void SetSecondPass( bool a )
+    {
+        this.secondPass = a;
+    }
+
+    public DataTable GetAdjustmentTable()
+    {
+        return this.adjustmentTable;
+    }
+
+    public void SetAdjustmentTable( DataTable a )
+    {
+        this.adjustmentTable = a;
+    }
+
+    public bool GetAdjustmentsReady()
+    {
+        return this.adjustmentsReady;
+    }
+
+    public void SetAdjustmentsReady( bool a )
+    {
+        this.adjustmentsReady = a;
+    }
+
+    public bool GetHasPostings()
+    {
+        return this.hasPostings;
+    }
+
+    public void SetHasPostings( bool a )
+    {
+        this.hasPostings = a;
+    }
+
+    public DateTime GetPeriodStart()
+    {
+        return this.periodStart;
+    }
+
+    public void SetPeriodStart( DateTime a )
+    {
+        this.periodStart = a;
+    }
+
+    public decimal GetThreshold()
+    {
+        return this.threshold;
+    }
+
+    public void SetThreshold( decimal a )
+    {
+        this.threshold = a;
+    }
+
+    public DataTable GetDetailTable()
+    {
+        return this.detailTable;
+    }
+
+    public void SetDetailTable( DataTable a )
+    {
+        this.detailTable = a;
+    }
+
+    public bool GetIsDetailed()
+    {
+        return this.isDetailed;
+    }
+
+    public void SetIsDetailed( bool a )
+    {
+        this.isDetailed = a;
+    }
+
+    public bool GetIncludeZero()
+    {
+        return this.includeZero;
+    }
+
+    public void SetIncludeZero( bool a )
+    {
+        this.includeZero = a;
+    }
+
+    public DateTime GetPeriodEnd()
+    {
+        return this.periodEnd;
+    }
+
+    public void SetPeriodEnd( DateTime a )
+    {
+        this.periodEnd = a;
+    }
+
+    public decimal GetLimit()
+    {
+        return this.limit;
+    }
+
+    public void SetLimit( decimal a )
+    {
+        this.limit = a;
+    }
+
+    public PriceSchedule GetQuery()
+    {
+        return this.query;
+    }
+
+    public void SetQuery( PriceSchedule a )
+    {
+        this.query = a;
+    }
+
+    public List<PeriodRecord> GetAccounts()
+    {
+        return this.accounts;
+    }
+
+    public void SetAccounts( List<PeriodRecord> a )
+    {
+        this.accounts = a;
+    }
+
+    public string GetLabel()
+    {
+        return this.label;
+    }
+
+    private void SetLabel( string a )
+    {
+        this.label = a;
+    }
+
+    #endregion
+
+    #region コンストラクタ
+
+    public ReportGenerator( AppContext a )
+    {
+        this.SetSession( a );
+
+        this.InitializeTables();
+    }
+
+    #endregion
+
+    #region 関数
+
+    /// <summary>
+    /// Rebuilds the report table for the given range. The First pass and the Second pass each run
+    /// only when their flag is set. Returns false if the schedule fails to load or any pass is
+    /// interrupted, and in that case the ready flag stays false.
+    /// </summary>
+    public bool BuildFirstReport( DateTime _from, DateTime _to, bool _cancel, bool _select )
+    {
+        bool r_bool = false;
+
+        this.SetStartDate( _from );
+        this.SetEndDate( _to );
+        this.SetFirstPass( _cancel );
+        this.SetSecondPass( _select );
+
+        // Clearing the rows and then accepting changes leaves no pending deletions behind from the
+        // previous run.
+        this.GetReportTable().Rows.Clear();
+        this.GetReportTable().AcceptChanges();
+
+        this.SetResultsReady( false );
+
+        this.SetQuery( new PriceSchedule( this.GetSession().cih().cjd(), string.Empty ) );
+
+        // If the schedule fails to load, the label is set and the method returns before any
+        // accounts are read.
+        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter(); }
+        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
+
+        this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().cih().cjd(), true, this.GetStartDate() ) );
+
+        // When no account matches, a single fallback record is added so the loops still run once.
+        if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().cih().cjf() ); }
+
+        if ( this.GetFirstPass() && ! this.LoadReport( ReportKind.First ) ) { return r_bool; }
+
+        if ( this.GetSecondPass() && ! this.LoadReport( ReportKind.Second ) ) { return r_bool; }
+
+        this.SetResultsReady( true );
+        r_bool = true;
+        return r_bool;
+    }
+
+    /// <summary>
+    /// Builds the adjustment table from four passes in a fixed order: First, Third, Fourth, Fifth.
+    /// Each pass reconfigures the columns, and the first failing pass stops the rest.
+    /// </summary>
+    public bool BuildSecondReport( bool _enable, DateTime _from, decimal _day )
+    {
+        bool r_bool = false;
+
+        // 引数処理
+        this.SetHasPostings( _enable );
+        this.SetPeriodStart( _from );
+        this.SetThreshold( _day );
+
+        this.GetAdjustmentTable().Rows.Clear();
+        this.GetAdjustmentTable().AcceptChanges();
+
+        this.SetAdjustmentsReady( false );
+
+        this.SetQuery( new PriceSchedule( this.GetSession().cih().cjd(), string.Empty ) );
+
+        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter(); }
+        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
+
+        this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().cih().cjd(), this.GetHasPostings(), this.GetPeriodStart() ) );
+
+        if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().cih().cjf() ); }
+
+        if ( !this.LoadAdjustments( ReportKind.First ) ) { return r_bool; }
+
+        if ( !this.LoadAdjustments( ReportKind.Third ) ) { return r_bool; }
+
+        if ( !this.LoadAdjustments( ReportKind.Fourth ) ) { return r_bool; }
+
+        if ( !this.LoadAdjustments( ReportKind.Fifth ) ) { return r_bool; }
+
+        this.SetAdjustmentsReady( true );
+        r_bool = true;
+        return r_bool;
+    }
+
+    /// <summary>
+    /// Builds the detail table with the same four-pass order as BuildSecondReport, using the
+    /// include-zero flag, period end and limit.
+    /// </summary>
+    public bool BuildThirdReport( bool _enable, DateTime _from, decimal _day )
+    {
+        bool r_bool = false;
+
+        // 引数処理
+        this.SetIncludeZero( _enable );
+        this.SetPeriodEnd( _from );
+        this.SetLimit( _day );
+
+        this.GetDetailTable().Rows.Clear();
+        this.GetDetailTable().AcceptChanges();
+
+        this.SetIsDetailed( false );
+
+        this.SetQuery( new PriceSchedule( this.GetSession().cih().cjd(), string.Empty ) );
+
+        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter(); }
+        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
+
+        this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().cih().cjd(), this.GetIncludeZero(), this.GetPeriodEnd() ) );
+
+        if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().cih().cjf() ); }
+
+        if ( !this.LoadDetails( ReportKind.First ) ) { return r_bool; }
+
+        if ( !this.LoadDetails( ReportKind.Third ) ) { return r_bool; }
+
+        if ( !this.LoadDetails( ReportKind.Fourth ) ) { return r_bool; }
+
+        if ( !this.LoadDetails( ReportKind.Fifth ) ) { return r_bool; }
+
+        this.SetIsDetailed( true );
+        r_bool = true;
+        return r_bool;
+    }
+
+    private bool LoadAdjustments( ReportKind _type )
+    {
+        PeriodRecord _store = null;
+        ConditionList _condition;
+        QueryResult _row;
+        int _offset;
+        string[] _conditions, _searchs, _inquirys;
+        bool r_bool = false;
+
+        // 取得種別によって変化する設定をまとめて行う
+        this.ConfigureColumns( _type );
+
+        // Rows are fetched in pages of 10000. The offset moves forward one page per pass, and
+        // fetching stops when a page comes back empty.
+        int _loop_s = 10000;
+
+        foreach ( PeriodRecord s in this.GetAccounts() )
+        {
+            _store = s;
+            this.currentAccount = _store;
+            _loop_s = 10000;
+            _offset = 0;
+
+            // 基本の検索条件
+            _conditions = new string[ 2 ];
+            _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _store.Number );
+            _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.aub() );
+
+            // コンディションリスト作成
+            _condition = RecordQueries.HashUtil.alj( _conditions );
+
+            // The optional date condition is wrapped in parentheses so it combines with the AND
+            // chain as a single term.
+            if ( this.GetHasPostings() )
+            {
+                _condition.AddAnd();
+                _condition.AddOpenParen();
+
+                _inquirys = new string[ 1 ];
+                _inquirys[ 0 ] = string.Format( StringTable.iv( 1764336349 ),
+                                                this.columns.aua(),
+                                                RecordQueries.HashUtil.alk( this.GetPeriodStart() )
+                                                );
+                RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+
+                _condition.AddCloseParen();
+            }
+
+            _condition.AddAnd();
+
+            _searchs = new string[ 2 ];
+
+            _searchs[ 0 ] = string.Format( StringTable.iv( 1764336334 ), this.columns.aud() );
+            _searchs[ 1 ] = string.Format( StringTable.iv( 1764336368 ), this.columns.auk() );
+            RecordQueries.HashUtil.alj( ref _condition, _searchs );
+
+            // Fifth gets one extra fixed condition unless the session setting checked here is on.
+            if ( _type == ReportKind.Fifth && !this.GetSession().cii().cfu() )
+            {
+                _condition.AddAnd();
+                _inquirys = new string[ 1 ];
+                _inquirys[ 0 ] = StringTable.iv( 1764336366 );
+
+                RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+            }
+
+            _condition.AddAnd();
+            _inquirys = new string[ 1 ];
+            // This compares the time column against DateTime(1, 1, 1), the default DateTime value.
+            _inquirys[ 0 ] = string.Format( StringTable.iv( 1764326852 ),
+                                              this.columns.auh(),
+                                              RecordQueries.HashUtil.alk( new DateTime( 1, 1, 1 ) )
+                                              );
+            RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+
+            while ( true )
+            {
+                _row = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
+                                this.columns.cfh(),
+                                _condition,
+                                null, null,
+                                _offset,
+                                _loop_s );
+
+                if ( _row == null )
+                {
+                    break;
+                }
+
+                do
+                {
+                    if ( this.GetSession().cin() )
+                    {
+
+                        // 中断
+                        break;
+                    }
+
+                    // 受信投入
+                    this.AddAdjustmentRow( _row, _type );
+
+                } while ( _row.bce() );
+
+                _offset += _loop_s;
+            }
+        }
+
+        // The method returns false when the session reports an interrupt, so the caller stops
+        // building and leaves the ready flag false.
+        if ( !this.GetSession().cin() ) { r_bool = true; }
+
+        return r_bool;
+    }
+
+    //格納
+    private void AddAdjustmentRow( QueryResult _sourceRow, ReportKind _type )
+    {
+        if ( _type == ReportKind.First || _type == ReportKind.Third )
+        {
+            // For First and Third, only rows whose status matches one of three values are kept.
+            // Two of those values also set the cancel flag further down.
+            if ( _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764336158 )
+                        && _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764326678 )
+                        && _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764326670 ) )
+            {
+                return;
+            }
+        }
+
+        // A non-empty value in this column selects which pair of columns supplies the amount and
+        // quantity below.
+        bool _is_base = !string.IsNullOrEmpty( _sourceRow.bce( this.columns.aue() ).bxn() );
+        DateTime _add_date = _sourceRow.bce( this.columns.aum() ).bxp();
+        DateTime _add_time = _sourceRow.bce( this.columns.auh() ).bxp();
+
+        // Values are rounded to 2 places with Math.Round's default banker's rounding. For example,
+        // 2.345 becomes 2.34 and 2.355 becomes 2.36.
+        decimal _goods_price = Math.Round( _sourceRow.bce( this.columns.auf() ).bxm(), 2 );
+        decimal _goods_exting = 0;
+        decimal _goods_not = 0;
+        if ( _is_base )
+        {
+            _goods_exting = Math.Round( _sourceRow.bce( this.columns.aug() ).bxm(), 2 );
+            _goods_not = Math.Round( _sourceRow.bce( this.columns.aun() ).bxm(), 2 );
+        }
+        else
+        {
+            _goods_exting = Math.Round( _sourceRow.bce( this.columns.auf() ).bxm(), 2 );
+            _goods_not = Math.Round( _sourceRow.bce( this.columns.auo() ).bxm(), 2 );
+        }
+
+        bool _addition = _sourceRow.bce( this.columns.auj() ).bxo();
+
+        // Rows with a zero quantity carry nothing to report and are skipped before any sign
+        // handling.
+        if ( _goods_not == 0 ) { return; }
+
+        // First and Fourth keep only rows whose quantity is positive. For an addition row, the
+        // amount and price are negated so the line counts against the total.
+        if ( _type == ReportKind.First || _type == ReportKind.Fourth )
+        {
+            if ( _goods_not < 0 ) { return; }
+            if ( _addition )
+            {
+                // 加算の場合は行自体をマイナスにする必要がある
+                _goods_exting = _goods_exting * -1;
+                _goods_price = _goods_price * -1;
+            }
+        }
+        else
+        {
+            // The other kinds keep only rows whose quantity is negative. The quantity is always
+            // made positive. Amount and price are negated only when the row is not an addition.
+            // For example, quantity −3, amount 5, price 2 on a non-addition row become 3, −5 and
+            // −2, and the row is then dropped because the amount is no longer positive.
+            if ( _goods_not > 0 ) { return; }
+            if ( _addition )
+            {
+                _goods_not = _goods_not * -1;
+            }
+            else
+            {
+                _goods_not = _goods_not * -1;
+                _goods_exting = _goods_exting * -1;
+                _goods_price = _goods_price * -1;
+            }
+        }
+
+        bool _no_ship = _goods_exting <= 0;
+
+        // The posting lookup runs only for shipped rows when a positive threshold is set and the
+        // price is below it. A threshold of 0 or less turns the check off.
+        if ( !_no_ship && this.GetThreshold() > 0 && _goods_price < this.GetThreshold() )
+        {
+            bool _continue;
+            DateTime _token = this.FindPostingDate( this.columns.aup(), _sourceRow.bce( this.columns.atz() ).bxk(), this.currentAccount.Number, out _continue );
+
+            // When the lookup reports that the row should be skipped, it is dropped before any
+            // further handling.
+            if ( _continue ) { return; }
+
+            // A found posting date marks the row as not shipped and zeroes its amounts, so it is
+            // discarded at the not-shipped return below.
+            if ( _token != DateTime.MinValue )
+            {
+                _no_ship = true;
+                _goods_exting = 0;
+                _goods_price = 0;
+            }
+        }
+
+        int _cp_day = 0;
+
+        if ( !_no_ship )
+        {
+            DateTime _now = DateTime.Now;
+            // Day count is the whole-day difference between today and the add date, using the
+            // integer parts of their OLE Automation dates. For example, today at 45000.7 and an
+            // add date of 44990.3 give 45000 − 44990 = 10 days.
+            _cp_day = (int) _now.Date.ToOADate() - (int) _add_date.ToOADate();
+        }
+
+        // An add date later than today would give a negative count, so it is clamped to 0.
+        if ( _cp_day < 0 ) { _cp_day = 0; }
+        // Rows marked as not shipped are never added. This covers non-positive amounts and rows
+        // zeroed by the posting lookup, so the age above is only ever stored for rows that are
+        // kept.
+        if ( _no_ship ) { return; }
+
+        // 行生成
+        DataRow _row = this.GetAdjustmentTable().NewRow();
+        _row[ StringTable.iv( 1764310478)] = Guid.NewGuid();
+        _row[ StringTable.iv( 1764294756)] = _sourceRow.bce( this.columns.aub() ).bxn();
+        _row[ StringTable.iv( 1764301950)] = _sourceRow.bce( this.columns.aui() ).bxn();
+        _row[ StringTable.iv( 1764320117)] = _sourceRow.bce( this.columns.aum() ).bxp();
+        // The stored price already carries any sign flip or zeroing applied above.
+        _row[ StringTable.iv( 1764319792)] = _goods_price;
+        _row[ StringTable.iv( 1764319911)] = _sourceRow.bce( this.columns.auc() ).bxk();
+        _row[ StringTable.iv( 1764320099)] = _cp_day;
+        bool _cancel_type = false;
+        // The cancel flag can only be true for First and Third, because the other kinds set an
+        // empty status column.
+        if ( _type == ReportKind.First || _type == ReportKind.Third )
+        {
+            if ( _sourceRow.bce( this.columns.aul() ).bxn() == StringTable.iv( 1764326678 )
+                    || _sourceRow.bce( this.columns.aul() ).bxn() == StringTable.iv( 1764326670 ) )
+            {
+                _cancel_type = true;
+            }
+        }
+        _row[ StringTable.iv( 1764319886)] = _cancel_type;
+        bool _ex = false;
+        // The extra flag is read only for Fifth. For every other kind it stays false.
+        if ( _type == ReportKind.Fifth )
+        {
+            _ex = !( _sourceRow.bce( StringTable.iv( 1764336150)).bxk() == 0 );
+        }
+        _row[ StringTable.iv( 1764319924)] = _ex;
+
+        this.GetAdjustmentTable().Rows.Add( _row );
+    }
+
+    private bool LoadDetails( ReportKind _type )
+    {
+        PeriodRecord _store = null;
+        ConditionList _condition;
+        QueryResult _row;
+        int _offset;
+        string[] _conditions, _searchs, _inquirys;
+        bool r_bool = false;
+
+        // 取得種別によって変化する設定をまとめて行う
+        this.ConfigureColumns( _type );
+
+        int _loop_s = 10000;
+
+        foreach ( PeriodRecord s in this.GetAccounts() )
+        {
+            _store = s;
+            this.currentAccount = _store;
+            _loop_s = 10000;
+            _offset = 0;
+
+            // 基本の検索条件
+            _conditions = new string[ 2 ];
+            _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _store.Number );
+            _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.aub() );
+
+            // コンディションリスト作成
+            _condition = RecordQueries.HashUtil.alj( _conditions );
+
+            if ( this.GetIncludeZero() )
+            {
+                _condition.AddAnd();
+                _condition.AddOpenParen();
+
+                _inquirys = new string[ 1 ];
+                _inquirys[ 0 ] = string.Format( StringTable.iv( 1764336349 ),
+                                                this.columns.aua(),
+                                                RecordQueries.HashUtil.alk( this.GetPeriodEnd() )
+                                                );
+                RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+
+                _condition.AddCloseParen();
+            }
+
+            _condition.AddAnd();
+
+            _searchs = new string[ 2 ];
+
+            _searchs[ 0 ] = string.Format( StringTable.iv( 1764336334 ), this.columns.aud() );
+            _searchs[ 1 ] = string.Format( StringTable.iv( 1764336368 ), this.columns.auk() );
+            RecordQueries.HashUtil.alj( ref _condition, _searchs );
+
+            if ( _type == ReportKind.Fifth && !this.GetSession().cii().cfu() )
+            {
+                _condition.AddAnd();
+                _inquirys = new string[ 1 ];
+                _inquirys[ 0 ] = StringTable.iv( 1764336366 );
+
+                RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+            }
+
+            _condition.AddAnd();
+            _inquirys = new string[ 1 ];
+            _inquirys[ 0 ] = string.Format( StringTable.iv( 1764326852 ),
+                                              this.columns.auh(),
+                                              RecordQueries.HashUtil.alk( new DateTime( 1, 1, 1 ) )
+                                              );
+            RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+
+            while ( true )
+            {
+                _row = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
+                                this.columns.cfh(),
+                                _condition,
+                                null, null,
+                                _offset,
+                                _loop_s );
+
+                if ( _row == null )
+                {
+                    break;
+                }
+
+                do
+                {
+                    if ( this.GetSession().cin() )
+                    {
+
+                        // 中断
+                        break;
+                    }
+
+                    // 受信投入
+                    this.AddDetailRow( _row, _type );
+
+                } while ( _row.bce() );
+
+                _offset += _loop_s;
+            }
+        }
+
+        if ( !this.GetSession().cin() ) { r_bool = true; }
+
+        return r_bool;
+    }
+
+    //格納
+    private void AddDetailRow( QueryResult _sourceRow, ReportKind _type )
+    {
+        if ( _type == ReportKind.First || _type == ReportKind.Third )
+        {
+            if ( _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764336158 )
+                        && _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764326678 )
+                        && _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764326670 ) )
+            {
+                return;
+            }
+        }
+
+        bool _is_base = !string.IsNullOrEmpty( _sourceRow.bce( this.columns.aue() ).bxn() );
+        DateTime _add_date = _sourceRow.bce( this.columns.aum() ).bxp();
+        DateTime _add_time = _sourceRow.bce( this.columns.auh() ).bxp();
+
+        decimal _goods_price = Math.Round( _sourceRow.bce( this.columns.auf() ).bxm(), 2 );
+        decimal _goods_exting = 0;
+        decimal _goods_not = 0;
+        if ( _is_base )
+        {
+            _goods_exting = Math.Round( _sourceRow.bce( this.columns.aug() ).bxm(), 2 );
+            _goods_not = Math.Round( _sourceRow.bce( this.columns.aun() ).bxm(), 2 );
+        }
+        else
+        {
+            _goods_exting = Math.Round( _sourceRow.bce( this.columns.auf() ).bxm(), 2 );
+            _goods_not = Math.Round( _sourceRow.bce( this.columns.auo() ).bxm(), 2 );
+        }
+
+        bool _addition = _sourceRow.bce( this.columns.auj() ).bxo();
+
+        if ( _goods_not == 0 )
+        {
+            return;
+        }
+        // The sign split here is by Third and Fifth, not by First and Fourth as in
+        // AddAdjustmentRow. Third and Fifth keep only positive quantities, and every other kind
+        // keeps only negative ones.
+        if ( _type == ReportKind.Third || _type == ReportKind.Fifth )
+        {
+            if ( _goods_not < 0 ) { return; }
+            if ( _addition )
+            {
+                // 加算の場合は行自体をマイナスにする必要がある
+                _goods_exting = _goods_exting * -1;
+                _goods_price = _goods_price * -1;
+            }
+        }
+        else
+        {
+            if ( _goods_not > 0 ) { return; }
+            if ( _addition )
+            {
+                _goods_not = _goods_not * -1;
+            }
+            else
+            {
+                _goods_not = _goods_not * -1;
+                _goods_exting = _goods_exting * -1;
+                _goods_price = _goods_price * -1;
+            }
+        }
+
+        bool _no_ship = _goods_exting <= 0;
+
+        // Same posting rule as in AddAdjustmentRow, driven by the limit instead of the threshold.
+        if ( !_no_ship && this.GetLimit() > 0 && _goods_price < this.GetLimit() )
+        {
+            bool _continue;
+            DateTime _token = this.FindPostingDate( this.columns.aup(), _sourceRow.bce( this.columns.atz() ).bxk(), this.currentAccount.Number, out _continue );
+
+            if ( _continue ) { return; }
+
+            if ( _token != DateTime.MinValue )
+            {
+                _no_ship = true;
+                _goods_exting = 0;
+                _goods_price = 0;
+            }
+        }
+
+        int _cp_day = 0;
+
+        if ( !_no_ship )
+        {
+            DateTime _now = DateTime.Now;
+            _cp_day = (int) _now.Date.ToOADate() - (int) _add_date.ToOADate();
+        }
+
+        if ( _cp_day < 0 ) { _cp_day = 0; }
+        if ( _no_ship ) { return; }
+
+        // 行生成
+        DataRow _row = this.GetDetailTable().NewRow();
+        _row[ StringTable.iv( 1764310478)] = Guid.NewGuid();
+        _row[ StringTable.iv( 1764294756)] = _sourceRow.bce( this.columns.aub() ).bxn();
+        _row[ StringTable.iv( 1764301950)] = _sourceRow.bce( this.columns.aui() ).bxn();
+        _row[ StringTable.iv( 1764320117)] = _sourceRow.bce( this.columns.aum() ).bxp();
+        _row[ StringTable.iv( 1764319792)] = _goods_price;
+        _row[ StringTable.iv( 1764319911)] = _sourceRow.bce( this.columns.auc() ).bxk();
+        _row[ StringTable.iv( 1764320099)] = _cp_day;
+        bool _cancel_type = false;
+        if ( _type == ReportKind.First || _type == ReportKind.Third )
+        {
+            if ( _sourceRow.bce( this.columns.aul() ).bxn() == StringTable.iv( 1764326678 )
+                    || _sourceRow.bce( this.columns.aul() ).bxn() == StringTable.iv( 1764326670 ) )
+            {
+                _cancel_type = true;
+            }
+        }
+        _row[ StringTable.iv( 1764319886)] = _cancel_type;
+        bool _ex = false;
+        if ( _type == ReportKind.Fifth )
+        {
+            _ex = !( _sourceRow.bce( StringTable.iv( 1764336150)).bxk() == 0 );
+        }
+        _row[ StringTable.iv( 1764319924)] = _ex;
+
+        // The stored amount may have been negated by the sign rules above.
+        _row[ StringTable.iv( 1764315750)] = _goods_exting;
+        _row[ StringTable.iv( 1764308003)] = _sourceRow.bce( this.columns.aue() ).bxn();
+        _row[ StringTable.iv( 1764315570)] = _sourceRow.bce( this.columns.auq() ).bxn();
+
+        // The reference column defaults to an empty string so that it is never null when the kind
+        // has no reference.
+        _row[ StringTable.iv( 1764315605)] = string.Empty;
+        // Each optional detail column is filled only when the current kind names a source column
+        // for it.
+        if ( !string.IsNullOrEmpty( this.columns.aur() ) )
+        {
+            _row[ StringTable.iv( 1764315605)] = this.FormatReference( _sourceRow.bce( this.columns.aur() ).bxk() );
+        }
+        if ( !string.IsNullOrEmpty( this.columns.aus() ) )
+        {
+            _row[ StringTable.iv( 1764315557)] = _sourceRow.bce( this.columns.aus() ).bxn();
+        }
+        if ( !string.IsNullOrEmpty( this.columns.aut() ) )
+        {
+            _row[ StringTable.iv( 1764315529)] = _sourceRow.bce( this.columns.aut() ).bxm();
+        }
+
+        this.GetDetailTable().Rows.Add( _row );
+    }
+
+    #endregion
+
+    #region 内部関数
+
+    /// <summary>
+    /// Returns an empty string for 0 or when no record is found. Otherwise it returns the first
+    /// value, with the second appended in a formatted form when that second value is not empty.
+    /// </summary>
+    private string FormatReference( int _format )
+    {
+        string r_str = string.Empty;
+
+        if ( _format != 0 )
+        {
+            QueryResult _row = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
+                              StringTable.iv( 1764336130 ),
+                              RecordQueries.HashUtil.alj(
+                                new string[]
+                                {
+                                    string.Format( StringTable.iv( 1764336176 ), _format )
+                                } ),
+                              null,
+                              null,
+                              0,
+                              -1
+                              );
+
+            if ( _row != null )
+            {
+                r_str = _row.bce( StringTable.iv( 1764296629)).bxn();
+
+                if ( !string.IsNullOrEmpty( _row.bce( StringTable.iv( 1764336162)).bxn() ) )
+                {
+                    r_str = r_str + string.Format( StringTable.iv( 1764326054 ),
+                                                   _row.bce( StringTable.iv( 1764336162)).bxn()
+                                                   );
+                }
+            }
+        }
+
+        return r_str;
+
+    }
+
+    private bool LoadReport( ReportKind _type )
+    {
+        PeriodRecord _store = null;
+        ConditionList _condition;
+        QueryResult _row;
+        int _offset;
+        string[] _conditions, _searchs;
+
+        bool r_bool = false;
+
+        // 取得種別によって変化する設定をまとめて行う
+        this.ConfigureColumns( _type );
+
+        int _loop_s = 10000;
+
+        foreach ( PeriodRecord s in this.GetAccounts() )
+        {
+            _store = s;
+            this.currentAccount = _store;
+            _loop_s = 10000;
+            _offset = 0;
+
+            // 基本の検索条件
+            _conditions = new string[ 2 ];
+            _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _store.Number );
+            _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.aub() );
+
+            // コンディションリスト作成
+            _condition = RecordQueries.HashUtil.alj( _conditions );
+
+            // The filter is added only when the current kind names a filter column. Second leaves
+            // it empty.
+            if ( !string.IsNullOrEmpty( this.columns.aud() ) )
+            {
+                _condition.AddAnd();
+
+                _searchs = new string[ 1 ];
+                _searchs[ 0 ] = string.Format( StringTable.iv( 1764336334 ), this.columns.aud() );
+                RecordQueries.HashUtil.alj( ref _condition, _searchs );
+            }
+
+            _condition.AddAnd();
+            _condition.AddOpenParen();
+
+            _searchs = new string[ 2 ];
+            // The two conditions bound the date column by the start date and the end date.
+            _searchs[ 0 ] = string.Format( StringTable.iv( 1764336349 ), this.columns.aua(), RecordQueries.HashUtil.alk( this.GetStartDate() ) );
+            _searchs[ 1 ] = string.Format( StringTable.iv( 1764336209 ), this.columns.aua(), RecordQueries.HashUtil.alk( this.GetEndDate() ) );
+            RecordQueries.HashUtil.alj( ref _condition, _searchs );
+
+            _condition.AddCloseParen();
+
+            // Second and First each add their own fixed conditions. Other kinds add none here.
+            if ( this.columns.aty() == ReportKind.Second )
+            {
+                _condition.AddAnd();
+
+                _searchs = new string[ 1 ];
+
+                _searchs[ 0 ] = StringTable.iv( 1764336194 );
+                RecordQueries.HashUtil.alj( ref _condition, _searchs );
+            }
+
+            if ( this.columns.aty() == ReportKind.First )
+            {
+                _condition.AddAnd();
+
+                _searchs = new string[ 2 ];
+
+                _searchs[ 0 ] = StringTable.iv( 1764336242 );
+                _searchs[ 1 ] = StringTable.iv( 1764336227 );
+
+                RecordQueries.HashUtil.alj( ref _condition, _searchs );
+            }
+
+            while ( true )
+            {
+                _row = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
+                                this.columns.cfh(),
+                                _condition,
+                                null, null,
+                                _offset,
+                                _loop_s );
+
+                if ( _row == null )
+                {
+                    break;
+                }
+
+                do
+                {
+                    if ( this.GetSession().cin() )
+                    {
+
+                        // 中断
+                        break;
+                    }
+
+                    // 受信投入
+                    this.AddReportRow( _row );
+
+                } while ( _row.bce() );
+
+                _offset += _loop_s;
+            }
+        }
+
+        if ( !this.GetSession().cin() ) { r_bool = true; }
+
+        return r_bool;
+    }
+
+    //格納
+    private void AddReportRow( QueryResult _sourceRow )
+    {
+        DataRow dr = this.GetReportTable().NewRow();
+        DateTime _date = DateTime.MinValue;
+        DateTime _date2 = DateTime.MinValue;
+        bool _flag = _sourceRow.bce( StringTable.iv( 1764309905 ) ).bxk() == 1;
+
+        dr[ StringTable.iv( 1764310478)] = Guid.NewGuid();
+        dr[ StringTable.iv( 1764294756)] = _sourceRow.bce( this.columns.aub() ).bxn();
+
+        _date = _sourceRow.bce( this.columns.aua() ).bxp();
+        dr[ StringTable.iv( 1764336020)] = _date;
+        dr[ StringTable.iv( 1764336057)] = true;
+        // When the kind has a time column, the flag is true only if that time is set, meaning it
+        // is not MinValue.
+        if ( !string.IsNullOrEmpty( this.columns.auh() ) )
+        {
+            _date2 = _sourceRow.bce( this.columns.auh() ).bxp();
+            dr[ StringTable.iv( 1764336057)] = _date2 != DateTime.MinValue;
+        }
+
+        dr[ StringTable.iv( 1764319911)] = _sourceRow.bce( this.columns.auc() ).bxk();
+        dr[ StringTable.iv( 1764301950)] = _sourceRow.bce( this.columns.aui() ).bxn();
+
+        // The writer must already have been created by a build method before this row is written.
+        // Its two results fill the next two columns.
+        this.writer.xz( _sourceRow, this.ToRecordKind( this.columns.aty() ) );
+
+        dr[ StringTable.iv( 1764336040)] = this.writer.bzs();
+        dr[ StringTable.iv( 1764336092)] = this.writer.yb();
+
+        dr[ StringTable.iv( 1764336064)] = 0;
+        dr[ StringTable.iv( 1764336109)] = 0;
+
+        if ( this.columns.aty() == ReportKind.First )
+        {
+            // Adjustments are applied only for the First kind. Other kinds keep the zeros set just
+            // above.
+            this.ApplyAdjustments( _sourceRow.bce( this.columns.atz() ).bxk(), dr, _flag );
+        }
+
+        this.GetReportTable().Rows.Add( dr );
+    }
+
+    /// <summary>
+    /// Sums tax and net for one entry over its matching records. Each stored amount is negated
+    /// first, so −100 is computed as 100. The first column receives the tax total and the second
+    /// receives tax plus net.
+    /// </summary>
+    private void ApplyAdjustments( int _key, DataRow _row, bool _flag )
+    {
+        QueryResult _result;
+        decimal _tax = 0;
+        string[] _search;
+        decimal _net = 0;
+        decimal _amount = 0;
+        Connection _connection = this.GetSession().cih().cjd();
+        string _table = this.columns.auu();
+
+        _search = new string[ 3 ];
+        _search[ 0 ] = string.Format( StringTable.iv( 1764294863 ), this.currentAccount.Number );
+        _search[ 1 ] = string.Format( StringTable.iv( 1764326852 ), this.columns.auv(), _key );
+        _search[ 2 ] = StringTable.iv( 1764335882 );
+
+        _result = RecordQueries.FetchFirstRecord( _connection, _table, RecordQueries.HashUtil.alj( _search ), null, null, 0, -1 );
+
+        // With no matching records both totals stay 0, so the row still gets zeros, as pre-filled
+        // by AddReportRow.
+        if ( _result != null )
+        {
+            do
+            {
+                _amount = _result.bce( StringTable.iv( 1764326823 ) ).bxm() * -1;
+                // Tax and net are each computed separately from the same amount, mode and rate,
+                // and the flag is passed through to both calculations.
+                _tax += AmountMath.ComputeRounded( _amount,
+                                                   (Mode) _result.bce( StringTable.iv( 1764326516 ) ).bxk(),
+                                                   _result.bce( StringTable.iv( 1764335934 ) ).bxm(),
+                                                   Mode.Tax,
+                                                   _flag );
+                _net += AmountMath.ComputeRounded( _amount,
+                                                   (Mode) _result.bce( StringTable.iv( 1764326516 ) ).bxk(),
+                                                   _result.bce( StringTable.iv( 1764335934 ) ).bxm(),
+                                                   Mode.Net,
+                                                   _flag );
+            } while ( _result.bce() );
+        }
+
+        _row[ StringTable.iv( 1764336064)] = _tax;
+        _row[ StringTable.iv( 1764336109)] = _tax + _net;
+    }
+
+    /// <summary>
+    /// Second maps to the summary kind, and every other kind maps to normal.
+    /// </summary>
+    private RecordKind ToRecordKind( ReportKind _type )
+    {
+        switch ( _type )
+        {
+            case ReportKind.Second:
+                return RecordKind.Summary;
+
+            case ReportKind.First:
+                return RecordKind.Normal;
+
+            default:
+                return RecordKind.Normal;
+        }
+    }
+
+    /// <summary>
+    /// Looks up the most recent posting for a key and account and returns its date, or
+    /// DateTime.MinValue when none is found. The descending sort makes the first fetched row the
+    /// newest.
+    /// </summary>
+    private DateTime FindPostingDate( string _ctrK1, int _store, int _distK1, out bool _disable_bl )
+    {
+        string[] _search;
+        DateTime r_token = DateTime.MinValue;
+        _disable_bl = false;
+
+        _search = new string[ 4 ];
+        _search[ 0 ] = string.Format( StringTable.iv(1764335917), _ctrK1 );
+        _search[ 1 ] = string.Format( StringTable.iv(1764335957), _store );
+        _search[ 2 ] = string.Format( StringTable.iv(1764335996), _distK1 );
+        _search[ 3 ] = StringTable.iv(1764335981);
+
+        ConditionList param = RecordQueries.HashUtil.alj( _search );
+
+        ColumnSpec _option = new ColumnSpec();
+        _option.ju( StringTable.iv(1764335763), FilterOperator.Descending );
+
+        QueryResult _row = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
+                            StringTable.iv(1764335747),
+                            param,
+                            null,
+                            _option,
+                            0,
+                            -1
+                            );
+
+        if ( _row == null )
+        {
+            return r_token;
+        }
+
+        string _settingType = string.Empty;
+        string _columnName = string.Empty;
+
+        // The kind value decides which table and date column are read next. Any unrecognised kind
+        // returns MinValue without a second lookup.
+        string _kind = _row.bce( StringTable.iv(1764335792)).bxn();
+
+        if ( _kind == StringTable.iv(1764335776) )
+        {
+            _settingType = StringTable.iv(1764294773);
+            _columnName = StringTable.iv(1764296593);
+        }
+        else if ( _kind == StringTable.iv(1764294885) )
+        {
+            _settingType = StringTable.iv(1764294726);
+            _columnName = StringTable.iv(1764296593);
+        }
+        else if ( _kind == StringTable.iv(1764335832) )
+        {
+            _settingType = StringTable.iv(1764335824);
+            _columnName = StringTable.iv(1764335822);
+        }
+        else
+        {
+            return r_token;
+        }
+
+        QueryResult _row2 = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
+                            _settingType,
+                            RecordQueries.HashUtil.alj(
+                                new string[]
+                                {
+                                    string.Format( StringTable.iv(1764336176),
+                                                   _row.bce( StringTable.iv(1764335868)).bxk()
+                                                   ),
+                                }
+                                ),
+                            null,
+                            null,
+                            0,
+                            -1
+                            );
+
+        // When no setting row is found, MinValue is returned, which callers treat as "no posting".
+        if ( _row2 != null )
+        {
+            r_token = _row2.bce( _columnName ).bxp();
+        }
+
+        return r_token;
+    }
+
+    /// <summary>
+    /// Sets every column name for one report kind. Kinds that lack a column get an empty string,
+    /// and code elsewhere tests for an empty name to skip that column. An unknown kind changes
+    /// nothing, so the previous configuration stays in place.
+    /// </summary>
+    private void ConfigureColumns( ReportKind _type )
+    {
+        switch ( _type )
+        {
+            case ReportKind.First:
+                this.columns.aty( _type );
+                this.columns.aty( StringTable.iv( 1764326634 ) );
+                this.columns.aty( true );
+                this.columns.atz( StringTable.iv( 1764326709 ) );
+                this.columns.aua( StringTable.iv( 1764326425 ) );
+                this.columns.aub( StringTable.iv( 1764294756 ) );
+                this.columns.auc( StringTable.iv( 1764335853 ) );
+                this.columns.aud( StringTable.iv( 1764326441 ) );
+                this.columns.aue( StringTable.iv( 1764308003 ) );
+                this.columns.auf( StringTable.iv( 1764335645 ) );
+                this.columns.aug( StringTable.iv( 1764335629 ) );
+                this.columns.auh( StringTable.iv( 1764336057 ) );
+                this.columns.aui( StringTable.iv( 1764326457 ) );
+                this.columns.auj( StringTable.iv( 1764335678 ) );
+                this.columns.auk( StringTable.iv( 1764296508 ) );
+                this.columns.aul( StringTable.iv( 1764326683 ) );
+                this.columns.auu( StringTable.iv( 1764326486 ) );
+                this.columns.auv( StringTable.iv( 1764326709 ) );
+                this.columns.aum( StringTable.iv( 1764320117 ) );
+                this.columns.aun( StringTable.iv( 1764296608 ) );
+                this.columns.auo( StringTable.iv( 1764335661 ) );
+                this.columns.aup( StringTable.iv( 1764326929 ) );
+                this.columns.auq( StringTable.iv( 1764294795 ) );
+                this.columns.aur( StringTable.iv( 1764335710 ) );
+                this.columns.aus( StringTable.iv( 1764315557 ) );
+                this.columns.aut( StringTable.iv( 1764335695 ) );
+                return;
+
+            case ReportKind.Second:
+                this.columns.aty( _type );
+                this.columns.aty( StringTable.iv( 1764311967 ) );
+                this.columns.aty( true );
+                this.columns.atz( StringTable.iv( 1764311999 ) );
+                this.columns.aua( StringTable.iv( 1764299574 ) );
+                this.columns.aub( StringTable.iv( 1764311950 ) );
+                this.columns.auc( StringTable.iv( 1764335728 ) );
+                // An empty filter column makes LoadReport leave out the filter condition for this
+                // kind.
+                this.columns.aud( string.Empty );
+                this.columns.aue( StringTable.iv( 1764308003 ) );
+                this.columns.auf( StringTable.iv( 1764296657 ) );
+                this.columns.aug( StringTable.iv( 1764335726 ) );
+                // With an empty time column, AddReportRow leaves the time flag true.
+                this.columns.auh( string.Empty );
+                this.columns.aui( StringTable.iv( 1764326457 ) );
+                this.columns.auj( string.Empty );
+                this.columns.auk( string.Empty );
+                this.columns.aul( string.Empty );
+                this.columns.auu( StringTable.iv( 1764312027 ) );
+                this.columns.auv( StringTable.iv( 1764311999 ) );
+                this.columns.aum( string.Empty );
+                this.columns.aun( StringTable.iv( 1764335726 ) );
+                this.columns.auo( StringTable.iv( 1764296657 ) );
+                this.columns.aup( string.Empty );
+                this.columns.auq( StringTable.iv( 1764311982 ) );
+                this.columns.aur( string.Empty );
+                this.columns.aus( string.Empty );
+                this.columns.aut( string.Empty );
+                return;
+
+            case ReportKind.Third:
+                this.columns.aty( _type );
+                this.columns.aty( StringTable.iv( 1764326651 ) );
+                this.columns.aty( true );
+                this.columns.atz( StringTable.iv( 1764326709 ) );
+                this.columns.aua( StringTable.iv( 1764326425 ) );
+                this.columns.aub( StringTable.iv( 1764294756 ) );
+                this.columns.auc( StringTable.iv( 1764337566 ) );
+                this.columns.aud( StringTable.iv( 1764326441 ) );
+                this.columns.aue( StringTable.iv( 1764308003 ) );
+                this.columns.auf( StringTable.iv( 1764335645 ) );
+                this.columns.aug( StringTable.iv( 1764335629 ) );
+                this.columns.auh( StringTable.iv( 1764336057 ) );
+                this.columns.aui( StringTable.iv( 1764326409 ) );
+                this.columns.auj( StringTable.iv( 1764335678 ) );
+                this.columns.auk( StringTable.iv( 1764296508 ) );
+                this.columns.aul( StringTable.iv( 1764326683 ) );
+                this.columns.auu( StringTable.iv( 1764326439 ) );
+                this.columns.auv( StringTable.iv( 1764326709 ) );
+                this.columns.aum( StringTable.iv( 1764320117 ) );
+                this.columns.aun( StringTable.iv( 1764296608 ) );
+                this.columns.auo( StringTable.iv( 1764335661 ) );
+                this.columns.aup( StringTable.iv( 1764326922 ) );
+                this.columns.auq( StringTable.iv( 1764294795 ) );
+                this.columns.aur( StringTable.iv( 1764337550 ) );
+                this.columns.aus( StringTable.iv( 1764315557 ) );
+                this.columns.aut( StringTable.iv( 1764335695 ) );
+                return;
+
+            case ReportKind.Fourth:
+                this.columns.aty( _type );
+                this.columns.aty( StringTable.iv( 1764337599 ) );
+                this.columns.aty( true );
+                this.columns.atz( StringTable.iv( 1764326709 ) );
+                this.columns.aua( StringTable.iv( 1764337582 ) );
+                this.columns.aub( StringTable.iv( 1764294756 ) );
+                this.columns.auc( StringTable.iv( 1764337628 ) );
+                this.columns.aud( StringTable.iv( 1764300269 ) );
+                this.columns.aue( StringTable.iv( 1764308003 ) );
+                this.columns.auf( StringTable.iv( 1764337610 ) );
+                this.columns.aug( StringTable.iv( 1764335629 ) );
+                this.columns.auh( StringTable.iv( 1764337656 ) );
+                this.columns.aui( StringTable.iv( 1764337654 ) );
+                this.columns.auj( StringTable.iv( 1764337636 ) );
+                this.columns.auk( StringTable.iv( 1764296508 ) );
+                this.columns.aul( string.Empty );
+                this.columns.auu( StringTable.iv( 1764337425 ) );
+                this.columns.auv( StringTable.iv( 1764337408 ) );
+                this.columns.aum( StringTable.iv( 1764337468 ) );
+                this.columns.aun( StringTable.iv( 1764296608 ) );
+                this.columns.auo( StringTable.iv( 1764296657 ) );
+                this.columns.aup( StringTable.iv( 1764337449 ) );
+                this.columns.auq( StringTable.iv( 1764294795 ) );
+                this.columns.aur( StringTable.iv( 1764337550 ) );
+                this.columns.aus( StringTable.iv( 1764337442 ) );
+                this.columns.aut( StringTable.iv( 1764337503 ) );
+                return;
+
+            case ReportKind.Fifth:
+                this.columns.aty( _type );
+                this.columns.aty( StringTable.iv( 1764337485 ) );
+                this.columns.aty( true );
+                this.columns.atz( StringTable.iv( 1764326709 ) );
+                this.columns.aua( StringTable.iv( 1764337582 ) );
+                this.columns.aub( StringTable.iv( 1764294756 ) );
+                this.columns.auc( StringTable.iv( 1764337628 ) );
+                this.columns.aud( StringTable.iv( 1764300269 ) );
+                this.columns.aue( StringTable.iv( 1764308003 ) );
+                this.columns.auf( StringTable.iv( 1764337610 ) );
+                this.columns.aug( StringTable.iv( 1764335629 ) );
+                this.columns.auh( StringTable.iv( 1764337656 ) );
+                this.columns.aui( StringTable.iv( 1764337654 ) );
+                this.columns.auj( StringTable.iv( 1764337636 ) );
+                this.columns.auk( StringTable.iv( 1764296508 ) );
+                this.columns.aul( string.Empty );
+                this.columns.auu( StringTable.iv( 1764337531 ) );
+                this.columns.auv( StringTable.iv( 1764337408 ) );
+                this.columns.aum( StringTable.iv( 1764337468 ) );
+                this.columns.aun( StringTable.iv( 1764296608 ) );
+                this.columns.auo( StringTable.iv( 1764296657 ) );
+                this.columns.aup( StringTable.iv( 1764337514 ) );
+                this.columns.auq( StringTable.iv( 1764294795 ) );
+                this.columns.aur( StringTable.iv( 1764335710 ) );
+                this.columns.aus( StringTable.iv( 1764337442 ) );
+                this.columns.aut( StringTable.iv( 1764337503 ) );
+                return;
+
+            default:
+                return;
+        }
+    }
+
+    private void InitializeTables()
+    {
+        // Creates all three tables once. The build methods only clear their rows, so the column
+        // layout persists between runs.
+        this.SetReportTable( new DataTable( StringTable.iv( 1764299241 ) ) );
+        this.GetReportTable().Columns.Add( StringTable.iv( 1764310478 ), typeof( Guid ) );
+        this.GetReportTable().Columns.Add( StringTable.iv( 1764336020 ), typeof( DateTime ) );
+        this.GetReportTable().Columns.Add( StringTable.iv( 1764294756 ), typeof( string ) );
+        this.GetReportTable().Columns.Add( StringTable.iv( 1764336057 ), typeof( bool ) );
+        this.GetReportTable().Columns.Add( StringTable.iv( 1764319911 ), typeof( int ) );
+        this.GetReportTable().Columns.Add( StringTable.iv( 1764301950 ), typeof( string ) );
+        this.GetReportTable().Columns.Add( StringTable.iv( 1764336040 ), typeof( decimal ) );
+        this.GetReportTable().Columns.Add( StringTable.iv( 1764336092 ), typeof( decimal ) );
+        this.GetReportTable().Columns.Add( StringTable.iv( 1764336064 ), typeof( decimal ) );
+        this.GetReportTable().Columns.Add( StringTable.iv( 1764336109 ), typeof( decimal ) );
+        // The primary key is the generated Guid together with the date. A fresh Guid per row keeps
+        // the keys unique even when dates repeat.
+        DataColumn[] _keys = new DataColumn[ 2 ];
+        _keys[ 0 ] = this.GetReportTable().Columns[ StringTable.iv( 1764310478 ) ];
+        _keys[ 1 ] = this.GetReportTable().Columns[ StringTable.iv( 1764336020 ) ];
+        this.GetReportTable().PrimaryKey = _keys;
+        this.SetResultsReady( false );
+
+        this.SetAdjustmentTable( new DataTable( StringTable.iv( 1764337507 ) ) );
+        this.GetAdjustmentTable().Columns.Add( StringTable.iv( 1764310478 ), typeof( Guid ) );
+        this.GetAdjustmentTable().Columns.Add( StringTable.iv( 1764294756 ), typeof( string ) );
+        this.GetAdjustmentTable().Columns.Add( StringTable.iv( 1764301950 ), typeof( string ) );
+        this.GetAdjustmentTable().Columns.Add( StringTable.iv( 1764320117 ), typeof( DateTime ) );
+        this.GetAdjustmentTable().Columns.Add( StringTable.iv( 1764319792 ), typeof( decimal ) );
+        this.GetAdjustmentTable().Columns.Add( StringTable.iv( 1764319911 ), typeof( int ) );
+        this.GetAdjustmentTable().Columns.Add( StringTable.iv( 1764320099 ), typeof( int ) );
+        this.GetAdjustmentTable().Columns.Add( StringTable.iv( 1764319886 ), typeof( bool ) );
+        this.GetAdjustmentTable().Columns.Add( StringTable.iv( 1764319924 ), typeof( bool ) );
+        this.SetAdjustmentsReady( false );
+
+        this.SetDetailTable( new DataTable( StringTable.iv( 1764337298 ) ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764310478 ), typeof( Guid ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764294756 ), typeof( string ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764301950 ), typeof( string ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764320117 ), typeof( DateTime ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764319792 ), typeof( decimal ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764319911 ), typeof( int ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764320099 ), typeof( int ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764319886 ), typeof( bool ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764319924 ), typeof( bool ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764315750 ), typeof( decimal ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764308003 ), typeof( string ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764315570 ), typeof( string ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764315605 ), typeof( string ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764315557 ), typeof( string ) );
+        this.GetDetailTable().Columns.Add( StringTable.iv( 1764315529 ), typeof( decimal ) );
+        this.SetIsDetailed( false );
+    }
+
+    #endregion
+
+    private sealed partial class ColumnNames
+    {
+        private ReportGenerator.ReportKind kind;
+        private string tableName;
+        private bool isEnabled;
+        private string keyColumn;
+        private string dateColumn;
+        private string codeColumn;
+        private string numberColumn;
+        private string filterColumn;
+        private string typeColumn;
+        private string amountColumn;
+        private string baseAmountColumn;
+        private string timeColumn;
+        private string nameColumn;
+        private string signColumn;
+        private string flagColumn;
+        private string statusColumn;
+        private string entryDateColumn;
+        private string baseQuantityColumn;
+        private string quantityColumn;
+        private string lookupColumn;
+        private string noteColumn;
+        private string referenceColumn;
+        private string serviceColumn;
+        private string feeColumn;
+        private string detailTable;
+        private string detailKeyColumn;
+    }
+}
