@@ -3,5 +3,5 @@ enum AccountingCategory
   /// <summary>
   /// Values are numbered from zero in declaration order, so reordering changes them.
   /// </summary>
-  Nakladovy, Revenue, HospodarskyVysledek
+  Cost, Revenue, HospodarskyVysledek
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Windows.Forms;
+using AgingSection = ReportSection;
+using AgingDetailLine = DocumentGroup;
 
 internal sealed class AgingReport2
 {

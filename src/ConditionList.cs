@@ -98,6 +98,9 @@ public sealed class ConditionList : List<Condition>
 				case ConditionKind.Or:
 					wheres.Append(StringTable.Get(1764304271));
 					break;
+				case ConditionKind.Text:
+					wheres.Append(wItem.FieldName);
+					break;
 				// Each item writes the field name between two table fragments, then the operator
 				// part; single-value operators read only Values[0], so an empty Values list
 				// throws.

@@ -47,9 +47,11 @@ internal sealed class DatabaseGateway
         string rezultat = defaultValue;
         this.conditions.Clear();
         this.conditions.AddCondition(StringTable.Get(1764310513), CompareOp.Equal, Formatter.FromString(fieldName));
+        this.conditions.AddAnd();
         this.conditions.AddCondition(StringTable.Get(1764310496), CompareOp.Equal, Formatter.FromString(identifier));
         if (ReportLevel() != 0)
         {
+            this.conditions.AddAnd();
             this.conditions.AddCondition(StringTable.Get(1764310303), CompareOp.Equal, Formatter.FromInt(ReportLevel()));
         }
 
@@ -138,9 +140,11 @@ internal sealed class DatabaseGateway
         {
             this.conditions.Clear();
             this.conditions.AddCondition(StringTable.Get(1764310513), CompareOp.Equal, Formatter.FromString(fieldName));
+            this.conditions.AddAnd();
             this.conditions.AddCondition(StringTable.Get(1764310496), CompareOp.Equal, Formatter.FromString(identifier));
             if (this.ReportLevel() != 0)
             {
+                this.conditions.AddAnd();
                 this.conditions.AddCondition(StringTable.Get(1764310303), CompareOp.Equal, Formatter.FromInt(this.ReportLevel()));
             }
 

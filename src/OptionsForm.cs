@@ -80,10 +80,11 @@ internal sealed class OptionsForm : System.Windows.Forms.Form
     {
         bool result = false;
         Cursor = System.Windows.Forms.Cursors.WaitCursor;
-        var editor = new ItemListEditor(this.Settings().GetSession(), kind, value);
-        if (editor.ShowEditor() == true)
+        var editor = new ChangeRequestHandler(this.Settings().GetSession(), kind, false);
+        editor.Filter(value);
+        if (editor.ShowEditDialog() == true)
         {
-            value = editor.GetRawItems();
+            value = editor.Filter();
             result = true;
         }
 

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// List of column descriptors with linear lookups; when several entries match, the first in list
-/// order wins.
+/// List of column descriptors with linear lookups; when several entries match, FindByName takes the
+/// first in list order and FindLastActive the last.
 /// </summary>
 public sealed class ProfileList : List<ColumnDescriptor>
 {
     /// <summary>
-    /// Returns the first entry whose DataType is Active, not the last; null when none is.
+    /// Returns the last entry whose DataType is Active; null when none is.
     /// </summary>
     public ColumnDescriptor FindLastActive()
     {
@@ -18,10 +18,9 @@ public sealed class ProfileList : List<ColumnDescriptor>
             if (current.DataType == ColumnType.Active)
             {
                 result = current;
-                return result;
             }
         }
-        return null;
+        return result;
     }
     public ColumnDescriptor FindByName(String name)
     {

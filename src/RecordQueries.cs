@@ -272,4 +272,38 @@ internal static class RecordQueries
 
         return result;
     }
+
+    /// <summary>
+    /// Conditions made of SQL predicates given as text, joined with And.
+    /// </summary>
+    internal static class HashUtil
+    {
+        public static ConditionList BuildConditions(params string[] predicates)
+        {
+            ConditionList list = new ConditionList();
+            alj(ref list, predicates);
+            return list;
+        }
+
+        public static ConditionList alj(params string[] predicates) => BuildConditions(predicates);
+
+        public static ConditionList Combine(string[] predicates) => BuildConditions(predicates);
+
+        /// <summary>Appends the predicates to the list, with And between them.</summary>
+        public static void alj(ref ConditionList list, string[] predicates)
+        {
+            for (int i = 0; i < predicates.Length; i++)
+            {
+                if (i > 0)
+                    list.AddAnd();
+                list.Add(new Condition(ConditionKind.Text, predicates[i]));
+            }
+        }
+
+        /// <summary>The date as an SQL text literal, in the form dates are stored.</summary>
+        public static string alk(System.DateTime date)
+        {
+            return "'" + date.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + "'";
+        }
+    }
 }

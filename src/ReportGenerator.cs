@@ -283,7 +283,7 @@ internal sealed partial class ReportGenerator
 
         // If the schedule fails to load, the label is set and the method returns before any
         // accounts are read.
-        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter(); }
+        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter( this.GetQuery() ); }
         else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().cih().cjd(), true, this.GetStartDate() ) );
@@ -320,7 +320,7 @@ internal sealed partial class ReportGenerator
 
         this.SetQuery( new PriceSchedule( this.GetSession().cih().cjd(), string.Empty ) );
 
-        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter(); }
+        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter( this.GetQuery() ); }
         else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().cih().cjd(), this.GetHasPostings(), this.GetPeriodStart() ) );
@@ -360,7 +360,7 @@ internal sealed partial class ReportGenerator
 
         this.SetQuery( new PriceSchedule( this.GetSession().cih().cjd(), string.Empty ) );
 
-        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter(); }
+        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter( this.GetQuery() ); }
         else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().cih().cjd(), this.GetIncludeZero(), this.GetPeriodEnd() ) );

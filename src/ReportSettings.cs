@@ -189,7 +189,7 @@ internal sealed partial class ReportSettings
         store.WriteBool(StringTable.Get(1764295116), StringTable.Get(1764334333), GetIncludePreviousYear(), false);
         store.WriteInt(StringTable.Get(1764295116), StringTable.Get(1764302211), GetTopCount(), false);
         store.Save();
-        SetIniPath(store.Content);
+        SetIniPath(store.Content());
         store.Release();
         return true;
     }

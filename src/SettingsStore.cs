@@ -28,6 +28,12 @@ sealed class SettingsStore {
 		LoadOrCreateFromFile();
 	}
 
+	/// <summary>
+	/// A store over the given XML text (or a file when saveToFile is set), under the default root.
+	/// </summary>
+	public SettingsStore(string xmlData, bool saveToFile) : this(xmlData, null, false, saveToFile) {
+	}
+
 	public string Content() {
 		return thisXMLData;
 	}

@@ -76,9 +76,9 @@ internal sealed class AboutDialog : Form
     
     private void ShowProductInfo()
     {
-        nameLabel.Text = GetModel().CurrentReport.GetProductName();
+        nameLabel.Text = GetModel().CurrentReport().GetProductName();
         // The format string from the string table receives the version as its only argument.
-        versionLabel.Text = string.Format(StringTable.Get(1764310278), GetModel().CurrentReport.GetVersion());
+        versionLabel.Text = string.Format(StringTable.Get(1764310278), GetModel().CurrentReport().GetVersion());
     }
 
     private void closeButton_Click(object sender, EventArgs e)
@@ -140,7 +140,7 @@ internal sealed class AboutDialog : Form
         ProcessStartInfo startInfo = new ProcessStartInfo
         {
             UseShellExecute = true,
-            FileName = string.Format(StringTable.Get(1764310399), contactLink.Text, GetModel().CurrentReport.GetProductName(), GetModel().CurrentReport.GetVersion())
+            FileName = string.Format(StringTable.Get(1764310399), contactLink.Text, GetModel().CurrentReport().GetProductName(), GetModel().CurrentReport().GetVersion())
         };
         Process.Start(startInfo);
     }

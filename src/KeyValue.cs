@@ -1,0 +1,4 @@
+public sealed class KeyValue
+{
+    public string Name;
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Globalization;
+using System.Windows.Forms;
+
+/// <summary>
+/// Text box holding a decimal value. Typed text is parsed when the box is left or the value is
+/// read; text that does not parse, lies outside the minimum/maximum or is negative when that is
+/// not allowed is refused, and the previous value is shown again. Empty text means the default
+/// value. The designer code sets the value before the limits, so setting a value checks nothing.
+/// Four forms call it by four sets of names; each extra name forwards to the readable one.
+/// </summary>
+internal sealed class NumericBox : TextBox
+{
+    private decimal value;
+    private decimal defaultValue;
+    private int decimalPlaces;
+    private bool allowNegative = true;
+    private bool allowEmpty;
+    private bool selectOnEnter;
+    private string displayFormat;
+    private string editFormat;
+    private string minimumText;
+    private string maximumText;
+    // The text the box wrote itself; any other text was typed and is still to be parsed.
+    private string shownText;
+    private readonly NumberFormatInfo numberFormat = (NumberFormatInfo)CultureInfo.CurrentCulture.NumberFormat.Clone();
+
+    public decimal GetValue()
+    {
+        if (Text != shownText)
+            Commit();
+        return value;
+    }
+
+    public void SetValue(decimal newValue)
+    {
+        value = newValue;
+        ShowValue(Focused ? editFormat : displayFormat, false);
+    }
+
+    public void SetDefaultValue(decimal newValue) { defaultValue = newValue; }
+    public void SetDecimalPlaces(int places) { decimalPlaces = places; }
+    public void SetAllowNegative(bool allow) { allowNegative = allow; }
+    public void SetAllowEmpty(bool allow) { allowEmpty = allow; }
+    public void SetSelectOnEnter(bool select) { selectOnEnter = select; }
+    public void SetDisplayFormat(string format) { displayFormat = format; }
+    public void SetEditFormat(string format) { editFormat = format; }
+    public void SetDecimalSeparator(string separator) { numberFormat.NumberDecimalSeparator = separator; }
+    // Limits are given as invariant text; text that does not parse sets no limit.
+    public void SetMinimum(string text) { minimumText = text; }
+    public void SetMaximum(string text) { maximumText = text; }
+
+    public decimal chGetValue() => GetValue();
+    public decimal chb() => GetValue();
+    public decimal GetDecimalValue() => GetValue();
+    public void chSetValueForce(decimal newValue) => SetValue(newValue);
+    public void bbd(decimal newValue) => SetValue(newValue);
+    public void SetDecimalValue(decimal newValue) => SetValue(newValue);
+    public void SetNumericValue(decimal newValue) => SetDefaultValue(newValue);
+    public void bbe(decimal newValue) => SetDefaultValue(newValue);
+    public void SetOriginalValue(decimal newValue) => SetDefaultValue(newValue);
+    public void SetDecimals(int places) => SetDecimalPlaces(places);
+    public void bbd(int places) => SetDecimalPlaces(places);
+    public void bbd(bool allow) => SetAllowNegative(allow);
+    public void bbd(string separator) => SetDecimalSeparator(separator);
+    public void SetFormat(string format) => SetDisplayFormat(format);
+    public void bbf(string format) => SetDisplayFormat(format);
+    public void SetMinimumText(string text) => SetMinimum(text);
+    public void SetMinValueText(string text) => SetMinimum(text);
+    public void bbh(string text) => SetMinimum(text);
+    public void SetMaximumText(string text) => SetMaximum(text);
+    public void SetMaxValueText(string text) => SetMaximum(text);
+    public void bbg(string text) => SetMaximum(text);
+
+    protected override void OnEnter(EventArgs e)
+    {
+        base.OnEnter(e);
+        if (Text == shownText)
+            ShowValue(editFormat, Text.Length == 0);
+        if (selectOnEnter)
+            SelectAll();
+    }
+
+    protected override void OnLeave(EventArgs e)
+    {
+        Commit();
+        base.OnLeave(e);
+    }
+
+    private void Commit()
+    {
+        string text = Text.Trim();
+        decimal parsed;
+        if (text.Length == 0)
+            value = defaultValue;
+        else if (decimal.TryParse(text, NumberStyles.Number, numberFormat, out parsed)
+            && (allowNegative || parsed >= 0) && !Beyond(minimumText, parsed, -1) && !Beyond(maximumText, parsed, 1))
+            value = Math.Round(parsed, decimalPlaces);
+        ShowValue(displayFormat, text.Length == 0 && allowEmpty);
+    }
+
+    // True when limitText parses and number lies beyond it on the given side (-1 below, 1 above).
+    private static bool Beyond(string limitText, decimal number, int side)
+    {
+        decimal limit;
+        return decimal.TryParse(limitText, NumberStyles.Number, CultureInfo.InvariantCulture, out limit)
+            && Math.Sign(decimal.Compare(number, limit)) == side;
+    }
+
+    private void ShowValue(string format, bool empty)
+    {
+        Text = empty ? string.Empty : value.ToString(string.IsNullOrEmpty(format) ? "F" + decimalPlaces : format, numberFormat);
+        shownText = Text;
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// What a profit percentage is taken against.
+/// </summary>
+enum PercentBase
+{
+    Costs
+}

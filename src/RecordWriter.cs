@@ -1,0 +1,59 @@
+using System;
+
+/// <summary>
+/// Totals of one document: each of its amounts is split at the VAT rate that the period of the
+/// document's date gives the amount's rate code. The column names below are this program's own.
+/// </summary>
+internal sealed class RecordWriter
+{
+    private const string DateColumn = "Date";
+    private const string ModeColumn = "Mode";
+    // One amount column per rate code: Amount0 is the zero rate, Amount1 the primary rate, ...
+    private const string AmountColumn = "Amount";
+
+    private PriceSchedule schedule;
+    private decimal net;
+    private decimal gross;
+
+    public RecordWriter(PriceSchedule schedule)
+    {
+        this.schedule = schedule;
+    }
+
+    /// <summary>
+    /// Normal documents are priced as their mode column says, summary documents include VAT; in an
+    /// exempt period nothing is taxed. A date outside every period gives zero totals.
+    /// </summary>
+    public void xz(QueryResult row, RecordKind kind)
+    {
+        this.net = 0;
+        this.gross = 0;
+        Period period = this.schedule.FindPeriod(row.bce(DateColumn).bxp());
+        if (period == null) return;
+        Mode mode = kind == RecordKind.Summary ? Mode.Gross : (Mode)row.bce(ModeColumn).bxk();
+        if (period.Kind() == PeriodKind.Exempt) mode = Mode.Exempt;
+        // The same flag AddReportRow passes to AmountMath for this document's adjustments.
+        bool special = row.bce(StringTable.iv(1764309905)).bxk() == 1;
+        foreach (Posting posting in period.chy())
+        {
+            decimal amount = row.bce(AmountColumn + posting.Quantity()).bxm();
+            this.net += AmountMath.ComputeRounded(amount, mode, posting.Amount(), Mode.Net, special);
+            this.gross += AmountMath.ComputeRounded(amount, mode, posting.Amount(), Mode.Gross, special);
+        }
+    }
+
+    /// <summary>Total without VAT.</summary>
+    public decimal bzs() { return this.net; }
+
+    /// <summary>Total with VAT.</summary>
+    public decimal yb() { return this.gross; }
+}
+
+/// <summary>
+/// The writer's view of a report kind: ReportGenerator maps its Second kind to Summary.
+/// </summary>
+internal enum RecordKind
+{
+    Normal,
+    Summary
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Answer of a permission check.
+/// </summary>
+internal enum ResultCode
+{
+    Allowed,
+    Denied
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// Options of the invoices-to-pay report (PaymentSettings), laid out like SettingsDialog. Its
+/// captions are hidden strings, so the controls carry no text; only OK and Cancel are named.
+/// </summary>
+internal sealed class SettingsForm2 : Form {
+	private PaymentSettings settings;
+	private CheckBox chkMarkAsPaid;
+	private NullableDatePicker dtPaymentDate;
+	private NumericBox udPaymentAmount;
+	private Label lblCurrency;
+	private CheckBox chkFilterByDate;
+	private NumericBox udDueDays;
+	private CheckBox chkIgnoreUnpaid;
+	private CheckBox chkIgnoreCredited;
+	private CheckBox chkShowSymbols;
+
+	public SettingsForm2() {
+		InitializeComponent();
+	}
+
+	public void SetSettings(PaymentSettings value) {
+		settings = value;
+	}
+
+	private void SettingsForm2_Load(object sender, EventArgs e) {
+		chkMarkAsPaid.Checked = settings.GetMarkAsPaid();
+		dtPaymentDate.SetDateValue(settings.GetPaymentDate());
+		udPaymentAmount.SetValue(settings.GetPaymentAmount());
+		lblCurrency.Text = settings.GetCompany().GetCurrency().GetCode();
+		chkFilterByDate.Checked = settings.GetFilterByDate();
+		udDueDays.SetValue(settings.GetDueDays());
+		chkIgnoreUnpaid.Checked = settings.GetIgnoreUnpaid();
+		chkIgnoreCredited.Checked = settings.GetIgnoreCredited();
+		chkShowSymbols.Checked = settings.GetShowSymbols();
+	}
+
+	private void btnOK_Click(object sender, EventArgs e) {
+		settings.SetMarkAsPaid(chkMarkAsPaid.Checked);
+		settings.SetPaymentDate(dtPaymentDate.GetDateValue());
+		settings.SetPaymentAmount(udPaymentAmount.GetValue());
+		settings.SetFilterByDate(chkFilterByDate.Checked);
+		settings.SetDueDays((int)udDueDays.GetValue());
+		settings.SetIgnoreUnpaid(chkIgnoreUnpaid.Checked);
+		settings.SetIgnoreCredited(chkIgnoreCredited.Checked);
+		settings.SetShowSymbols(chkShowSymbols.Checked);
+		DialogResult = DialogResult.OK;
+	}
+
+	private void btnCancel_Click(object sender, EventArgs e) {
+		DialogResult = DialogResult.Cancel;
+	}
+
+	private void InitializeComponent() {
+		var page = new TabPage { BackColor = SystemColors.Control, Padding = new Padding(3) };
+		var tab = new PageTabs { Dock = DockStyle.Fill, ItemSize = new Size(65, 1) };
+		tab.Controls.Add(page);
+		var group1 = Add(page, new GroupBox(), 8, 12, 514, 53);
+		var group2 = Add(page, new GroupBox(), 8, 71, 514, 124);
+		chkMarkAsPaid = Add(group1, new CheckBox(), 12, 24, 20, 19);
+		dtPaymentDate = Add(group1, new NullableDatePicker { Format = DateTimePickerFormat.Short }, 171, 21, 93, 23);
+		udPaymentAmount = Add(group1, Number(2), 330, 20, 80, 23);
+		lblCurrency = Add(group1, new Label { AutoSize = true }, 414, 24, 40, 15);
+		chkFilterByDate = Add(group2, new CheckBox(), 12, 24, 20, 19);
+		udDueDays = Add(group2, Number(0), 246, 21, 49, 23);
+		chkIgnoreUnpaid = Add(group2, new CheckBox(), 12, 48, 20, 19);
+		chkIgnoreCredited = Add(group2, new CheckBox(), 12, 72, 20, 19);
+		chkShowSymbols = Add(group2, new CheckBox(), 12, 96, 20, 19);
+		AutoScaleDimensions = new SizeF(7F, 15F);
+		AutoScaleMode = AutoScaleMode.Font;
+		ClientSize = new Size(537, 236);
+		Controls.Add(tab);
+		Controls.Add(new ToolStrip(new ToolStripButton("OK", null, btnOK_Click), new ToolStripButton("Cancel", null, btnCancel_Click)));
+		Font = new Font("Tahoma", 9F);
+		FormBorderStyle = FormBorderStyle.FixedSingle;
+		MaximizeBox = false;
+		MinimizeBox = false;
+		ShowInTaskbar = false;
+		StartPosition = FormStartPosition.CenterParent;
+		Load += SettingsForm2_Load;
+	}
+
+	private static NumericBox Number(int decimals) {
+		var box = new NumericBox { TextAlign = HorizontalAlignment.Right };
+		box.SetDecimalPlaces(decimals);
+		box.SetAllowNegative(false);
+		return box;
+	}
+
+	private static T Add<T>(Control parent, T control, int x, int y, int width, int height) where T : Control {
+		control.SetBounds(x, y, width, height);
+		control.TabIndex = parent.Controls.Count;
+		parent.Controls.Add(control);
+		return control;
+	}
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// Options of the creditors report (AgingReport), laid out like SettingsDialog. Its captions are
+/// hidden strings, so the controls carry no text; only the OK and Cancel buttons are named.
+/// </summary>
+internal sealed class SettingsForm3 : Form {
+	private AgingReport report;
+	private CheckBox chkIncludeTotals;
+	private NullableDatePicker dtReportDate;
+	private NumericBox udTopItemCount;
+	private CheckBox chkIncludeNotDue;
+	private NumericBox udDaysLimit;
+	private NumericBox udThreshold;
+	private Label lblCurrency;
+	private CheckBox chkIncludeBlocked;
+	private CheckBox chkIncludeAdvances;
+
+	public SettingsForm3() {
+		InitializeComponent();
+	}
+
+	public void Settings(AgingReport value) {
+		report = value;
+	}
+
+	private void SettingsForm3_Load(object sender, EventArgs e) {
+		chkIncludeTotals.Checked = report.GetIncludeTotals();
+		dtReportDate.SetDateValue(report.GetReportDate());
+		udTopItemCount.SetValue(report.GetTopItemCount());
+		chkIncludeNotDue.Checked = report.GetIncludeNotDue();
+		udDaysLimit.SetValue(report.GetDaysLimit());
+		udThreshold.SetValue(report.GetThreshold());
+		lblCurrency.Text = report.GetSession().GetCurrency().GetCode();
+		chkIncludeBlocked.Checked = report.GetIncludeBlocked();
+		chkIncludeAdvances.Checked = report.GetIncludeAdvances();
+	}
+
+	private void btnOK_Click(object sender, EventArgs e) {
+		report.SetIncludeTotals(chkIncludeTotals.Checked);
+		report.SetReportDate(dtReportDate.GetDateValue());
+		report.SetTopItemCount((int)udTopItemCount.GetValue());
+		report.SetIncludeNotDue(chkIncludeNotDue.Checked);
+		report.SetDaysLimit((int)udDaysLimit.GetValue());
+		report.SetThreshold(udThreshold.GetValue());
+		report.SetIncludeBlocked(chkIncludeBlocked.Checked);
+		report.SetIncludeAdvances(chkIncludeAdvances.Checked);
+		DialogResult = DialogResult.OK;
+	}
+
+	private void btnCancel_Click(object sender, EventArgs e) {
+		DialogResult = DialogResult.Cancel;
+	}
+
+	private void InitializeComponent() {
+		var page = new TabPage { BackColor = SystemColors.Control, Padding = new Padding(3) };
+		var tab = new PageTabs { Dock = DockStyle.Fill, ItemSize = new Size(65, 1) };
+		tab.Controls.Add(page);
+		var group1 = Add(page, new GroupBox(), 8, 12, 514, 53);
+		var group2 = Add(page, new GroupBox(), 8, 71, 514, 148);
+		chkIncludeTotals = Add(group1, new CheckBox(), 12, 24, 20, 19);
+		dtReportDate = Add(group1, new NullableDatePicker { Format = DateTimePickerFormat.Short }, 171, 21, 93, 23);
+		udTopItemCount = Add(group1, Number(0), 417, 20, 40, 23);
+		chkIncludeNotDue = Add(group2, new CheckBox(), 12, 24, 20, 19);
+		udDaysLimit = Add(group2, Number(0), 246, 45, 49, 23);
+		udThreshold = Add(group2, Number(2), 246, 69, 80, 23);
+		lblCurrency = Add(group2, new Label { AutoSize = true }, 330, 72, 40, 15);
+		chkIncludeBlocked = Add(group2, new CheckBox(), 12, 96, 20, 19);
+		chkIncludeAdvances = Add(group2, new CheckBox(), 12, 120, 20, 19);
+		AutoScaleDimensions = new SizeF(7F, 15F);
+		AutoScaleMode = AutoScaleMode.Font;
+		ClientSize = new Size(537, 260);
+		Controls.Add(tab);
+		Controls.Add(new ToolStrip(new ToolStripButton("OK", null, btnOK_Click), new ToolStripButton("Cancel", null, btnCancel_Click)));
+		Font = new Font("Tahoma", 9F);
+		FormBorderStyle = FormBorderStyle.FixedSingle;
+		MaximizeBox = false;
+		MinimizeBox = false;
+		ShowInTaskbar = false;
+		StartPosition = FormStartPosition.CenterParent;
+		Load += SettingsForm3_Load;
+	}
+
+	private static NumericBox Number(int decimals) {
+		var box = new NumericBox { TextAlign = HorizontalAlignment.Right };
+		box.SetDecimalPlaces(decimals);
+		box.SetAllowNegative(false);
+		return box;
+	}
+
+	private static T Add<T>(Control parent, T control, int x, int y, int width, int height) where T : Control {
+		control.SetBounds(x, y, width, height);
+		control.TabIndex = parent.Controls.Count;
+		parent.Controls.Add(control);
+		return control;
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Windows.Forms;
+using Mono.Data.Sqlite;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A context over a new temporary folder with its own database file, and a way to run SQL on it.
+/// </summary>
+internal sealed class TempCompany : IDisposable
+{
+    public readonly string Folder = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
+    public readonly AppContext Context;
+
+    public TempCompany(params string[] settings)
+    {
+        Directory.CreateDirectory(Folder);
+        NameValueCollection values = new NameValueCollection();
+        values["DatabaseFile"] = Path.Combine(Folder, "company.db");
+        values["DataFolder"] = Folder;
+        values["SettingsFile"] = Path.Combine(Folder, "settings.dat");
+        for (int i = 0; i + 1 < settings.Length; i += 2)
+            values[settings[i]] = settings[i + 1];
+        Context = new AppContext(values);
+    }
+
+    public void Sql(string sql, params object[] values)
+    {
+        using (SqliteCommand command = Context.cih().GetConnection().Command(sql, values))
+            command.ExecuteNonQuery();
+    }
+
+    public void Dispose()
+    {
+        Context.cih().cji();
+        Directory.Delete(Folder, true);
+    }
+}
+
+/// <summary>
+/// Drives a modal dialog from a timer that runs inside its message loop, so no test waits for a
+/// user.
+/// </summary>
+internal static class DialogDriver
+{
+    public static void When<T>(Action<T> act) where T : Form
+    {
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += (sender, e) =>
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form is T shown && shown.Visible)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    act(shown);
+                    return;
+                }
+            }
+        };
+        timer.Start();
+    }
+
+    public static TControl Find<TControl>(Form form, string name) where TControl : Control
+    {
+        return (TControl)form.Controls.Find(name, true)[0];
+    }
+}
