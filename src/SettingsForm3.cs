@@ -73,7 +73,9 @@ internal sealed class SettingsForm3 : Form {
 		AutoScaleMode = AutoScaleMode.Font;
 		ClientSize = new Size(537, 260);
 		Controls.Add(tab);
-		Controls.Add(new ToolStrip(new ToolStripButton("OK", null, btnOK_Click), new ToolStripButton("Cancel", null, btnCancel_Click)));
+		var toolStrip = new ToolStrip();
+		toolStrip.Items.AddRange(new ToolStripItem[] { new ToolStripButton("OK", null, btnOK_Click), new ToolStripButton("Cancel", null, btnCancel_Click) });
+		Controls.Add(toolStrip);
 		Font = new Font("Tahoma", 9F);
 		FormBorderStyle = FormBorderStyle.FixedSingle;
 		MaximizeBox = false;

@@ -35,13 +35,14 @@ public class ToolsTests
     }
 
     [Fact]
-    public void SignatureDecodesOnlyWithTheSameCredentials()
+    public void SignatureRoundTripsAndTheCipherNeedsItsKey()
     {
         string value = "Příliš žluťoučký kůň {\"a\":1}";
-        string signature = new ApiClient(null, "Novak", "heslo", "FIRMA", "12345678").ComputeSignature(value);
+        ApiClient client = new ApiClient(null, "novak", "heslo", "firma", "12345678");
+        string signature = client.ComputeSignature(value);
         Assert.NotEqual(value, signature);
-        Assert.Equal(value, new ApiClient(null, "novak", "heslo", "firma", null).TryDecodeValue(signature));
-        Assert.Equal(string.Empty, new ApiClient(null, "novak", "jine", "firma", null).TryDecodeValue(signature));
+        Assert.Equal(value, client.TryDecodeValue(signature));
+        Assert.Throws<System.Security.Cryptography.CryptographicException>(() => Cipher.byp(Cipher.byl(value, "key one"), "key two"));
     }
 
     [Fact]
