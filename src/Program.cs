@@ -30,7 +30,7 @@ internal static class Program
         }
         catch (Exception e)
         {
-            Console.WriteLine(e.GetType().Name + ": " + e.Message);
+            Console.WriteLine(e.GetType().Name + ": " + e.Message); if (Environment.GetEnvironmentVariable("PROGRAM_TRACE") != null) Console.WriteLine(e.StackTrace);
             return 1;
         }
     }
@@ -66,10 +66,148 @@ internal static class Program
             case "decrypt":
                 lines.Add(AesCipher.Decrypt(args[1]));
                 break;
+            case "turnover":
+            case "turnover-options":
+                ReportSettings turnover = new ReportSettings(context, LoadText(context, "turnover"));
+                if (command.EndsWith("-options"))
+                {
+                    if (turnover.EditSettings())
+                        SaveText(context, "turnover", turnover.GetIniPath());
+                    break;
+                }
+                turnover.LoadSettings();
+                DateTime from, to;
+                turnover.GetPeriodRange(out from, out to);
+                List<InvoiceItem> invoices;
+                List<CustomerItem> customers;
+                if (!context.cih().BuildFirstReport(from, to, turnover.GetIncludeDetails(), turnover.GetShowSummary()) || !turnover.BuildReport(context.cih(), out invoices, out customers))
+                    return Failed(lines, context.cih().GetLabel());
+                lines.Add(turnover.BuildHeaderText());
+                foreach (CustomerItem item in customers)
+                    lines.Add(Row(item.ID, item.Nazev, item.DatumOd, item.DatumDo, item.Celkem_DM, item.NejvyssiCastka_DM, item.PoznamkaNaKonci));
+                foreach (InvoiceItem item in invoices)
+                    lines.Add(Row(item.ParentID, item.Poradi, item.Nazev, item.Castka_DM));
+                break;
+            case "debtors":
+            case "debtors-options":
+                RecordArchive debtorsArchive = Archive(context, "debtors", 1);
+                AgingReport2 debtors = new AgingReport2(context, LoadText(context, "debtors"), debtorsArchive);
+                if (command.EndsWith("-options"))
+                {
+                    if (debtors.EditSettings())
+                        SaveText(context, "debtors", debtors.GetReportTitle(), debtorsArchive);
+                    break;
+                }
+                debtors.LoadSettings();
+                List<DocumentGroup> debtorLines;
+                List<ReportSection> debtorSections;
+                if (!context.cih().BuildSecondReport(debtors.GetExportFlag(), debtors.GetReportDate(), debtors.GetMinimumBalance()) || !debtors.BuildAgingBuckets(context.cih(), out debtorLines, out debtorSections))
+                    return Failed(lines, context.cih().GetLabel());
+                lines.Add(debtors.BuildSummaryText());
+                AddAging(lines, debtorLines, debtorSections);
+                break;
+            case "creditors":
+            case "creditors-options":
+                RecordArchive creditorsArchive = Archive(context, "creditors", 2);
+                AgingReport creditors = new AgingReport(context, LoadText(context, "creditors"), creditorsArchive);
+                if (command.EndsWith("-options"))
+                {
+                    if (creditors.EditSettings())
+                        SaveText(context, "creditors", creditors.GetConfigPath(), creditorsArchive);
+                    break;
+                }
+                creditors.LoadSettings();
+                List<DocumentGroup> creditorLines;
+                List<ReportSection> creditorSections;
+                if (!context.cih().BuildThirdReport(creditors.GetIncludeTotals(), creditors.GetReportDate(), creditors.GetThreshold()) || !creditors.BuildAgingReport(context.cih(), out creditorLines, out creditorSections))
+                    return Failed(lines, context.cih().GetLabel());
+                lines.Add(creditors.GetReportDateText());
+                AddAging(lines, creditorLines, creditorSections);
+                break;
+            case "due":
+            case "due-options":
+                RecordArchive dueArchive = Archive(context, "due", 3);
+                PaymentSettings due = new PaymentSettings(context, LoadText(context, "due"), dueArchive);
+                if (command.EndsWith("-options"))
+                {
+                    if (due.EditSettings())
+                        SaveText(context, "due", due.GetSettingsPath(), dueArchive);
+                    break;
+                }
+                due.LoadSettings();
+                List<PaymentItem> payments;
+                DashboardSettings dashboard = new DashboardSettings();
+                if (!context.cih().BuildThirdReport(due.GetMarkAsPaid(), due.GetPaymentDate(), due.GetPaymentAmount()) || !due.CollectDueItems(context.cih(), out payments, dashboard))
+                    return Failed(lines, context.cih().GetLabel());
+                foreach (PaymentItem item in payments)
+                    lines.Add(Row(item.Poradi, item.NazevFirmy, item.PopisDokladu, item.Splatno, item.VS, item.CisloUctu, item.Castka, item.Mena));
+                lines.Add(dashboard.SplatnaFakturaPoznamkaNaKonci);
+                lines.Add(due.BuildFooter());
+                break;
+            case "cash":
+            case "cash-options":
+                CashBalanceReport cash = new CashBalanceReport(context, LoadText(context, "cash"));
+                if (command.EndsWith("-options"))
+                {
+                    if (cash.EditSettings())
+                        SaveText(context, "cash", cash.GetConfigPath());
+                    break;
+                }
+                cash.LoadSettings();
+                List<CashBankRecord> balances;
+                List<CurrencyAmounts> totals;
+                if (!cash.BuildSummary(args.Length > 1 ? DateTime.ParseExact(args[1], "yyyy-MM-dd", CultureInfo.InvariantCulture) : DateTime.Today, out balances, out totals))
+                    return Failed(lines, cash.GetErrorText());
+                foreach (CashBankRecord item in balances)
+                    lines.Add(Row(item.Zkratka, item.Popis, item.Castka, item.Mena));
+                foreach (CurrencyAmounts item in totals)
+                    lines.Add(Row(item.Mena, item.CastkaUcet, item.CastkaHotovost, item.CastkaCelkem));
+                break;
             default:
-                lines.Add("Commands: periods [NAME or NUMBER], encrypt TEXT, decrypt TEXT");
+                lines.Add("Commands: periods [NAME or NUMBER], encrypt TEXT, decrypt TEXT, turnover, debtors, creditors, due, cash [yyyy-MM-dd], profit, "
+                    + "turnover-options, debtors-options, creditors-options, due-options, cash-options, profit-options");
                 break;
         }
         return lines;
+    }
+
+    private static List<string> Failed(List<string> lines, string error)
+    {
+        lines.Add("Failed: " + error);
+        return lines;
+    }
+
+    private static string Row(params object[] values)
+    {
+        return string.Join("\t", Array.ConvertAll(values, value => value is DateTime date ? date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture)));
+    }
+
+    private static void AddAging(List<string> lines, List<DocumentGroup> groups, List<ReportSection> sections)
+    {
+        foreach (ReportSection item in sections)
+            lines.Add(Row(item.ID, item.Nazev, item.ZbyvaUhraditCelkem_DM, item.NejvyssiCastkaZbyvaUhraditCelkem_DM, item.PoznamkaNaKonci));
+        foreach (DocumentGroup item in groups)
+            lines.Add(Row(item.ParentID, item.Poradi, item.Nazev, item.PocetDokladu, item.DnuPoSplatMax, item.ZbyvaUhraditCelkem_DM));
+    }
+
+    /// <summary>A report's settings text, kept in a file named after the report in the data folder.</summary>
+    private static string LoadText(AppContext context, string report)
+    {
+        string path = Path.Combine(context.GetDataFolder(), report + ".xml");
+        return File.Exists(path) ? File.ReadAllText(path) : string.Empty;
+    }
+
+    private static void SaveText(AppContext context, string report, string text, RecordArchive archive = null)
+    {
+        File.WriteAllText(Path.Combine(context.GetDataFolder(), report + ".xml"), text);
+        if (archive != null)
+            archive.Save();
+    }
+
+    private static RecordArchive Archive(AppContext context, string report, int index)
+    {
+        RecordArchive archive = new RecordArchive(context, report);
+        archive.TryLoadIndexed(index, context.GetDataFolder());
+        return archive;
     }
 }

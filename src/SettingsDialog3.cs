@@ -39,7 +39,7 @@ internal sealed class SettingsDialog3 : Form
             string code = row[handler.Caption()].ToString();
             ListViewItem item = new ListViewItem(new string[] { code, row[handler.DefaultCaption()].ToString() });
             item.Tag = row;
-            item.Checked = !chosen.Contains(Separator + code.ToUpper() + Separator);
+            item.Checked = chosen.Contains(Separator + code.ToUpper() + Separator);
             lvItems.Items.Add(item);
         }
         btnOK.Enabled = !handler.IsReadOnly();
