@@ -35,9 +35,12 @@ internal static class Program
         }
     }
 
+    /// <summary>The licence and update check; the program stops when it answers false.</summary>
     internal static bool CheckLicense(AppContext context)
     {
-        return true;
+        DateTime licenceDate;
+        DateTime.TryParseExact(context.GetSetting("LicenseDate"), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out licenceDate);
+        return new UpdateChecker(context.GetProductName(), context.GetVersion(), licenceDate, context.GetSetting("LicenseStateFile"), context.GetVersion(), false, null).CheckLicense();
     }
 
     /// <summary>Runs one command and returns the lines of its result.</summary>
@@ -59,12 +62,6 @@ internal static class Program
                     periods.Add(RecordQueries.FindByName(connection, args[1]));
                 foreach (PeriodRecord period in periods)
                     lines.Add(period is null ? "No such period." : string.Format(CultureInfo.InvariantCulture, "{0}\t{1:yyyy-MM-dd}\t{2:yyyy-MM-dd}\t{3}", period.Number, period.StartDate, period.EndDate, period.Label));
-                break;
-            case "encrypt":
-                lines.Add(AesCipher.Encrypt(args[1]));
-                break;
-            case "decrypt":
-                lines.Add(AesCipher.Decrypt(args[1]));
                 break;
             case "turnover":
             case "turnover-options":
@@ -163,9 +160,67 @@ internal static class Program
                 foreach (CurrencyAmounts item in totals)
                     lines.Add(Row(item.Mena, item.CastkaUcet, item.CastkaHotovost, item.CastkaCelkem));
                 break;
+            case "settings":
+                new AppSettings(context).ShowSettingsDialog();
+                break;
+            case "about":
+                new ReportPresenter(context).ShowReportDialog();
+                break;
+            case "export-options":
+                ExportOptions export = new ExportOptions(context, context.GetProductName());
+                if (export.EditOptions())
+                    lines.Add(Row(export.GetTitle(), export.GetDescription(), export.GetShortName()));
+                break;
+            case "toolbar-options":
+                DueInvoiceSync toolbar = new DueInvoiceSync(context);
+                toolbar.FolderPath(context.GetDataFolder());
+                using (SettingsForm4 form = new SettingsForm4())
+                {
+                    form.CurrentSettings(toolbar);
+                    if (form.ShowDialog() == DialogResult.OK)
+                        lines.Add(Row(toolbar.MenuBarItem0(), toolbar.MenuBarItem1(), toolbar.MenuBarItem2(), toolbar.MenuBarItem3(), toolbar.MenuBarItem4(), toolbar.MenuBarItem5(), toolbar.MenuBarItem6(), toolbar.MenuBarItem7(),
+                            toolbar.ToolBarItem0(), toolbar.ToolBarItem1(), toolbar.ToolBarItem2(), toolbar.ToolBarItem3(), toolbar.ToolBarItem4(), toolbar.ToolBarItem5(), toolbar.NumberSetting()));
+                }
+                break;
+            case "schedule":
+                SelectionModel schedule = new SelectionModel();
+                using (DateSelectionDialog form = new DateSelectionDialog())
+                {
+                    form.SetSelection(schedule);
+                    if (form.ShowDialog() == DialogResult.OK)
+                        lines.Add(Row(schedule.Day(), schedule.Time().ToString("HH:mm", CultureInfo.InvariantCulture)));
+                }
+                break;
+            case "archive-check":
+                FileSearcher searcher = new FileSearcher(context);
+                lines.Add(searcher.FindMatch(args[1], args[2], int.Parse(args[3], CultureInfo.InvariantCulture)) ? "Unique." : searcher.GetStatusText());
+                break;
+            case "encrypt":
+                lines.Add(AesCipher.Encrypt(args[1]));
+                break;
+            case "decrypt":
+                lines.Add(AesCipher.Decrypt(args[1]));
+                break;
+            case "login":
+            case "change-password":
+            case "agendas":
+            case "function":
+            case "page":
+            case "status":
+            case "ftp-test":
+                ApiClient client = new ApiClient(context, context.GetSetting("LoginName"), context.GetSetting("Password"), context.GetSetting("CompanyCode"), context.GetSetting("AgendaIco"));
+                string data = null;
+                bool done = command == "login" ? client.ValidateLogin(context.GetSetting("Password"))
+                    : command == "change-password" ? client.ChangePassword(args[1])
+                    : command == "status" ? client.GetStatusData(out data)
+                    : command == "ftp-test" ? client.TestFtpConnection(args[1])
+                    : (data = (command == "agendas" ? client.LoadAgendas() : command == "function" ? client.GetFunctionData(args[1]) : client.LoadDataPage(args[1], int.Parse(args[2], CultureInfo.InvariantCulture)))?.Data) != null;
+                lines.Add(done ? data ?? "OK" : Row(client.GetErrorStatus(), client.GetLastErrorMessage()));
+                break;
             default:
                 lines.Add("Commands: periods [NAME or NUMBER], encrypt TEXT, decrypt TEXT, turnover, debtors, creditors, due, cash [yyyy-MM-dd], profit, "
-                    + "turnover-options, debtors-options, creditors-options, due-options, cash-options, profit-options");
+                    + "turnover-options, debtors-options, creditors-options, due-options, cash-options, profit-options, export-options, toolbar-options, "
+                    + "settings, about, schedule, archive-check NAME REFERENCE INDEX, login, change-password NEW, agendas, function NAME, page NAME N, status, ftp-test DESCRIPTION");
                 break;
         }
         return lines;
