@@ -160,6 +160,32 @@ internal static class Program
                 foreach (CurrencyAmounts item in totals)
                     lines.Add(Row(item.Mena, item.CastkaUcet, item.CastkaHotovost, item.CastkaCelkem));
                 break;
+            case "profit":
+            case "profit-options":
+                ProfitLossReport profit = new ProfitLossReport(context, LoadText(context, "profit"));
+                if (command.EndsWith("-options"))
+                {
+                    if (profit.EditSettings())
+                        SaveText(context, "profit", profit.GetSettingsPath());
+                    break;
+                }
+                profit.LoadSettings();
+                List<LineItem> lineItems;
+                List<ReportRow> results;
+                List<CashBankItem> sections;
+                if (!profit.BuildReport(out lineItems, out results, out sections))
+                    return Failed(lines, "profit and loss");
+                foreach (CashBankItem section in sections)
+                {
+                    lines.Add(Row(section.ID, section.Nazev, section.DatumOd, section.DatumDo, section.TypSestavyID, section.NejvyssiAbsolutniZisk, section.VerticalGraphData));
+                    foreach (ReportRow result in results.FindAll(result => result.ParentID == section.ID))
+                    {
+                        lines.Add(Row(string.Empty, result.Poradi, result.Nazev, result.Naklady, result.Vynosy, result.Zisk));
+                        foreach (LineItem item in lineItems.FindAll(item => item.ParentID == result.ID))
+                            lines.Add(Row(string.Empty, string.Empty, item.Poradi, item.Nazev, item.Castka));
+                    }
+                }
+                break;
             case "settings":
                 new AppSettings(context).ShowSettingsDialog();
                 break;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Options of the profit and loss report: which years it covers and its line items (name and
-/// formula), edited in a copy that OK writes back to the report.
+/// formula), edited in the dialog's own grid rows that OK writes back to the report.
 /// </summary>
 internal sealed class ReportOptionsDialog : Form
 {
@@ -16,7 +16,6 @@ internal sealed class ReportOptionsDialog : Form
     private System.Windows.Forms.CheckBox chkPreviousYear;
     private System.Windows.Forms.DataGridView gridItems;
     private ProfitLossReport fsParams;
-    private DataTable items;
 
     public ReportOptionsDialog()
     {
@@ -30,10 +29,9 @@ internal sealed class ReportOptionsDialog : Form
 
     private void btnOK_Click(object sender, EventArgs e)
     {
-        // Moving focus and ending the edits commits a cell or a new row still being typed.
+        // Moving focus and ending the edit commits a cell still being typed.
         toolStrip1.Select();
         gridItems.EndEdit();
-        BindingContext[items].EndCurrentEdit();
         fValidate();
         DialogResult = DialogResult.OK;
     }
@@ -48,12 +46,13 @@ internal sealed class ReportOptionsDialog : Form
         Text = fsParams.GetReportTitle();
         chkCurrentYear.Checked = fsParams.GetIncludeCurrentYear();
         chkPreviousYear.Checked = fsParams.GetIncludePreviousYear();
-        items = fsParams.GetResultTable().Copy();
-        gridItems.DataSource = items;
+        // Each grid row keeps its item's id in Tag; rows the user adds have none.
+        foreach (DataRow row in fsParams.GetResultTable().Rows)
+            gridItems.Rows[gridItems.Rows.Add(row[StringTable.iv(1764299397)], row[StringTable.iv(1764299424)])].Tag = row[StringTable.iv(1764310478)];
     }
 
     /// <summary>
-    /// Writes the flags and the remaining items back, numbering the items in their order from 1.
+    /// Writes the flags and the grid's items back, numbering the items in their order from 1.
     /// </summary>
     private void fValidate()
     {
@@ -62,12 +61,14 @@ internal sealed class ReportOptionsDialog : Form
         DataTable target = fsParams.GetResultTable();
         target.Rows.Clear();
         int order = 0;
-        foreach (DataRow row in items.Rows) {
-            if (row.RowState == DataRowState.Deleted) continue;
-            order++;
-            if (row.IsNull(StringTable.iv(1764310478))) row[StringTable.iv(1764310478)] = Guid.NewGuid();
-            row[StringTable.iv(1764299400)] = order;
-            target.ImportRow(row);
+        foreach (DataGridViewRow line in gridItems.Rows) {
+            if (line.IsNewRow) continue;
+            DataRow row = target.NewRow();
+            row[StringTable.iv(1764310478)] = line.Tag ?? Guid.NewGuid();
+            row[StringTable.iv(1764299400)] = ++order;
+            row[StringTable.iv(1764299397)] = Convert.ToString(line.Cells[0].Value);
+            row[StringTable.iv(1764299424)] = Convert.ToString(line.Cells[1].Value);
+            target.Rows.Add(row);
         }
         target.AcceptChanges();
     }
@@ -128,12 +129,11 @@ internal sealed class ReportOptionsDialog : Form
         this.chkPreviousYear.Text = "Previous year";
         this.chkPreviousYear.UseVisualStyleBackColor = true;
         // 
-        // gridItems: only the name and the formula are shown; the id and the order stay hidden
+        // gridItems: the name and the formula of each item, in order
         // 
         this.gridItems.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-        this.gridItems.AutoGenerateColumns = false;
-        this.gridItems.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { DataPropertyName = StringTable.iv(1764299397), HeaderText = "Name", Width = 200, SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable });
-        this.gridItems.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { DataPropertyName = StringTable.iv(1764299424), HeaderText = "Formula", AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill, SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable });
+        this.gridItems.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Name", Width = 200, SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable });
+        this.gridItems.Columns.Add(new System.Windows.Forms.DataGridViewTextBoxColumn { HeaderText = "Formula", AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill, SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable });
         this.gridItems.Location = new System.Drawing.Point(12, 66);
         this.gridItems.Name = "gridItems";
         this.gridItems.Size = new System.Drawing.Size(513, 246);
