@@ -64,6 +64,12 @@ internal static class DialogDriver
         timer.Start();
     }
 
+    /// <summary>A form's private field, such as a designer control.</summary>
+    public static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+    }
+
     public static TControl Find<TControl>(Form form, string name) where TControl : Control
     {
         return (TControl)form.Controls.Find(name, true)[0];
