@@ -63,7 +63,7 @@ sealed class NullableDatePicker : DateTimePicker
     {
         var now = System.DateTime.Now;
         Value = now.Date;
-        if (value == MinimumDateTime)
+        if (value <= MinimumDateTime)
         {
             if (!isEmptyDate)
             {
