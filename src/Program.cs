@@ -20,7 +20,7 @@ internal static class Program
         if (!CheckLicense(context))
             return 2;
         ToolStripManager.Renderer = new ToolStripProfessionalRenderer(new BlueColorTable());
-        AppException.AddErrorRaised((sender, e) => Console.Error.WriteLine(((AppException)sender).Code + ": " + ((AppException)sender).Message + " " + ((AppException)sender).Detail));
+        AppException.AddErrorRaised(ReportError);
         Console.CancelKeyPress += (sender, e) => { e.Cancel = true; context.Cancel(); };
         try
         {
@@ -41,6 +41,13 @@ internal static class Program
         DateTime licenceDate;
         DateTime.TryParseExact(context.GetSetting("LicenseDate"), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out licenceDate);
         return new UpdateChecker(context.GetProductName(), context.GetVersion(), licenceDate, context.GetSetting("LicenseStateFile"), context.GetVersion(), false, null).CheckLicense();
+    }
+
+    /// <summary>Reports each error the program raises on the error output.</summary>
+    internal static void ReportError(object sender, EventArgs e)
+    {
+        AppException error = (AppException)sender;
+        Console.Error.WriteLine(error.Code + ": " + error.Message + " " + error.Detail);
     }
 
     /// <summary>Runs one command and returns the lines of its result.</summary>

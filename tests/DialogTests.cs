@@ -7,35 +7,6 @@ using Xunit;
 
 public class DialogTests
 {
-    /// <summary>
-    /// Runs edit (which shows a T modally) while act works the dialog. A failure inside act closes
-    /// the dialog with Cancel and is thrown here, so a test never hangs on an open window.
-    /// </summary>
-    private static bool Edit<T>(Func<bool> edit, Action<T> act) where T : Form
-    {
-        Exception error = null;
-        DialogDriver.When<T>(form =>
-        {
-            try { act(form); }
-            catch (Exception e) { error = e; form.DialogResult = DialogResult.Cancel; }
-        });
-        bool result = edit();
-        if (error != null)
-            ExceptionDispatchInfo.Capture(error).Throw();
-        return result;
-    }
-
-    private static T Field<T>(Form form, string name)
-    {
-        return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-    }
-
-    // Every options dialog has OK as its first tool strip button and Cancel as its second.
-    private static void Press(Form form, int button)
-    {
-        form.Controls.OfType<ToolStrip>().First().Items[button].PerformClick();
-    }
-
     [Fact]
     public void TurnoverOptionsStayOpenWithoutDetailsOrSummaryAndKeepOnlyAnAcceptedChange()
     {
@@ -44,24 +15,24 @@ public class DialogTests
             ReportSettings settings = new ReportSettings(company.Context, string.Empty);
             settings.SetTopCount(7);
             settings.SaveSettings();
-            Assert.False(Edit<DashboardSettingsForm>(settings.EditSettings, form =>
+            Assert.False(DialogDriver.Edit<DashboardSettingsForm>(settings.EditSettings, form =>
             {
-                Field<NumericBox>(form, "_nuDaysForGlobalActionIcon").Text = "9";
-                Press(form, 1);
+                DialogDriver.Field<NumericBox>(form, "_nuDaysForGlobalActionIcon").Text = "9";
+                DialogDriver.Press(form, 1);
             }));
             Assert.Equal(7, settings.GetTopCount());
             bool stayedOpen = false;
             int shown = 0;
-            Assert.True(Edit<DashboardSettingsForm>(settings.EditSettings, form =>
+            Assert.True(DialogDriver.Edit<DashboardSettingsForm>(settings.EditSettings, form =>
             {
-                shown = (int)Field<NumericBox>(form, "_nuDaysForGlobalActionIcon").GetValue();
-                Field<NumericBox>(form, "_nuDaysForGlobalActionIcon").Text = "9";
-                Field<CheckBox>(form, "lblDmV").Checked = false;
-                Field<CheckBox>(form, "_cbTurnoverCustomers").Checked = false;
-                Press(form, 0);
+                shown = (int)DialogDriver.Field<NumericBox>(form, "_nuDaysForGlobalActionIcon").GetValue();
+                DialogDriver.Field<NumericBox>(form, "_nuDaysForGlobalActionIcon").Text = "9";
+                DialogDriver.Field<CheckBox>(form, "lblDmV").Checked = false;
+                DialogDriver.Field<CheckBox>(form, "_cbTurnoverCustomers").Checked = false;
+                DialogDriver.Press(form, 0);
                 stayedOpen = form.Visible && form.DialogResult == DialogResult.None;
-                Field<CheckBox>(form, "_cbTurnoverCustomers").Checked = true;
-                Press(form, 0);
+                DialogDriver.Field<CheckBox>(form, "_cbTurnoverCustomers").Checked = true;
+                DialogDriver.Press(form, 0);
             }));
             Assert.Equal(7, shown);
             Assert.True(stayedOpen);
@@ -79,19 +50,19 @@ public class DialogTests
             AgingReport2 report = new AgingReport2(company.Context, string.Empty, new RecordArchive(company.Context, "debtors"));
             report.SetMaxDays(30);
             report.SaveSettings();
-            Assert.False(Edit<SettingsDialog>(report.EditSettings, form =>
+            Assert.False(DialogDriver.Edit<SettingsDialog>(report.EditSettings, form =>
             {
-                Field<NumericBox>(form, "udPocetDni").Text = "45";
-                Press(form, 1);
+                DialogDriver.Field<NumericBox>(form, "udPocetDni").Text = "45";
+                DialogDriver.Press(form, 1);
             }));
             Assert.Equal(30, report.GetMaxDays());
             string currency = null;
-            Assert.True(Edit<SettingsDialog>(report.EditSettings, form =>
+            Assert.True(DialogDriver.Edit<SettingsDialog>(report.EditSettings, form =>
             {
-                currency = Field<Label>(form, "Label3").Text;
-                Assert.Equal(30m, Field<NumericBox>(form, "udPocetDni").GetValue());
-                Field<NumericBox>(form, "udPocetDni").Text = "45";
-                Press(form, 0);
+                currency = DialogDriver.Field<Label>(form, "Label3").Text;
+                Assert.Equal(30m, DialogDriver.Field<NumericBox>(form, "udPocetDni").GetValue());
+                DialogDriver.Field<NumericBox>(form, "udPocetDni").Text = "45";
+                DialogDriver.Press(form, 0);
             }));
             Assert.Equal("CZK", currency);
             report.LoadSettings();
@@ -109,21 +80,21 @@ public class DialogTests
             AgingReport report = new AgingReport(company.Context, string.Empty, archive);
             report.SetTopItemCount(5);
             report.SaveSettings();
-            Assert.False(Edit<SettingsForm3>(report.EditSettings, form =>
+            Assert.False(DialogDriver.Edit<SettingsForm3>(report.EditSettings, form =>
             {
-                Field<CheckBox>(form, "chkIncludeBlocked").Checked = false;
-                Press(form, 1);
+                DialogDriver.Field<CheckBox>(form, "chkIncludeBlocked").Checked = false;
+                DialogDriver.Press(form, 1);
             }));
             Assert.True(report.GetIncludeBlocked());
             DateTime shownDate = DateTime.Today;
-            Assert.True(Edit<SettingsForm3>(report.EditSettings, form =>
+            Assert.True(DialogDriver.Edit<SettingsForm3>(report.EditSettings, form =>
             {
-                shownDate = Field<NullableDatePicker>(form, "dtReportDate").GetDateValue();
-                Assert.Equal(5m, Field<NumericBox>(form, "udTopItemCount").GetValue());
-                Assert.True(Field<CheckBox>(form, "chkIncludeBlocked").Checked);
-                Field<NumericBox>(form, "udThreshold").Text = "1500.50";
-                Field<CheckBox>(form, "chkIncludeBlocked").Checked = false;
-                Press(form, 0);
+                shownDate = DialogDriver.Field<NullableDatePicker>(form, "dtReportDate").GetDateValue();
+                Assert.Equal(5m, DialogDriver.Field<NumericBox>(form, "udTopItemCount").GetValue());
+                Assert.True(DialogDriver.Field<CheckBox>(form, "chkIncludeBlocked").Checked);
+                DialogDriver.Field<NumericBox>(form, "udThreshold").Text = "1500.50";
+                DialogDriver.Field<CheckBox>(form, "chkIncludeBlocked").Checked = false;
+                DialogDriver.Press(form, 0);
             }));
             Assert.Equal(DateTimePicker.MinimumDateTime, shownDate);
             Assert.Equal(1500.50m, archive.GetThreshold());
@@ -142,21 +113,21 @@ public class DialogTests
             settings.SetPaymentDate(new DateTime(2024, 5, 31));
             settings.SetDueDays(14);
             settings.SaveSettings();
-            Assert.False(Edit<SettingsForm2>(settings.EditSettings, form =>
+            Assert.False(DialogDriver.Edit<SettingsForm2>(settings.EditSettings, form =>
             {
-                Field<NumericBox>(form, "udDueDays").Text = "60";
-                Field<CheckBox>(form, "chkShowSymbols").Checked = true;
-                Press(form, 1);
+                DialogDriver.Field<NumericBox>(form, "udDueDays").Text = "60";
+                DialogDriver.Field<CheckBox>(form, "chkShowSymbols").Checked = true;
+                DialogDriver.Press(form, 1);
             }));
             Assert.Equal(14, settings.GetDueDays());
             Assert.False(settings.GetShowSymbols());
             DateTime shownDate = DateTime.MinValue;
-            Assert.True(Edit<SettingsForm2>(settings.EditSettings, form =>
+            Assert.True(DialogDriver.Edit<SettingsForm2>(settings.EditSettings, form =>
             {
-                shownDate = Field<NullableDatePicker>(form, "dtPaymentDate").GetDateValue();
-                Assert.Equal(14m, Field<NumericBox>(form, "udDueDays").GetValue());
-                Field<NumericBox>(form, "udDueDays").Text = "60";
-                Press(form, 0);
+                shownDate = DialogDriver.Field<NullableDatePicker>(form, "dtPaymentDate").GetDateValue();
+                Assert.Equal(14m, DialogDriver.Field<NumericBox>(form, "udDueDays").GetValue());
+                DialogDriver.Field<NumericBox>(form, "udDueDays").Text = "60";
+                DialogDriver.Press(form, 0);
             }));
             Assert.Equal(new DateTime(2024, 5, 31), shownDate);
             settings.LoadSettings();
@@ -172,23 +143,23 @@ public class DialogTests
             CashBalanceReport report = new CashBalanceReport(company.Context, string.Empty);
             report.SetAccountFilter("221001");
             report.SaveSettings();
-            Assert.False(Edit<OptionsForm>(report.EditSettings, form =>
+            Assert.False(DialogDriver.Edit<OptionsForm>(report.EditSettings, form =>
             {
-                Field<BrowseTextBox>(form, "txtAccountFilter").SetText("221002");
-                Press(form, 1);
+                DialogDriver.Field<BrowseTextBox>(form, "txtAccountFilter").SetText("221002");
+                DialogDriver.Press(form, 1);
             }));
             Assert.Equal("221001", report.GetAccountFilter());
             bool enabledForAll = true, enabledForList = false, titleEnabled = true;
             string shown = null;
-            Assert.True(Edit<OptionsForm>(report.EditSettings, form =>
+            Assert.True(DialogDriver.Edit<OptionsForm>(report.EditSettings, form =>
             {
-                shown = Field<BrowseTextBox>(form, "txtAccountFilter").GetText();
-                enabledForAll = Field<BrowseTextBox>(form, "txtAccountFilter").Enabled;
-                Field<RadioButton>(form, "rbFilterAccounts").Checked = true;
-                enabledForList = Field<BrowseTextBox>(form, "txtAccountFilter").Enabled;
-                titleEnabled = Field<BrowseTextBox>(form, "txtReportTitle").Enabled;
-                Field<BrowseTextBox>(form, "txtAccountFilter").SetText("221002");
-                Press(form, 0);
+                shown = DialogDriver.Field<BrowseTextBox>(form, "txtAccountFilter").GetText();
+                enabledForAll = DialogDriver.Field<BrowseTextBox>(form, "txtAccountFilter").Enabled;
+                DialogDriver.Field<RadioButton>(form, "rbFilterAccounts").Checked = true;
+                enabledForList = DialogDriver.Field<BrowseTextBox>(form, "txtAccountFilter").Enabled;
+                titleEnabled = DialogDriver.Field<BrowseTextBox>(form, "txtReportTitle").Enabled;
+                DialogDriver.Field<BrowseTextBox>(form, "txtAccountFilter").SetText("221002");
+                DialogDriver.Press(form, 0);
             }));
             Assert.Equal("221001", shown);
             Assert.False(enabledForAll);
@@ -197,6 +168,35 @@ public class DialogTests
             report.LoadSettings();
             Assert.False(report.GetShowZeroBalances());
             Assert.Equal("221002", report.GetAccountFilter());
+        }
+    }
+
+    [Fact]
+    public void CashOptionsBrowseReachesThePickerThroughItsPermissionCheckAndTableLoad()
+    {
+        using (TempCompany company = new TempCompany("DeniedRights", StringTable.Get(1764337281)))
+        {
+            company.Sql("CREATE TABLE " + StringTable.Get(1764303276) + " (id INTEGER, start DATETIME, end DATETIME, kind INTEGER, label TEXT)");
+            company.Sql("INSERT INTO " + StringTable.Get(1764303276) + " VALUES (4, '2000-01-01', '2999-12-31', 0, 'Open')");
+            CashBalanceReport report = new CashBalanceReport(company.Context, string.Empty);
+            Action<OptionsForm> browse = form =>
+            {
+                DialogDriver.Field<RadioButton>(form, "rbFilterAccounts").Checked = true;
+                DialogDriver.Field<Button>(DialogDriver.Field<BrowseTextBox>(form, "txtAccountFilter"), "browseButton").PerformClick();
+                DialogDriver.Press(form, 1);
+            };
+            System.IO.StringWriter output = new System.IO.StringWriter();
+            System.IO.TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try { DialogDriver.Edit(report.EditSettings, browse); }
+            finally { Console.SetOut(console); }
+            Assert.Equal(StringTable.Get(1764336877), output.ToString().Trim());
+
+            // With the right allowed, the picker's table is loaded: its query is a hidden text.
+            AppContext allowed = new AppContext(new System.Collections.Specialized.NameValueCollection { { "DatabaseFile", company.Context.GetDatabaseFile() } });
+            report = new CashBalanceReport(allowed, string.Empty);
+            Assert.Contains(StringTable.Get(1764294677), Assert.ThrowsAny<Exception>(() => DialogDriver.Edit(report.EditSettings, browse)).Message);
+            allowed.cih().cji();
         }
     }
 

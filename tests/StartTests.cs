@@ -110,4 +110,23 @@ public class StartTests
             Assert.IsType<DirectoryNotFoundException>(Record.Exception(() => Program.Run(company.Context, new[] { "archive-check", "Main", "ref", "1" })));
         }
     }
+
+    [Fact]
+    public void StartReportsEachErrorRaised()
+    {
+        StringWriter errors = new StringWriter();
+        TextWriter console = Console.Error;
+        Console.SetError(errors);
+        AppException.AddErrorRaised(Program.ReportError);
+        try
+        {
+            new AppException((ErrorCode)2, "detail");
+        }
+        finally
+        {
+            AppException.RemoveErrorRaised(Program.ReportError);
+            Console.SetError(console);
+        }
+        Assert.Equal("Error2: " + StringTable.Get(1764304182) + " detail", errors.ToString().Trim());
+    }
 }

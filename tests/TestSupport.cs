@@ -64,6 +64,37 @@ internal static class DialogDriver
         timer.Start();
     }
 
+    /// <summary>
+    /// Runs edit (which shows a T modally) while act works the dialog. A failure inside act closes
+    /// the dialog with Cancel and is thrown here, so a test never hangs on an open window.
+    /// </summary>
+    public static bool Edit<T>(Func<bool> edit, Action<T> act) where T : Form
+    {
+        Exception error = null;
+        When<T>(form =>
+        {
+            try { act(form); }
+            catch (Exception e) { error = e; form.DialogResult = DialogResult.Cancel; }
+        });
+        bool result = edit();
+        if (error != null)
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+        return result;
+    }
+
+    /// <summary>Presses a button of the form's first tool strip: 0 accepts, 1 cancels.</summary>
+    public static void Press(Form form, int button)
+    {
+        foreach (Control child in form.Controls)
+        {
+            if (child is ToolStrip strip)
+            {
+                strip.Items[button].PerformClick();
+                return;
+            }
+        }
+    }
+
     /// <summary>A form's private field, such as a designer control.</summary>
     public static T Field<T>(object owner, string name)
     {

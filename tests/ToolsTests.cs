@@ -28,12 +28,6 @@ public class ToolsTests
         return found;
     }
 
-    // Tool strip button index: 0 accepts, 1 cancels.
-    private static void Press(Form form, int index)
-    {
-        All<ToolStrip>(form)[0].Items[index].PerformClick();
-    }
-
     [Fact]
     public void SignatureRoundTripsAndTheCipherNeedsItsKey()
     {
@@ -101,7 +95,7 @@ public class ToolsTests
         ExportOptions options = new ExportOptions(null, "Title");
         options.SetDescription("Description");
         options.SetShortName("T");
-        DialogDriver.When<OptionsDialog>(form => { All<TextBox>(form)[0].Text = "Cancelled"; Press(form, 1); });
+        DialogDriver.When<OptionsDialog>(form => { All<TextBox>(form)[0].Text = "Cancelled"; DialogDriver.Press(form, 1); });
         Assert.False(options.EditOptions());
         Assert.Equal("Title", options.GetTitle());
         DialogDriver.When<OptionsDialog>(form =>
@@ -110,7 +104,7 @@ public class ToolsTests
             Assert.Equal(new[] { "Title", "Description", "T" }, boxes.Select(b => b.Text));
             boxes[0].Text = "New title";
             boxes[2].Text = "NT";
-            Press(form, 0);
+            DialogDriver.Press(form, 0);
         });
         Assert.True(options.EditOptions());
         Assert.Equal("New title", options.GetTitle());
@@ -149,7 +143,7 @@ public class ToolsTests
             model.FolderPath(Path.Combine(folder, "moved"));
 
             // Cancel writes nothing.
-            Assert.Equal(DialogResult.Cancel, ShowToolbarOptions(model, form => { All<CheckBox>(form)[0].Checked = false; Press(form, 1); }));
+            Assert.Equal(DialogResult.Cancel, ShowToolbarOptions(model, form => { All<CheckBox>(form)[0].Checked = false; DialogDriver.Press(form, 1); }));
             Assert.All(Items(model), Assert.True);
 
             // With every item unchecked OK is refused and the dialog stays open.
@@ -157,15 +151,15 @@ public class ToolsTests
             Assert.Equal(DialogResult.Cancel, ShowToolbarOptions(model, form =>
             {
                 All<CheckBox>(form).ForEach(box => box.Checked = false);
-                Press(form, 0);
+                DialogDriver.Press(form, 0);
                 refused = form.DialogResult;
-                Press(form, 1);
+                DialogDriver.Press(form, 1);
             }));
             Assert.Equal(DialogResult.None, refused);
             Assert.All(Items(model), Assert.True);
             Assert.True(Directory.Exists(settings["DataFolder"]));
 
-            Assert.Equal(DialogResult.OK, ShowToolbarOptions(model, form => { All<CheckBox>(form)[0].Checked = false; Press(form, 0); }));
+            Assert.Equal(DialogResult.OK, ShowToolbarOptions(model, form => { All<CheckBox>(form)[0].Checked = false; DialogDriver.Press(form, 0); }));
             Assert.Equal(1, Items(model).Count(shown => !shown));
             Assert.Equal(7, model.NumberSetting());
             Assert.Equal(model.FolderPath(), context.GetDataFolder());
@@ -193,7 +187,7 @@ public class ToolsTests
             ListView list = All<ListView>(form)[0];
             Assert.Equal(new[] { false, false, true }, list.Items.Cast<ListViewItem>().Select(i => i.Checked));
             list.Items[0].Checked = true;
-            Press(form, 0);
+            DialogDriver.Press(form, 0);
         });
         using (SettingsDialog3 dialog = new SettingsDialog3())
         {
