@@ -55,47 +55,18 @@ internal sealed class SettingsForm2 : Form {
 	}
 
 	private void InitializeComponent() {
-		var page = new TabPage { BackColor = SystemColors.Control, Padding = new Padding(3) };
-		var tab = new PageTabs { Dock = DockStyle.Fill, ItemSize = new Size(65, 1) };
-		tab.Controls.Add(page);
-		var group1 = Add(page, new GroupBox(), 8, 12, 514, 53);
-		var group2 = Add(page, new GroupBox(), 8, 71, 514, 124);
-		chkMarkAsPaid = Add(group1, new CheckBox(), 12, 24, 20, 19);
-		dtPaymentDate = Add(group1, new NullableDatePicker { Format = DateTimePickerFormat.Short }, 171, 21, 93, 23);
-		udPaymentAmount = Add(group1, Number(2), 330, 20, 80, 23);
-		lblCurrency = Add(group1, new Label { AutoSize = true }, 414, 24, 40, 15);
-		chkFilterByDate = Add(group2, new CheckBox(), 12, 24, 20, 19);
-		udDueDays = Add(group2, Number(0), 246, 21, 49, 23);
-		chkIgnoreUnpaid = Add(group2, new CheckBox(), 12, 48, 20, 19);
-		chkIgnoreCredited = Add(group2, new CheckBox(), 12, 72, 20, 19);
-		chkShowSymbols = Add(group2, new CheckBox(), 12, 96, 20, 19);
-		AutoScaleDimensions = new SizeF(7F, 15F);
-		AutoScaleMode = AutoScaleMode.Font;
-		ClientSize = new Size(537, 236);
-		Controls.Add(tab);
-		var toolStrip = new ToolStrip();
-		toolStrip.Items.AddRange(new ToolStripItem[] { new ToolStripButton("OK", null, btnOK_Click), new ToolStripButton("Cancel", null, btnCancel_Click) });
-		Controls.Add(toolStrip);
-		Font = new Font("Tahoma", 9F);
-		FormBorderStyle = FormBorderStyle.FixedSingle;
-		MaximizeBox = false;
-		MinimizeBox = false;
-		ShowInTaskbar = false;
-		StartPosition = FormStartPosition.CenterParent;
+		var page = OptionsLayout.Page(this, 236, btnOK_Click, btnCancel_Click);
+		var group1 = OptionsLayout.Add(page, new GroupBox(), 8, 12, 514, 53);
+		var group2 = OptionsLayout.Add(page, new GroupBox(), 8, 71, 514, 124);
+		chkMarkAsPaid = OptionsLayout.Add(group1, new CheckBox(), 12, 24, 20, 19);
+		dtPaymentDate = OptionsLayout.Add(group1, new NullableDatePicker { Format = DateTimePickerFormat.Short }, 171, 21, 93, 23);
+		udPaymentAmount = OptionsLayout.Add(group1, OptionsLayout.Number(2), 330, 20, 80, 23);
+		lblCurrency = OptionsLayout.Add(group1, new Label { AutoSize = true }, 414, 24, 40, 15);
+		chkFilterByDate = OptionsLayout.Add(group2, new CheckBox(), 12, 24, 20, 19);
+		udDueDays = OptionsLayout.Add(group2, OptionsLayout.Number(0), 246, 21, 49, 23);
+		chkIgnoreUnpaid = OptionsLayout.Add(group2, new CheckBox(), 12, 48, 20, 19);
+		chkIgnoreCredited = OptionsLayout.Add(group2, new CheckBox(), 12, 72, 20, 19);
+		chkShowSymbols = OptionsLayout.Add(group2, new CheckBox(), 12, 96, 20, 19);
 		Load += SettingsForm2_Load;
-	}
-
-	private static NumericBox Number(int decimals) {
-		var box = new NumericBox { TextAlign = HorizontalAlignment.Right };
-		box.SetDecimalPlaces(decimals);
-		box.SetAllowNegative(false);
-		return box;
-	}
-
-	private static T Add<T>(Control parent, T control, int x, int y, int width, int height) where T : Control {
-		control.SetBounds(x, y, width, height);
-		control.TabIndex = parent.Controls.Count;
-		parent.Controls.Add(control);
-		return control;
 	}
 }

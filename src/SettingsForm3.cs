@@ -55,47 +55,18 @@ internal sealed class SettingsForm3 : Form {
 	}
 
 	private void InitializeComponent() {
-		var page = new TabPage { BackColor = SystemColors.Control, Padding = new Padding(3) };
-		var tab = new PageTabs { Dock = DockStyle.Fill, ItemSize = new Size(65, 1) };
-		tab.Controls.Add(page);
-		var group1 = Add(page, new GroupBox(), 8, 12, 514, 53);
-		var group2 = Add(page, new GroupBox(), 8, 71, 514, 148);
-		chkIncludeTotals = Add(group1, new CheckBox(), 12, 24, 20, 19);
-		dtReportDate = Add(group1, new NullableDatePicker { Format = DateTimePickerFormat.Short }, 171, 21, 93, 23);
-		udTopItemCount = Add(group1, Number(0), 417, 20, 40, 23);
-		chkIncludeNotDue = Add(group2, new CheckBox(), 12, 24, 20, 19);
-		udDaysLimit = Add(group2, Number(0), 246, 45, 49, 23);
-		udThreshold = Add(group2, Number(2), 246, 69, 80, 23);
-		lblCurrency = Add(group2, new Label { AutoSize = true }, 330, 72, 40, 15);
-		chkIncludeBlocked = Add(group2, new CheckBox(), 12, 96, 20, 19);
-		chkIncludeAdvances = Add(group2, new CheckBox(), 12, 120, 20, 19);
-		AutoScaleDimensions = new SizeF(7F, 15F);
-		AutoScaleMode = AutoScaleMode.Font;
-		ClientSize = new Size(537, 260);
-		Controls.Add(tab);
-		var toolStrip = new ToolStrip();
-		toolStrip.Items.AddRange(new ToolStripItem[] { new ToolStripButton("OK", null, btnOK_Click), new ToolStripButton("Cancel", null, btnCancel_Click) });
-		Controls.Add(toolStrip);
-		Font = new Font("Tahoma", 9F);
-		FormBorderStyle = FormBorderStyle.FixedSingle;
-		MaximizeBox = false;
-		MinimizeBox = false;
-		ShowInTaskbar = false;
-		StartPosition = FormStartPosition.CenterParent;
+		var page = OptionsLayout.Page(this, 260, btnOK_Click, btnCancel_Click);
+		var group1 = OptionsLayout.Add(page, new GroupBox(), 8, 12, 514, 53);
+		var group2 = OptionsLayout.Add(page, new GroupBox(), 8, 71, 514, 148);
+		chkIncludeTotals = OptionsLayout.Add(group1, new CheckBox(), 12, 24, 20, 19);
+		dtReportDate = OptionsLayout.Add(group1, new NullableDatePicker { Format = DateTimePickerFormat.Short }, 171, 21, 93, 23);
+		udTopItemCount = OptionsLayout.Add(group1, OptionsLayout.Number(0), 417, 20, 40, 23);
+		chkIncludeNotDue = OptionsLayout.Add(group2, new CheckBox(), 12, 24, 20, 19);
+		udDaysLimit = OptionsLayout.Add(group2, OptionsLayout.Number(0), 246, 45, 49, 23);
+		udThreshold = OptionsLayout.Add(group2, OptionsLayout.Number(2), 246, 69, 80, 23);
+		lblCurrency = OptionsLayout.Add(group2, new Label { AutoSize = true }, 330, 72, 40, 15);
+		chkIncludeBlocked = OptionsLayout.Add(group2, new CheckBox(), 12, 96, 20, 19);
+		chkIncludeAdvances = OptionsLayout.Add(group2, new CheckBox(), 12, 120, 20, 19);
 		Load += SettingsForm3_Load;
-	}
-
-	private static NumericBox Number(int decimals) {
-		var box = new NumericBox { TextAlign = HorizontalAlignment.Right };
-		box.SetDecimalPlaces(decimals);
-		box.SetAllowNegative(false);
-		return box;
-	}
-
-	private static T Add<T>(Control parent, T control, int x, int y, int width, int height) where T : Control {
-		control.SetBounds(x, y, width, height);
-		control.TabIndex = parent.Controls.Count;
-		parent.Controls.Add(control);
-		return control;
 	}
 }
