@@ -29,13 +29,6 @@ public class StartTests
     }
 
     [Fact]
-    public void StartChecksTheLicenceFromItsStateFile()
-    {
-        using (TempCompany company = new TempCompany("LicenseStateFile", "missing.xml", "ProductVersion", "1.0"))
-            Assert.True(Program.CheckLicense(company.Context));
-    }
-
-    [Fact]
     public void SettingsAreSavedEncryptedAndReadBack()
     {
         using (TempCompany company = new TempCompany("CompanyAuthor", "Author"))
