@@ -7,9 +7,6 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed class OptionsDialog : Form
 {
-    private ToolStrip toolStrip;
-    private ToolStripButton btnOK;
-    private ToolStripButton btnCancel;
     private TextBox txtTitle;
     private TextBox txtDescription;
     private TextBox txtShortName;
@@ -68,40 +65,24 @@ internal sealed class OptionsDialog : Form
 
     private void InitializeComponent()
     {
-        toolStrip = new ToolStrip();
-        btnOK = new ToolStripButton();
-        btnCancel = new ToolStripButton();
         lblFootnote = new Label();
-        toolStrip.SuspendLayout();
         SuspendLayout();
-        toolStrip.Items.AddRange(new ToolStripItem[] { btnOK, btnCancel });
-        toolStrip.Name = "toolStrip";
-        btnOK.AutoToolTip = false;
-        btnOK.Name = "btnOK";
-        btnOK.Text = "    OK    ";
-        btnOK.Click += new EventHandler(btnOK_Click);
-        btnCancel.AutoToolTip = false;
-        btnCancel.Name = "btnCancel";
-        btnCancel.Text = "Storno";
-        btnCancel.Click += new EventHandler(btnCancel_Click);
-        txtTitle = AddField("Název", 36, 23);
-        txtDescription = AddField("Popis", 66, 60);
-        txtShortName = AddField("Zkratka", 133, 23);
+        txtTitle = AddField("Title", 36, 23);
+        txtDescription = AddField("Description", 66, 60);
+        txtShortName = AddField("Short name", 133, 23);
         lblFootnote.Location = new System.Drawing.Point(12, 166);
         lblFootnote.Size = new System.Drawing.Size(398, 30);
         ClientSize = new System.Drawing.Size(424, 200);
         Controls.Add(lblFootnote);
-        Controls.Add(toolStrip);
+        OptionsLayout.ToolBar(this, btnOK_Click, btnCancel_Click);
         FormBorderStyle = FormBorderStyle.FixedSingle;
         MaximizeBox = false;
         MinimizeBox = false;
         Name = "OptionsDialog";
         ShowInTaskbar = false;
         StartPosition = FormStartPosition.CenterParent;
-        Text = "Nastavení";
+        Text = "Export options";
         Load += new EventHandler(OptionsDialog_Load);
-        toolStrip.ResumeLayout(false);
-        toolStrip.PerformLayout();
         ResumeLayout(false);
         PerformLayout();
     }

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Layout shared by the report options forms built in code: a page under hidden tabs, an OK and
+/// Layout shared by the options forms built in code: a page under hidden tabs, an OK and
 /// Cancel tool strip, and controls placed at fixed bounds.
 /// </summary>
 internal static class OptionsLayout
@@ -16,9 +16,7 @@ internal static class OptionsLayout
 		form.AutoScaleMode = AutoScaleMode.Font;
 		form.ClientSize = new Size(537, height);
 		form.Controls.Add(tab);
-		var toolStrip = new ToolStrip();
-		toolStrip.Items.AddRange(new ToolStripItem[] { new ToolStripButton("OK", null, ok), new ToolStripButton("Cancel", null, cancel) });
-		form.Controls.Add(toolStrip);
+		ToolBar(form, ok, cancel);
 		form.Font = new Font("Tahoma", 9F);
 		form.FormBorderStyle = FormBorderStyle.FixedSingle;
 		form.MaximizeBox = false;
@@ -26,6 +24,14 @@ internal static class OptionsLayout
 		form.ShowInTaskbar = false;
 		form.StartPosition = FormStartPosition.CenterParent;
 		return page;
+	}
+
+	/// <summary>Adds the OK and Cancel tool strip; its first button accepts, the second cancels.</summary>
+	public static ToolStrip ToolBar(Form form, EventHandler ok, EventHandler cancel) {
+		var toolStrip = new ToolStrip();
+		toolStrip.Items.AddRange(new ToolStripItem[] { new ToolStripButton("OK", null, ok), new ToolStripButton("Cancel", null, cancel) });
+		form.Controls.Add(toolStrip);
+		return toolStrip;
 	}
 
 	public static NumericBox Number(int decimals) {

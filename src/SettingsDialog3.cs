@@ -12,9 +12,7 @@ using System.Windows.Forms;
 internal sealed class SettingsDialog3 : Form
 {
     private const char Separator = ';';
-    private ToolStrip toolStrip;
     private ToolStripButton btnOK;
-    private ToolStripButton btnCancel;
     private ListView lvItems;
     private ChangeRequestHandler handler;
 
@@ -66,22 +64,8 @@ internal sealed class SettingsDialog3 : Form
 
     private void InitializeComponent()
     {
-        toolStrip = new ToolStrip();
-        btnOK = new ToolStripButton();
-        btnCancel = new ToolStripButton();
         lvItems = new ListView();
-        toolStrip.SuspendLayout();
         SuspendLayout();
-        toolStrip.Items.AddRange(new ToolStripItem[] { btnOK, btnCancel });
-        toolStrip.Name = "toolStrip";
-        btnOK.AutoToolTip = false;
-        btnOK.Name = "btnOK";
-        btnOK.Text = "    OK    ";
-        btnOK.Click += new EventHandler(btnOK_Click);
-        btnCancel.AutoToolTip = false;
-        btnCancel.Name = "btnCancel";
-        btnCancel.Text = "Storno";
-        btnCancel.Click += new EventHandler(btnCancel_Click);
         lvItems.CheckBoxes = true;
         lvItems.Dock = DockStyle.Fill;
         lvItems.FullRowSelect = true;
@@ -91,16 +75,14 @@ internal sealed class SettingsDialog3 : Form
         lvItems.View = View.Details;
         ClientSize = new System.Drawing.Size(480, 360);
         Controls.Add(lvItems);
-        Controls.Add(toolStrip);
+        btnOK = (ToolStripButton)OptionsLayout.ToolBar(this, btnOK_Click, btnCancel_Click).Items[0];
         MaximizeBox = false;
         MinimizeBox = false;
         Name = "SettingsDialog3";
         ShowInTaskbar = false;
         StartPosition = FormStartPosition.CenterParent;
-        Text = "Výběr";
+        Text = "Choose";
         Load += new EventHandler(SettingsDialog3_Load);
-        toolStrip.ResumeLayout(false);
-        toolStrip.PerformLayout();
         ResumeLayout(false);
         PerformLayout();
     }

@@ -46,13 +46,13 @@ internal sealed class UpdateDialog : Form
         btnYes.Name = "btnYes";
         btnYes.Size = new System.Drawing.Size(98, 26);
         btnYes.TabIndex = 0;
-        btnYes.Text = "Ano";
+        btnYes.Text = "Yes";
         btnNo.DialogResult = DialogResult.No;
         btnNo.Location = new System.Drawing.Point(330, 170);
         btnNo.Name = "btnNo";
         btnNo.Size = new System.Drawing.Size(98, 26);
         btnNo.TabIndex = 1;
-        btnNo.Text = "Ne";
+        btnNo.Text = "No";
         AcceptButton = btnYes;
         CancelButton = btnNo;
         ClientSize = new System.Drawing.Size(440, 208);
