@@ -122,4 +122,27 @@ public class StartTests
         }
         Assert.Equal("Error2: " + StringTable.Get(1764304182) + " detail", errors.ToString().Trim());
     }
+
+    [Fact]
+    public void OptionsKeptByTheStartReachTheNextRun()
+    {
+        using (TempCompany company = new TempCompany())
+        {
+            DialogDriver.Edit<SettingsForm3>(() => Program.Run(company.Context, new[] { "creditors-options" }) != null, form =>
+            {
+                DialogDriver.Field<NumericBox>(form, "udTopItemCount").Text = "7";
+                DialogDriver.Field<NumericBox>(form, "udThreshold").Text = "12.5";
+                DialogDriver.Press(form, 0);
+            });
+            decimal count = 0, threshold = 0;
+            DialogDriver.Edit<SettingsForm3>(() => Program.Run(company.Context, new[] { "creditors-options" }) != null, form =>
+            {
+                count = DialogDriver.Field<NumericBox>(form, "udTopItemCount").GetValue();
+                threshold = DialogDriver.Field<NumericBox>(form, "udThreshold").GetValue();
+                DialogDriver.Press(form, 1);
+            });
+            Assert.Equal(7m, count);
+            Assert.Equal(12.5m, threshold);
+        }
+    }
 }
