@@ -30,7 +30,7 @@ internal static class Program
         }
         catch (Exception e)
         {
-            Console.WriteLine(e.GetType().Name + ": " + e.Message); if (Environment.GetEnvironmentVariable("PROGRAM_TRACE") != null) Console.WriteLine(e.StackTrace);
+            Console.WriteLine(e.GetType().Name + ": " + e.Message);
             return 1;
         }
     }
