@@ -44,7 +44,7 @@ public class DbConnection
 
     /// <summary>
     /// Rows of the table; offset rows are skipped and at most count rows are returned (-1 = all).
-    /// Max entries of the column spec select the maximum of their column, the others sort.
+    /// Max entries of the column spec select the maximum of their column (no row when none matches), the others sort.
     /// </summary>
     internal QueryResult Select(string table, QueryOptions options, ConditionList conditions, ColumnSpec columns, int offset, int count)
     {
@@ -69,6 +69,8 @@ public class DbConnection
                     names.Add(Quote(token.Value));
         }
         StringBuilder sql = new StringBuilder("SELECT " + string.Join(", ", names) + " FROM " + Quote(table) + Where(conditions));
+        if (names[0].StartsWith("MAX("))
+            sql.Append(" HAVING COUNT(*) > 0");
         if (order.Count > 0)
             sql.Append(" ORDER BY " + string.Join(", ", order));
         sql.Append(" LIMIT @p0 OFFSET @p1");

@@ -87,6 +87,7 @@ public class DataLayerTests
             ColumnSpec max = new ColumnSpec();
             max.ju("n", FilterOperator.Max);
             Assert.Equal(4, RecordQueries.FetchFirstRecord(db, "t", null, null, max, 0, 1).bce("n").bxk());
+            Assert.Null(RecordQueries.FetchFirstRecord(db, "t", RecordQueries.HashUtil.alj("n > 9"), null, max, 0, 1));
             Assert.Null(RecordQueries.FetchFirstRecord(db, "t", RecordQueries.HashUtil.alj("n > 9"), null, null, 0, -1));
         }
     }
