@@ -38,7 +38,7 @@ internal static class AesCipher
 
         byte[] bytes;
 
-        bytes = Encoding.ASCII.GetBytes(toEncrypt);
+        bytes = Encoding.UTF8.GetBytes(toEncrypt);
 
         cryptoStreamVal.Write(bytes, 0, bytes.Length);
 
@@ -75,7 +75,7 @@ internal static class AesCipher
             cryptoStreamVal.Write(bytes, 0, bytes.Length);
             cryptoStreamVal.FlushFinalBlock();
                 byte[] toEncryptArray = memoryStream.ToArray();
-                returnValue = Encoding.ASCII.GetString(toEncryptArray, 0, toEncryptArray.Length);
+                returnValue = Encoding.UTF8.GetString(toEncryptArray, 0, toEncryptArray.Length);
         }
         finally
         {

@@ -267,11 +267,11 @@ internal sealed class AgingReport2
             // off.
             if ((int)row[StringTable.iv(1764320099)] > 0 && this.GetMaxDays() > 0 && (int)row[StringTable.iv(1764320099)] <= this.GetMaxDays()) continue;
 
-            // The row is skipped only when the flag is set and skipFlagged is false. This is the
-            // opposite of what the name suggests. The on-hold check below behaves the same way.
-            if (!this.GetSkipFlagged() && (bool)row[StringTable.iv(1764319886)]) continue;
+            // A flagged row is skipped when skipFlagged is set, and an on-hold row when
+            // excludeOnHold is set.
+            if (this.GetSkipFlagged() && (bool)row[StringTable.iv(1764319886)]) continue;
 
-            if (!this.GetExcludeOnHold() && (bool)row[StringTable.iv(1764319924)]) continue;
+            if (this.GetExcludeOnHold() && (bool)row[StringTable.iv(1764319924)]) continue;
 
 
             string s = row[StringTable.iv(1764319911)].ToString();

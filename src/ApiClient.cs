@@ -639,8 +639,8 @@ internal sealed class ApiClient
         var httpResponse = string.Empty;
         try
         {
-            var httpWebResponse = HttpPoster.jg(GetServiceUrl(), httpStatus, headers);
-            var sr = new System.IO.StreamReader(httpWebResponse.GetResponseStream());
+            using var httpWebResponse = HttpPoster.jg(GetServiceUrl(), httpStatus, headers);
+            using var sr = new System.IO.StreamReader(httpWebResponse.GetResponseStream());
             httpResponse = sr.ReadToEnd();
             httpWebResponse.Close();
         }

@@ -196,17 +196,15 @@ internal sealed class CashBalanceReport
 				record.Zkratka = row[StringTable.iv(1764294813)].ToString();
 				record.Popis = row[StringTable.iv(1764294795)].ToString();
 				record.Castka = (decimal)row[StringTable.iv(1764294791)];
-				// An empty currency on a row is shown as the session's default currency, but the
-				// grouping below still keys on the raw empty value.
+				// An empty currency on a row is shown as the session's default currency.
 				record.Mena = (string.IsNullOrEmpty(row[StringTable.iv(1764308003)].ToString()) ? GetSession().cih().bhq() : row[StringTable.iv(1764308003)].ToString());
 				records.Add(record);
-				// Grouping uses the raw currency text, so an empty currency forms its own group
-				// separate from an explicit default-currency code.
-				array2 = dataTable3.Select(string.Format(StringTable.iv(1764294836), row[StringTable.iv(1764308003)].ToString()));
+				// Grouping uses the shown currency, so an empty currency joins the default one.
+				array2 = dataTable3.Select(string.Format(StringTable.iv(1764294836), record.Mena));
 				if (array2.Length == 0)
 				{
 					dataRow = dataTable3.NewRow();
-					dataRow[StringTable.iv(1764308003)] = row[StringTable.iv(1764308003)].ToString();
+					dataRow[StringTable.iv(1764308003)] = record.Mena;
 					dataRow[StringTable.iv(1764294996)] = 0m;
 					dataRow[StringTable.iv(1764294981)] = 0m;
 					dataRow[StringTable.iv(1764295018)] = 0m;

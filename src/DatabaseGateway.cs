@@ -78,7 +78,7 @@ internal sealed class DatabaseGateway
             value = this.GetStringValue(fieldName, identifier, string.Empty);
             if (!string.IsNullOrEmpty(value))
             {
-                int.TryParse(value, out kodovaciTypRecordu);
+                if (!int.TryParse(value, out kodovaciTypRecordu)) kodovaciTypRecordu = defaultValue;
             }
         }
         catch
@@ -122,7 +122,7 @@ internal sealed class DatabaseGateway
 
             if (!string.IsNullOrEmpty(value))
             {
-                decimal.TryParse(value, out text);
+                if (!decimal.TryParse(value, out text)) text = defaultValue;
             }
         }
         catch

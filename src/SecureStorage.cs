@@ -30,14 +30,14 @@ internal sealed class SecureStorage
             var secString = Convert.FromBase64String(value);
             toDecryptByte = secString;
 
-            var md5 = new MD5CryptoServiceProvider();
+            using var md5 = new MD5CryptoServiceProvider();
             var key = md5.ComputeHash(Encoding.UTF8.GetBytes(encryptionKey));
 
-            var tripleDesCryptoService = new TripleDESCryptoServiceProvider();
+            using var tripleDesCryptoService = new TripleDESCryptoServiceProvider();
             tripleDesCryptoService.Key = key;
             tripleDesCryptoService.Mode = CipherMode.ECB;
-            var toDecryptedData = tripleDesCryptoService.CreateDecryptor()
-                .TransformFinalBlock(toDecryptByte, 0, toDecryptByte.Length);
+            using var decryptor = tripleDesCryptoService.CreateDecryptor();
+            var toDecryptedData = decryptor.TransformFinalBlock(toDecryptByte, 0, toDecryptByte.Length);
             resultValue = Encoding.UTF8.GetString(toDecryptedData);
 
             isConverted = true;
@@ -67,14 +67,15 @@ internal sealed class SecureStorage
             var toEncrypt = Encoding.UTF8.GetBytes(value);
             toEncryptByte = toEncrypt;
 
-            var md5 = new MD5CryptoServiceProvider();
+            using var md5 = new MD5CryptoServiceProvider();
             var key = md5.ComputeHash(Encoding.UTF8.GetBytes(encryptionKey));
             
-            var tripleDesCryptoService = new TripleDESCryptoServiceProvider();
+            using var tripleDesCryptoService = new TripleDESCryptoServiceProvider();
             tripleDesCryptoService.Key = key;
             tripleDesCryptoService.Mode = CipherMode.ECB;
+            using var encryptor = tripleDesCryptoService.CreateEncryptor();
             resultValue = Convert.ToBase64String(
-                tripleDesCryptoService.CreateEncryptor().TransformFinalBlock(toEncryptByte, 0, toEncryptByte.Length));
+                encryptor.TransformFinalBlock(toEncryptByte, 0, toEncryptByte.Length));
 
             isConverted = true;
         }

@@ -347,13 +347,13 @@ internal sealed class PaymentSettings
             {
                 return result;
             }
-            // When ignoreUnpaid is false, rows with this flag set are skipped, so the skip applies
-            // only when the setting is off. The cast requires the column to hold a non-null bool.
-            if (!this.GetIgnoreUnpaid() && (bool)dataRow[StringTable.Get(1764319886)])
+            // When ignoreUnpaid is set, rows with this flag set are skipped. The cast requires the
+            // column to hold a non-null bool.
+            if (this.GetIgnoreUnpaid() && (bool)dataRow[StringTable.Get(1764319886)])
             {
                 continue;
             }
-            if (!this.GetIgnoreCredited() && (bool)dataRow[StringTable.Get(1764319924)])
+            if (this.GetIgnoreCredited() && (bool)dataRow[StringTable.Get(1764319924)])
             {
                 continue;
             }

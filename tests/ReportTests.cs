@@ -135,4 +135,26 @@ public class ReportTests
         Assert.True(again.GetUseTaxBase());
         Assert.Equal(7, again.GetTopCount());
     }
+
+    /// <summary>
+    /// A document flagged cancelled is skipped under the default skip setting and one flagged on
+    /// hold is counted under the default exclude setting. A counted document reaches the hidden
+    /// counterparty filter and fails there; a skipped one does not.
+    /// </summary>
+    [Fact]
+    public void DebtorBucketsApplyTheFlagSettingsAsNamed()
+    {
+        using (TempCompany company = new TempCompany())
+        {
+            ReportGenerator generator = company.Context.cih();
+            AgingReport2 report = new AgingReport2(company.Context, string.Empty, null);
+            foreach (bool cancelled in new[] { true, false })
+            {
+                generator.GetAdjustmentTable().Rows.Clear();
+                generator.GetAdjustmentTable().Rows.Add(Guid.NewGuid(), "1", "name", DateTime.Today.AddDays(-40), 100m, 1, 40, cancelled, !cancelled);
+                Exception error = Record.Exception(() => report.BuildAgingBuckets(generator, out _, out _));
+                Assert.Equal(cancelled, !(error is System.Data.EvaluateException));
+            }
+        }
+    }
 }
