@@ -8,7 +8,7 @@ internal static class AesCipher
     private static string passphrase = StringTable.Get(1764340666);
     public static string Encrypt(string toEncrypt)
     {
-        SHA256 sha = SHA256.Create();
+        using SHA256 sha = SHA256.Create();
         byte[] keyVe = sha.ComputeHash(Encoding.ASCII.GetBytes(passphrase));
         byte[] IVva = new byte[16];
 
@@ -17,7 +17,7 @@ internal static class AesCipher
 
     public static string Decrypt(string toDecrypt)
     {
-        SHA256 sha = SHA256.Create();
+        using SHA256 sha = SHA256.Create();
         byte[] keyVe = sha.ComputeHash(Encoding.ASCII.GetBytes(passphrase));
         byte[] IVva = new byte[16];
 
@@ -26,13 +26,13 @@ internal static class AesCipher
 
     private static string Encrypt(string toEncrypt, byte[] key, byte[] ivValue)
     {
-        Aes aes = Aes.Create();
+        using Aes aes = Aes.Create();
         aes.Mode = CipherMode.CBC;
         aes.Key = key;
         aes.IV = ivValue;
 
         MemoryStream memoryStream = new MemoryStream();
-        ICryptoTransform encryptor = aes.CreateEncryptor();
+        using ICryptoTransform encryptor = aes.CreateEncryptor();
         
         CryptoStream cryptoStreamVal = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write);
 
@@ -57,13 +57,13 @@ internal static class AesCipher
     
     private static string Decrypt(string toDecrypt, byte[] key, byte[] ivValue)
     {
-        Aes aes = Aes.Create();
+        using Aes aes = Aes.Create();
         aes.Mode = CipherMode.CBC;
         aes.Key = key;
         aes.IV = ivValue;
 
         MemoryStream memoryStream = new MemoryStream();
-        ICryptoTransform decryptor = aes.CreateDecryptor();
+        using ICryptoTransform decryptor = aes.CreateDecryptor();
         CryptoStream cryptoStreamVal = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Write);
 
         string returnValue = string.Empty;
