@@ -167,7 +167,7 @@ internal sealed class AgingReport
 		bool result = false;
 		if (!LoadSettings())
 		{
-			GetSession().bfv(GetErrorText(), false);
+			GetSession().ShowMessage(GetErrorText(), false);
 			return result;
 		}
 		using (SettingsForm3 form = new SettingsForm3())
@@ -228,17 +228,17 @@ internal sealed class AgingReport
 		string result = string.Empty;
 		string text = StringTable.iv(1764302261);
 		ColumnSpec sortSpec = new ColumnSpec();
-		sortSpec.ju(StringTable.iv(1764296593), FilterOperator.Descending);
+		sortSpec.Add(StringTable.iv(1764296593), FilterOperator.Descending);
 		string[] conditions = new string[3]
 		{
-			string.Format(StringTable.iv(1764294863), GetSession().cih().cjf().acx),
+			string.Format(StringTable.iv(1764294863), GetSession().GetDatabase().GetCurrentPeriod().Number),
 			StringTable.iv(1764294740),
 			StringTable.iv(1764302094)
 		};
-		QueryResult query = RecordQueries.FetchFirstRecord(GetSession().cih().cjd(), StringTable.iv(1764294773), RecordQueries.HashUtil.alj(conditions), null, sortSpec, 0, 1);
+		QueryResult query = RecordQueries.FetchFirstRecord(GetSession().GetDatabase().GetConnection(), StringTable.iv(1764294773), RecordQueries.HashUtil.BuildConditions(conditions), null, sortSpec, 0, 1);
 		if (query != null)
 		{
-			text = query.bce(StringTable.iv(1764296593)).bxp().ToString(StringTable.iv(1764302129));
+			text = query.Field(StringTable.iv(1764296593)).AsDateTime().ToString(StringTable.iv(1764302129));
 		}
 		result = string.Format(StringTable.iv(1764302112), text);
 		return result;
@@ -299,7 +299,7 @@ internal sealed class AgingReport
 		decimal d = 0m;
 		foreach (DataRow row in report.GetDetailTable().Rows)
 		{
-			if (GetSession().cin())
+			if (GetSession().IsCancelled())
 			{
 				return result;
 			}

@@ -119,7 +119,7 @@ internal sealed class AgingReport2
         else
         {
             // Only reached if LoadSettings returns false, which the shown LoadSettings never does.
-            this.GetSession().bfv(this.GetFooterText(), false);
+            this.GetSession().ShowMessage(this.GetFooterText(), false);
         }
         return boo;
     }
@@ -170,23 +170,23 @@ internal sealed class AgingReport2
     public string BuildSummaryText()
     {
         AppContext context = this.GetSession();
-        ReportGenerator generator = context.cih();
+        ReportGenerator generator = context.GetDatabase();
         string str = string.Empty;
         string format = StringTable.iv(1764302261);
 
         ColumnSpec columnSpec = new ColumnSpec();
-        columnSpec.ju(StringTable.iv(1764296593), FilterOperator.Max);
+        columnSpec.Add(StringTable.iv(1764296593), FilterOperator.Max);
 
         // Asks for a single record, the Max of the column given in columnSpec. When no record
         // comes back, the default format text is used in place of a date.
         QueryResult evObj = RecordQueries.FetchFirstRecord(
-            (DbConnection)generator.cjd(),
+            (DbConnection)generator.GetConnection(),
             StringTable.iv(1764294773),
-            RecordQueries.HashUtil.alj(string.Format(StringTable.iv(1764294863), this.GetSession().cih().cjf().acx), StringTable.iv(1764294740), StringTable.iv(1764302094)),
+            RecordQueries.HashUtil.BuildConditions(string.Format(StringTable.iv(1764294863), this.GetSession().GetDatabase().GetCurrentPeriod().Number), StringTable.iv(1764294740), StringTable.iv(1764302094)),
             null, columnSpec, 0, 1);
         if (evObj != null)
         {
-            format = evObj.bce(StringTable.iv(1764296593)).bxp().ToString(StringTable.iv(1764302129));
+            format = evObj.Field(StringTable.iv(1764296593)).AsDateTime().ToString(StringTable.iv(1764302129));
         }
         str = string.Format(StringTable.iv(1764320258), format);
         return str;

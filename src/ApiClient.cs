@@ -130,7 +130,7 @@ internal sealed class ApiClient
     private string GetServiceUrl()
     {
         var format = StringTable.iv(1764353222);
-        return string.Format(format, GetContext().bgi());
+        return string.Format(format, GetContext().GetServiceAddress());
     }
 
 
@@ -294,8 +294,8 @@ internal sealed class ApiClient
         var body = new ServiceRequest();
 
         body.LoginName = GetLoginName();
-        body.LoginPwd = Cipher.byl(GetPassword(), keySource);
-        body.NewLoginPwd = Cipher.byl(newPassword, keySource);
+        body.LoginPwd = Cipher.Encrypt(GetPassword(), keySource);
+        body.NewLoginPwd = Cipher.Encrypt(newPassword, keySource);
         body.AgendaICO = GetAgendaIco();
         body.ClientType = clientType;
         body.ClientVersion = clientVersion;
@@ -307,7 +307,7 @@ internal sealed class ApiClient
 
 
         var jsonBody = JsonConvert.SerializeObject(body);
-        jsonBody = Cipher.byl(jsonBody, bodyKeySource);
+        jsonBody = Cipher.Encrypt(jsonBody, bodyKeySource);
 
         headers = new Dictionary<string, object>();
         headers.Add(StringTable.iv(1764353268), changePasswordOperation);
@@ -332,7 +332,7 @@ internal sealed class ApiClient
         var body = new ServiceRequest();
 
         body.LoginName = GetLoginName();
-        body.LoginPwd = string.IsNullOrEmpty(loginPassword) ? string.Empty : Cipher.byl(loginPassword, keySource);
+        body.LoginPwd = string.IsNullOrEmpty(loginPassword) ? string.Empty : Cipher.Encrypt(loginPassword, keySource);
         body.NewLoginPwd = string.Empty;
         body.AgendaICO = GetAgendaIco();
         body.ClientType = clientType;
@@ -345,7 +345,7 @@ internal sealed class ApiClient
 
 
         var jsonBody = JsonConvert.SerializeObject(body);
-        jsonBody = Cipher.byl(jsonBody, bodyKeySource);
+        jsonBody = Cipher.Encrypt(jsonBody, bodyKeySource);
 
         headers = new Dictionary<string, object>();
         headers.Add(StringTable.iv(1764353268), validateLoginOperation);
@@ -370,7 +370,7 @@ internal sealed class ApiClient
         var body = new ServiceRequest();
 
         body.LoginName = GetLoginName();
-        body.LoginPwd = Cipher.byl(GetPassword(), keySource);
+        body.LoginPwd = Cipher.Encrypt(GetPassword(), keySource);
         body.NewLoginPwd = string.Empty;
         body.AgendaICO = GetAgendaIco();
         body.ClientType = clientType;
@@ -383,7 +383,7 @@ internal sealed class ApiClient
 
 
         var jsonBody = JsonConvert.SerializeObject(body);
-        jsonBody = Cipher.byl(jsonBody, bodyKeySource);
+        jsonBody = Cipher.Encrypt(jsonBody, bodyKeySource);
 
         headers = new Dictionary<string, object>();
         headers.Add(StringTable.iv(1764353268), dataOperation);
@@ -405,7 +405,7 @@ internal sealed class ApiClient
         var body = new ServiceRequest();
 
         body.LoginName = GetLoginName();
-        body.LoginPwd = Cipher.byl(GetPassword(), keySource);
+        body.LoginPwd = Cipher.Encrypt(GetPassword(), keySource);
         body.NewLoginPwd = string.Empty;
         body.AgendaICO = GetAgendaIco();
         body.ClientType = clientType;
@@ -418,7 +418,7 @@ internal sealed class ApiClient
 
 
         var jsonBody = JsonConvert.SerializeObject(body);
-        jsonBody = Cipher.byl(jsonBody, bodyKeySource);
+        jsonBody = Cipher.Encrypt(jsonBody, bodyKeySource);
 
         headers = new Dictionary<string, object>();
         headers.Add(StringTable.iv(1764353268), dataOperation);
@@ -443,7 +443,7 @@ internal sealed class ApiClient
         var body = new ServiceRequest();
 
         body.LoginName = GetLoginName();
-        body.LoginPwd = Cipher.byl(GetPassword(), keySource);
+        body.LoginPwd = Cipher.Encrypt(GetPassword(), keySource);
         body.NewLoginPwd = string.Empty;
         body.AgendaICO = GetAgendaIco();
         body.ClientType = clientType;
@@ -456,7 +456,7 @@ internal sealed class ApiClient
 
 
         var jsonBody = JsonConvert.SerializeObject(body);
-        jsonBody = Cipher.byl(jsonBody, bodyKeySource);
+        jsonBody = Cipher.Encrypt(jsonBody, bodyKeySource);
 
         headers = new Dictionary<string, object>();
         headers.Add(StringTable.iv(1764353268), dataOperation);
@@ -479,7 +479,7 @@ internal sealed class ApiClient
 
         var body = new ServiceRequest();
         body.LoginName = GetLoginName();
-        body.LoginPwd = Cipher.byl(GetPassword(), keySource);
+        body.LoginPwd = Cipher.Encrypt(GetPassword(), keySource);
         body.NewLoginPwd = string.Empty;
         body.AgendaICO = GetAgendaIco();
         body.ClientType = clientType;
@@ -491,7 +491,7 @@ internal sealed class ApiClient
         body.FTPConnection = string.Empty;
 
         var jsonBody = JsonConvert.SerializeObject(body);
-        jsonBody = Cipher.byl(jsonBody, bodyKeySource);
+        jsonBody = Cipher.Encrypt(jsonBody, bodyKeySource);
 
         headers = new Dictionary<string, object>();
         headers.Add(StringTable.iv(1764353268), dataOperation);
@@ -520,7 +520,7 @@ internal sealed class ApiClient
 
         var body = new ServiceRequest();
         body.LoginName = GetLoginName();
-        body.LoginPwd = Cipher.byl(GetPassword(), keySource);
+        body.LoginPwd = Cipher.Encrypt(GetPassword(), keySource);
         body.NewLoginPwd = string.Empty;
         body.AgendaICO = GetAgendaIco();
         body.ClientType = clientType;
@@ -533,7 +533,7 @@ internal sealed class ApiClient
 
 
         var jsonBody = JsonConvert.SerializeObject(body);
-        jsonBody = Cipher.byl(jsonBody, bodyKeySource);
+        jsonBody = Cipher.Encrypt(jsonBody, bodyKeySource);
 
         headers = new Dictionary<string, object>();
         headers.Add(StringTable.iv(1764353268), ftpTestOperation);
@@ -558,7 +558,7 @@ internal sealed class ApiClient
     public string Decrypt(string value)
     {
         var result = value;
-        result = Cipher.byl(result, keySource);
+        result = Cipher.Encrypt(result, keySource);
         return result;
     }
 
@@ -576,7 +576,7 @@ internal sealed class ApiClient
             GetPassword(),
             GetLoginName()
                 .ToLower());
-        return Cipher.byl(GzipStringCodec.Compress(value), sourceString);
+        return Cipher.Encrypt(GzipStringCodec.Compress(value), sourceString);
     }
 
 
@@ -596,7 +596,7 @@ internal sealed class ApiClient
                 .ToLower());
         try
         {
-            var decryptedValue = Cipher.byp(value, sourceString);
+            var decryptedValue = Cipher.Decrypt(value, sourceString);
             cleanValue = GzipStringCodec.Decompress(decryptedValue);
         }
         catch
@@ -639,7 +639,7 @@ internal sealed class ApiClient
         var httpResponse = string.Empty;
         try
         {
-            using var httpWebResponse = HttpPoster.jg(GetServiceUrl(), httpStatus, headers);
+            using var httpWebResponse = HttpPoster.Send(GetServiceUrl(), httpStatus, headers);
             using var sr = new System.IO.StreamReader(httpWebResponse.GetResponseStream());
             httpResponse = sr.ReadToEnd();
             httpWebResponse.Close();

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// <summary>
 /// The program's context, handed to every class: its settings (database file, data folder,
 /// settings file, service address, product name and version, licence date), the company data
-/// (cih()), the user's messages and questions, and the cancel flag.
+/// (GetDatabase()), the user's messages and questions, and the cancel flag.
 /// </summary>
 internal sealed class AppContext
 {
@@ -29,40 +29,30 @@ internal sealed class AppContext
     public string GetDataFolder() => GetSetting("DataFolder");
 
     /// <summary>The encrypted program settings file.</summary>
-    public string bfx() => GetSetting("SettingsFile");
+    public string GetSettingsFile() => GetSetting("SettingsFile");
 
     /// <summary>The application server's address.</summary>
-    public string bgi() => GetSetting("ServiceAddress");
+    public string GetServiceAddress() => GetSetting("ServiceAddress");
 
     public string GetProductName() => GetSetting("ProductName");
 
     public string GetVersion() => GetSetting("ProductVersion");
 
-    public ReportGenerator cih()
+    public ReportGenerator GetDatabase()
     {
         if (this.company is null)
             this.company = new ReportGenerator(this);
         return this.company;
     }
 
-    public ReportGenerator GetDatabase() => cih();
-
-    public ReportGenerator Session() => cih();
-
-    public ReportGenerator GetCurrency() => cih();
-
-    public AppContext cii() => this;
-
-    public AppContext Permissions() => this;
-
     /// <summary>Whether the company's fifth kind of documents is taken in full.</summary>
-    public bool cfu()
+    public bool IncludesAllDocuments()
     {
         return GetSetting("IncludeAllDocuments") == "true";
     }
 
     /// <summary>The name of the company database, as the user knows it.</summary>
-    public string axb()
+    public string GetDatabaseName()
     {
         return Path.GetFileNameWithoutExtension(GetDatabaseFile());
     }
@@ -79,12 +69,6 @@ internal sealed class AppContext
         Console.WriteLine(message);
     }
 
-    public void bfv(string message, bool flag) => ShowMessage(message, flag);
-
-    public void civ(string message, bool flag) => ShowMessage(message, flag);
-
-    public void ShowExceptionMessage(string message, bool flag) => ShowMessage(message, flag);
-
     public void ShowSaveError(string profileName, bool flag) => ShowMessage("Cannot save the settings " + profileName, flag);
 
     public void ShowSettingsError(string profileName, bool flag) => ShowMessage("Cannot read the settings " + profileName, flag);
@@ -92,7 +76,7 @@ internal sealed class AppContext
     /// <summary>
     /// Asks the user on the program's input; a line y or yes answers Yes, anything else No.
     /// </summary>
-    public DialogResult bfu(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, bool flag)
+    public DialogResult ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, bool flag)
     {
         Console.WriteLine(caption + ": " + text);
         string answer = (Console.ReadLine() ?? string.Empty).Trim().ToLowerInvariant();
@@ -100,8 +84,6 @@ internal sealed class AppContext
     }
 
     public bool IsCancelled() => this.cancelled;
-
-    public bool cin() => IsCancelled();
 
     public void Cancel()
     {

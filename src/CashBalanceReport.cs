@@ -112,7 +112,7 @@ internal sealed class CashBalanceReport
 		bool result = false;
 		if (!LoadSettings())
 		{
-			GetSession().bfv(GetErrorText(), false);
+			GetSession().ShowMessage(GetErrorText(), false);
 			return result;
 		}
 		using (OptionsForm form = new OptionsForm())
@@ -197,7 +197,7 @@ internal sealed class CashBalanceReport
 				record.Popis = row[StringTable.iv(1764294795)].ToString();
 				record.Castka = (decimal)row[StringTable.iv(1764294791)];
 				// An empty currency on a row is shown as the session's default currency.
-				record.Mena = (string.IsNullOrEmpty(row[StringTable.iv(1764308003)].ToString()) ? GetSession().cih().bhq() : row[StringTable.iv(1764308003)].ToString());
+				record.Mena = (string.IsNullOrEmpty(row[StringTable.iv(1764308003)].ToString()) ? GetSession().GetDatabase().GetCurrency() : row[StringTable.iv(1764308003)].ToString());
 				records.Add(record);
 				// Grouping uses the shown currency, so an empty currency joins the default one.
 				array2 = dataTable3.Select(string.Format(StringTable.iv(1764294836), record.Mena));
@@ -232,7 +232,7 @@ internal sealed class CashBalanceReport
 		foreach (DataRow row2 in dataTable3.Rows)
 		{
 			CurrencyAmounts amounts = new CurrencyAmounts();
-			amounts.Mena = (string.IsNullOrEmpty(row2[StringTable.iv(1764308003)].ToString()) ? GetSession().cih().bhq() : row2[StringTable.iv(1764308003)].ToString());
+			amounts.Mena = (string.IsNullOrEmpty(row2[StringTable.iv(1764308003)].ToString()) ? GetSession().GetDatabase().GetCurrency() : row2[StringTable.iv(1764308003)].ToString());
 			amounts.CastkaUcet = (decimal)row2[StringTable.iv(1764294996)];
 			amounts.CastkaHotovost = (decimal)row2[StringTable.iv(1764294981)];
 			amounts.CastkaCelkem = (decimal)row2[StringTable.iv(1764295018)];
@@ -268,17 +268,17 @@ internal sealed class CashBalanceReport
 		dataTable.PrimaryKey = primaryKey;
 		string[] array = new string[2]
 		{
-			string.Format(StringTable.iv(1764294863), GetSession().cih().cjf().acx),
+			string.Format(StringTable.iv(1764294863), GetSession().GetDatabase().GetCurrentPeriod().Number),
 			null
 		};
 		array[1] = string.Format(StringTable.iv(1764294896), bankAccounts ? StringTable.iv(1764294685) : StringTable.iv(1764294885));
-		ConditionList conditions = RecordQueries.HashUtil.alj(array);
-		QueryResult query = RecordQueries.FetchFirstRecord(GetSession().cih().cjd(), StringTable.iv(1764294677), conditions, null, null, 0, -1);
+		ConditionList conditions = RecordQueries.HashUtil.BuildConditions(array);
+		QueryResult query = RecordQueries.FetchFirstRecord(GetSession().GetDatabase().GetConnection(), StringTable.iv(1764294677), conditions, null, null, 0, -1);
 		if (query != null)
 		{
 			do
 			{
-				string code = query.bce(StringTable.iv(1764294660)).bxn().ToUpper();
+				string code = query.Field(StringTable.iv(1764294660)).AsString().ToUpper();
 				// Codes outside the filter are skipped unless include-all is set, and a repeated
 				// code keeps only its first record, consistent with the primary key.
 				if ((!includeAll && !filter.Contains(string.Format(StringTable.iv(1764294823), code))) || dataTable.Select(string.Format(StringTable.iv(1764294704), code)).Length > 0)
@@ -287,21 +287,21 @@ internal sealed class CashBalanceReport
 				}
 				DataRow dataRow = dataTable.NewRow();
 				dataRow[StringTable.iv(1764294813)] = code;
-				dataRow[StringTable.iv(1764294795)] = query.bce(StringTable.iv(1764294795)).bxn();
-				dataRow[StringTable.iv(1764294791)] = query.bce(StringTable.iv(1764294694)).bxm();
-				dataRow[StringTable.iv(1764308003)] = query.bce(StringTable.iv(1764308003)).bxn();
+				dataRow[StringTable.iv(1764294795)] = query.Field(StringTable.iv(1764294795)).AsString();
+				dataRow[StringTable.iv(1764294791)] = query.Field(StringTable.iv(1764294694)).AsDecimal();
+				dataRow[StringTable.iv(1764308003)] = query.Field(StringTable.iv(1764308003)).AsString();
 				dataTable.Rows.Add(dataRow);
 			}
-			while (query.bce());
+			while (query.Read());
 		}
 		if (dataTable.Rows.Count > 0)
 		{
 			string[] array2 = new string[2]
 			{
-				string.Format(StringTable.iv(1764294863), GetSession().cih().cjf().acx),
+				string.Format(StringTable.iv(1764294863), GetSession().GetDatabase().GetCurrentPeriod().Number),
 				StringTable.iv(1764294740)
 			};
-			ConditionList conditions2 = RecordQueries.HashUtil.alj(array2);
+			ConditionList conditions2 = RecordQueries.HashUtil.BuildConditions(array2);
 			DataRow[] array3 = null;
 			decimal d = 0m;
 			// Movements are read in pages of 10000 until a fetch returns null; a cancel only
@@ -310,32 +310,32 @@ internal sealed class CashBalanceReport
 			int offset = 0;
 			while (true)
 			{
-				QueryResult page = RecordQueries.FetchFirstRecord(GetSession().cih().cjd(), bankAccounts ? StringTable.iv(1764294773) : StringTable.iv(1764294726), conditions2, null, null, offset, pageSize);
+				QueryResult page = RecordQueries.FetchFirstRecord(GetSession().GetDatabase().GetConnection(), bankAccounts ? StringTable.iv(1764294773) : StringTable.iv(1764294726), conditions2, null, null, offset, pageSize);
 				if (page == null)
 				{
 					break;
 				}
 				do
 				{
-					if (GetSession().cin())
+					if (GetSession().IsCancelled())
 					{
 						break;
 					}
 					// Movements with no account code, an unset date, a currency equal to the
 					// excluded marker, or a date after the report day are not counted.
-					if (string.IsNullOrEmpty(page.bce(StringTable.iv(1764294756)).bxn()) || page.bce(StringTable.iv(1764296593)).bxp() == new System.DateTime(1, 1, 1) || page.bce(StringTable.iv(1764308003)).bxn() == StringTable.iv(1764296591) || page.bce(StringTable.iv(1764296593)).bxp() > date.Date)
+					if (string.IsNullOrEmpty(page.Field(StringTable.iv(1764294756)).AsString()) || page.Field(StringTable.iv(1764296593)).AsDateTime() == new System.DateTime(1, 1, 1) || page.Field(StringTable.iv(1764308003)).AsString() == StringTable.iv(1764296591) || page.Field(StringTable.iv(1764296593)).AsDateTime() > date.Date)
 					{
 						continue;
 					}
-					array3 = dataTable.Select(string.Format(StringTable.iv(1764294704), page.bce(bankAccounts ? StringTable.iv(1764296629) : StringTable.iv(1764296634)).bxn()));
+					array3 = dataTable.Select(string.Format(StringTable.iv(1764294704), page.Field(bankAccounts ? StringTable.iv(1764296629) : StringTable.iv(1764296634)).AsString()));
 					if (array3.Length != 0)
 					{
 						array3[0].BeginEdit();
 						// Movements with a currency take the foreign-currency amount; those
 						// without take the domestic amount. When the flag is set the amount is
 						// subtracted.
-						d = ((!string.IsNullOrEmpty(page.bce(StringTable.iv(1764308003)).bxn())) ? page.bce(StringTable.iv(1764296608)).bxm() : page.bce(StringTable.iv(1764296657)).bxm());
-						if (page.bce(StringTable.iv(1764296654)).bxo())
+						d = ((!string.IsNullOrEmpty(page.Field(StringTable.iv(1764308003)).AsString())) ? page.Field(StringTable.iv(1764296608)).AsDecimal() : page.Field(StringTable.iv(1764296657)).AsDecimal());
+						if (page.Field(StringTable.iv(1764296654)).AsBoolean())
 						{
 							array3[0][StringTable.iv(1764294791)] = (decimal)array3[0][StringTable.iv(1764294791)] - d;
 						}
@@ -346,11 +346,11 @@ internal sealed class CashBalanceReport
 						array3[0].AcceptChanges();
 					}
 				}
-				while (page.bce());
+				while (page.Read());
 				offset += pageSize;
 			}
 		}
-		if (GetSession().cin())
+		if (GetSession().IsCancelled())
 		{
 			return result;
 		}

@@ -128,7 +128,7 @@ internal sealed class ChangeRequestHandler
         case ItemKind.Primary:
         case ItemKind.Secondary:
             {
-                boniOdectisoktaNeexistuje = this.Context().Permissions().Check(StringTable.Get(1764337281)) == ResultCode.Denied;
+                boniOdectisoktaNeexistuje = this.Context().Check(StringTable.Get(1764337281)) == ResultCode.Denied;
                 break;
             }
         default:
@@ -169,7 +169,7 @@ internal sealed class ChangeRequestHandler
         case ItemKind.Secondary:
             {
                 dotaz = StringTable.Get(1764294677);
-                podminky = RecordQueries.HashUtil.BuildConditions(new string[] { string.Format(StringTable.Get(1764294863), this.Context().Session().Company().Id), StringTable.Get(1764338600), string.Format(StringTable.Get(1764294896), this.Mode() == ItemKind.Primary ? StringTable.Get(1764294685) : StringTable.Get(1764294885)) });
+                podminky = RecordQueries.HashUtil.BuildConditions(new string[] { string.Format(StringTable.Get(1764294863), this.Context().GetDatabase().GetCurrentPeriod().Number), StringTable.Get(1764338600), string.Format(StringTable.Get(1764294896), this.Mode() == ItemKind.Primary ? StringTable.Get(1764294685) : StringTable.Get(1764294885)) });
                 break;
             }
         default:
@@ -178,7 +178,7 @@ internal sealed class ChangeRequestHandler
             }
         }
 
-        this.Table(RecordQueries.BuildDataTable(this.Context().Session().Connection(), dotaz, podminky, null, null, 0, -1, true));
+        this.Table(RecordQueries.BuildDataTable(this.Context().GetDatabase().GetConnection(), dotaz, podminky, null, null, 0, -1, true));
         return true;
     }
 }

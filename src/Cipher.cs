@@ -11,16 +11,16 @@ internal static class Cipher
     /// <summary>
     /// Encrypts value with a key made from keySource.
     /// </summary>
-    public static string byl(string value, string keySource)
+    public static string Encrypt(string value, string keySource)
     {
         byte[] bytes = Encoding.UTF8.GetBytes(value);
         return Convert.ToBase64String(Transform(bytes, keySource, true));
     }
 
     /// <summary>
-    /// Undoes byl with the same keySource; a wrong key or damaged text throws.
+    /// Undoes Encrypt with the same keySource; a wrong key or damaged text throws.
     /// </summary>
-    public static string byp(string value, string keySource)
+    public static string Decrypt(string value, string keySource)
     {
         byte[] bytes = Convert.FromBase64String(value);
         return Encoding.UTF8.GetString(Transform(bytes, keySource, false));

@@ -9,8 +9,6 @@ internal sealed class ColumnSpec : List<KeyValuePair<string, FilterOperator>>
     {
         this.Add(new KeyValuePair<string, FilterOperator>(column, op));
     }
-
-    public void ju(string column, FilterOperator op) => Add(column, op);
 }
 
 internal enum FilterOperator

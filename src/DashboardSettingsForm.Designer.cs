@@ -142,7 +142,7 @@ partial class DashboardSettingsForm
     // 
     this._nuDaysForGlobalActionIcon.SetSelectOnEnter(true);
     this._nuDaysForGlobalActionIcon.SetDecimalPlaces(0);
-    this._nuDaysForGlobalActionIcon.SetFormat(StringTable.Get(1764303869));
+    this._nuDaysForGlobalActionIcon.SetDisplayFormat(StringTable.Get(1764303869));
     this._nuDaysForGlobalActionIcon.SetEditFormat(StringTable.Get(1764303861));
     this._nuDaysForGlobalActionIcon.SetValue(new decimal(new int[] {
           1,

@@ -87,14 +87,14 @@ internal sealed partial class DashboardSettingsForm : System.Windows.Forms.Form
       // nothing is saved.
       if (lblDmV.Checked == false && _cbTurnoverCustomers.Checked == false)
       {
-          GetOptions().GetHost().ShowExceptionMessage(StringTable.Get(1764339654), false);
+          GetOptions().GetHost().ShowMessage(StringTable.Get(1764339654), false);
           return result;
       }
       // Likewise at least one of year to date or previous year must be checked before any setter
       // runs.
       if (_cbSalesReport.Checked == false && _cbDebtors.Checked == false)
       {
-          GetOptions().GetHost().ShowExceptionMessage(StringTable.Get(1764301815), false);
+          GetOptions().GetHost().ShowMessage(StringTable.Get(1764301815), false);
           return result;
       }
 

@@ -13,7 +13,7 @@ internal sealed class DatabaseGateway
         this.TableName(nazevTabulky);
         this.ReportLevel(writeTimeOut);
         this.options = new QueryOptions();
-        this.options.SelectAll();
+        this.options.SetDefaults();
         this.conditions = new ConditionList();
         this.values = new ValueCollection();
     }

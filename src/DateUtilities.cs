@@ -7,7 +7,7 @@ internal static class DateUtilities
         /// <summary>
         /// The month's name (1 to 12) in the current culture.
         /// </summary>
-        public static string rf(int month)
+        public static string GetMonthName(int month)
         {
             return CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(month);
         }

@@ -161,9 +161,4 @@ public class DbConnection
         header.Code = packet.ReadString();
         return header;
     }
-
-    internal RecordList bzb()
-    {
-        return ((Connection)this).ReadRecords();
-    }
 }

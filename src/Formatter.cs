@@ -17,8 +17,6 @@ public class Formatter
         return new Formatter(value);
     }
 
-    public static Formatter bxw(string value) => FromString(value);
-
     public static Formatter FromInt(int value)
     {
         return new Formatter(value);

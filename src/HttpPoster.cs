@@ -12,7 +12,7 @@ internal static class HttpPoster
     /// Sends a request to url with the given method and headers and returns the server's response;
     /// the caller reads and closes it. A failed request throws.
     /// </summary>
-    public static HttpWebResponse jg(string url, string method, Dictionary<string, object> headers)
+    public static HttpWebResponse Send(string url, string method, Dictionary<string, object> headers)
     {
         HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
         request.Method = method;

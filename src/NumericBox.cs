@@ -50,28 +50,6 @@ internal sealed class NumericBox : TextBox
     public void SetMinimum(string text) { minimumText = text; }
     public void SetMaximum(string text) { maximumText = text; }
 
-    public decimal chGetValue() => GetValue();
-    public decimal chb() => GetValue();
-    public decimal GetDecimalValue() => GetValue();
-    public void chSetValueForce(decimal newValue) => SetValue(newValue);
-    public void bbd(decimal newValue) => SetValue(newValue);
-    public void SetDecimalValue(decimal newValue) => SetValue(newValue);
-    public void SetNumericValue(decimal newValue) => SetDefaultValue(newValue);
-    public void bbe(decimal newValue) => SetDefaultValue(newValue);
-    public void SetOriginalValue(decimal newValue) => SetDefaultValue(newValue);
-    public void SetDecimals(int places) => SetDecimalPlaces(places);
-    public void bbd(int places) => SetDecimalPlaces(places);
-    public void bbd(bool allow) => SetAllowNegative(allow);
-    public void bbd(string separator) => SetDecimalSeparator(separator);
-    public void SetFormat(string format) => SetDisplayFormat(format);
-    public void bbf(string format) => SetDisplayFormat(format);
-    public void SetMinimumText(string text) => SetMinimum(text);
-    public void SetMinValueText(string text) => SetMinimum(text);
-    public void bbh(string text) => SetMinimum(text);
-    public void SetMaximumText(string text) => SetMaximum(text);
-    public void SetMaxValueText(string text) => SetMaximum(text);
-    public void bbg(string text) => SetMaximum(text);
-
     protected override void OnEnter(EventArgs e)
     {
         base.OnEnter(e);

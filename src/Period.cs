@@ -21,9 +21,9 @@ internal sealed class Period
         this.kind = kind;
     }
 
-    public DateTime chw() { return this.start; }
-    public DateTime bef() { return this.end; }
-    public List<Posting> chy() { return this.postings; }
+    public DateTime GetStart() { return this.start; }
+    public DateTime GetEnd() { return this.end; }
+    public List<Posting> GetPostings() { return this.postings; }
     public PeriodKind Kind() { return this.kind; }
 }
 

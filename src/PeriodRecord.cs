@@ -12,9 +12,6 @@ public sealed class PeriodRecord
     public readonly RecordKind2 Kind;
     public readonly String Label;
 
-    public Int32 acx => Number;
-    public Int32 Id => Number;
-
     public PeriodRecord(Int32 number, DateTime startDate, DateTime endDate, RecordKind2 kind, String label)
     {
         Number = number;

@@ -51,7 +51,7 @@ internal sealed class PriceSchedule
         for (Int32 index = 0; index < GetPeriods().Count; index++)
         {
             current = GetPeriods()[index];
-            if (movementDate >= current.chw() && movementDate <= current.bef())
+            if (movementDate >= current.GetStart() && movementDate <= current.GetEnd())
             {
                 result = current;
                 break;
@@ -75,11 +75,11 @@ internal sealed class PriceSchedule
         PeriodKind kind;
         DateTime startDate, endDate;
         Int32 index;
-        options.bcf();
+        options.SetDefaults();
         conditions.AddCondition(StringTable.iv(1764308089),
                                 CompareOp.Equal,
-                                Formatter.bxw(this.GetName()));
-        columns.ju(StringTable.iv(1764308084), FilterOperator.Ascending);
+                                Formatter.FromString(this.GetName()));
+        columns.Add(StringTable.iv(1764308084), FilterOperator.Ascending);
         table = RecordQueries.BuildDataTable(this.GetOwner(),
                         StringTable.iv(1764308066),
                         conditions,
@@ -138,7 +138,7 @@ internal sealed class PriceSchedule
         Decimal amount = 0;
 
         // Slot 0 always holds a zero placeholder posting, so real postings begin at index 1.
-        period.chy().Add(new Posting(0, StringTable.iv(1764309951), Category2.None, 0));
+        period.GetPostings().Add(new Posting(0, StringTable.iv(1764309951), Category2.None, 0));
         label = String.Empty;
         category = Category2.None;
         // At most six postings are read; the first zero code stops reading, so later slots are
@@ -166,7 +166,7 @@ internal sealed class PriceSchedule
                 label = row[String.Format(StringTable.iv(1764309762), code.ToString())].ToString();
                 category = ToCategory((Int32)row[String.Format(StringTable.iv(1764309810), code.ToString())]);
             }
-            period.chy().Add(new Posting(amount, label, category, code));
+            period.GetPostings().Add(new Posting(amount, label, category, code));
         }
     }
     /// <summary>

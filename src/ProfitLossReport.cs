@@ -110,13 +110,13 @@ internal sealed class ProfitLossReport
         bool flag = false;
         // A load failure is reported through the context, and the dialog is not shown.
         if (!LoadSettings()) {
-            GetContext().bfv(GetReportName(), false);
+            GetContext().ShowMessage(GetReportName(), false);
             return flag;
         }
 
         using (ReportOptionsDialog c = new ReportOptionsDialog())
         {
-            c.afk(this);
+            c.SetReport(this);
             if (c.ShowDialog() == DialogResult.OK) {
                 bool zuResult = SaveSettings();
                 flag = zuResult;
@@ -255,7 +255,7 @@ internal sealed class ProfitLossReport
             periods = GetPeriods().OrderByDescending<PeriodRecord, int>((PeriodRecord o) => o.Number).ToList<PeriodRecord>();
             // Cancellation is checked between every stage. Returning here leaves the out lists
             // partly filled and returns false.
-            if (GetContext().cin())
+            if (GetContext().IsCancelled())
             {
                 return flag;
             }
@@ -265,7 +265,7 @@ internal sealed class ProfitLossReport
                 return flag;
             }
 
-            if (GetContext().cin())
+            if (GetContext().IsCancelled())
             {
                 return flag;
             }
@@ -275,7 +275,7 @@ internal sealed class ProfitLossReport
                 return flag;
             }
 
-            if (GetContext().cin())
+            if (GetContext().IsCancelled())
             {
                 return flag;
             }
@@ -285,7 +285,7 @@ internal sealed class ProfitLossReport
                 return flag;
             }
 
-            if (GetContext().cin())
+            if (GetContext().IsCancelled())
             {
                 return flag;
             }
@@ -456,7 +456,7 @@ internal sealed class ProfitLossReport
         // label, 6 to 8 use fixed short labels by number, and more than 8 use the plain number. A
         // month number above 8 in the middle band yields an empty label.
         if (pocetVytahu <= 5) {
-            obdobi = DateUtilities.PeriodCalculator.rf(poradi);
+            obdobi = DateUtilities.PeriodCalculator.GetMonthName(poradi);
         }
         else if (pocetVytahu <= 8) {
             int num = poradi;
@@ -513,7 +513,7 @@ internal sealed class ProfitLossReport
         DataTable item = workData.Tables[StringTable.iv(1764299096)];
         DataTable dataTable = workData.Tables[StringTable.iv(1764299241)];
         foreach (DataRow dataRow in item.Rows) {
-            if (GetContext().cin()) {
+            if (GetContext().IsCancelled()) {
                 flag1 = flag;
                 return flag1;
             }
@@ -527,7 +527,7 @@ internal sealed class ProfitLossReport
             // would multiply.
             DataRow[] dataRowArray = dataTable.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)dataRow[StringTable.iv(1764310478)]).ToString(), 0, 0 }));
             foreach (DataRow dataRow1 in dataRowArray) {
-                if (GetContext().cin()) {
+                if (GetContext().IsCancelled()) {
                     flag1 = flag;
                     return flag1;
                 }
@@ -552,7 +552,7 @@ internal sealed class ProfitLossReport
             num = new decimal(0);
             DataRow[] dataRowArray1 = dataTable.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)dataRow[StringTable.iv(1764310478)]).ToString(), 1, 0 }));
             foreach (DataRow dataRow2 in dataRowArray1) {
-                if (GetContext().cin()) {
+                if (GetContext().IsCancelled()) {
                     flag1 = flag;
                     return flag1;
                 }
@@ -600,7 +600,7 @@ internal sealed class ProfitLossReport
             string str = dataRow[StringTable.iv(1764294813)].ToString();
             char[] chrArray = new char[1];
             chrArray[0] = '/';
-            string str1 = DateUtilities.PeriodCalculator.rf(Convert.ToInt32(str.Split(chrArray)[1]));
+            string str1 = DateUtilities.PeriodCalculator.GetMonthName(Convert.ToInt32(str.Split(chrArray)[1]));
             string str2 = string.Empty;
             dataRow[StringTable.iv(1764299397)] = str1;
             dataRow[StringTable.iv(1764300560)] = str2;
@@ -760,7 +760,7 @@ internal sealed class ProfitLossReport
         bool flag1 = false;
         foreach (var item2 in periods)
         {
-            if (GetContext().cin())
+            if (GetContext().IsCancelled())
             {
                 flag1 = flag;
                 return flag1;
@@ -768,7 +768,7 @@ internal sealed class ProfitLossReport
             bzVar = item2;
             foreach (DataRow row in item.Rows)
             {
-                if (GetContext().cin())
+                if (GetContext().IsCancelled())
                 {
                     flag1 = flag;
                     return flag1;
@@ -781,8 +781,8 @@ internal sealed class ProfitLossReport
                 {
                     str = (i == 1 ? StringTable.iv(1764300350) : StringTable.iv(1764300294));
                     string[] strArrays = new string[] { string.Format(StringTable.iv(1764294863), bzVar.Number), string.Format(StringTable.iv(1764300343), str, row[StringTable.iv(1764296629)].ToString()) };
-                    queryy = RecordQueries.HashUtil.alj(strArrays);
-                    evVar = RecordQueries.FetchFirstRecord(GetContext().cih().cjd(), StringTable.iv(1764300379), queryy, null, null, 0, -1);
+                    queryy = RecordQueries.HashUtil.BuildConditions(strArrays);
+                    evVar = RecordQueries.FetchFirstRecord(GetContext().GetDatabase().GetConnection(), StringTable.iv(1764300379), queryy, null, null, 0, -1);
                     if (evVar == null)
                     {
                         continue;
@@ -790,7 +790,7 @@ internal sealed class ProfitLossReport
 
                     do
                     {
-                        if (GetContext().cin())
+                        if (GetContext().IsCancelled())
                         {
                             flag1 = flag;
                             return flag1;
@@ -801,7 +801,7 @@ internal sealed class ProfitLossReport
                             continue;
                         }
 
-                        dateTime = evVar.bce(dateColumn).bxp();
+                        dateTime = evVar.Field(dateColumn).AsDateTime();
                         if (dateTime > periodEnd)
                         {
                             continue;
@@ -812,7 +812,7 @@ internal sealed class ProfitLossReport
                         // Records of this type count only when they belong to the period whose
                         // number equals the report year. Otherwise they are skipped entirely, to
                         // avoid counting the same opening entry once per period.
-                        if (evVar.bce(StringTable.iv(1764300361)).bxn() == StringTable.iv(1764300357))
+                        if (evVar.Field(StringTable.iv(1764300361)).AsString() == StringTable.iv(1764300357))
                         {
                             if (bzVar.Number == periodEnd.Year)
                             {
@@ -844,15 +844,15 @@ internal sealed class ProfitLossReport
                             // the first column pattern, and everything else goes to the second.
                             // Only the year-end bound is filtered earlier, so earlier records are
                             // kept as opening balances.
-                            dataRow1[string.Format(StringTable.iv(1764300414), str)] = decimal.Add((decimal)dataRow1[string.Format(StringTable.iv(1764300414), str)], evVar.bce(StringTable.iv(1764294791)).bxm());
+                            dataRow1[string.Format(StringTable.iv(1764300414), str)] = decimal.Add((decimal)dataRow1[string.Format(StringTable.iv(1764300414), str)], evVar.Field(StringTable.iv(1764294791)).AsDecimal());
                         }
                         else
                         {
-                            dataRow1[string.Format(StringTable.iv(1764300394), str)] = decimal.Add((decimal)dataRow1[string.Format(StringTable.iv(1764300394), str)], evVar.bce(StringTable.iv(1764294791)).bxm());
+                            dataRow1[string.Format(StringTable.iv(1764300394), str)] = decimal.Add((decimal)dataRow1[string.Format(StringTable.iv(1764300394), str)], evVar.Field(StringTable.iv(1764294791)).AsDecimal());
                         }
                         dataRow1.AcceptChanges();
                     }
-                    while (evVar.bce());
+                    while (evVar.Read());
                 }
             }
         }
@@ -866,7 +866,7 @@ internal sealed class ProfitLossReport
         DataRow dataRow = null;
         // Returns null when the record's account for this side is not among the loaded categories;
         // the caller skips those.
-        DataRow[] dataRowArray = k.Select(string.Format(StringTable.iv(1764300390), record.bce(string.Format(StringTable.iv(1764300169), strana)).bxn()));
+        DataRow[] dataRowArray = k.Select(string.Format(StringTable.iv(1764300390), record.Field(string.Format(StringTable.iv(1764300169), strana)).AsString()));
         if (dataRowArray.Length == 0)
         {
             return dataRow;
@@ -912,13 +912,13 @@ internal sealed class ProfitLossReport
         // 6 characters. In that case zeros are inserted either between or after the two
         // 3-character halves, depending on the flag. Example: a length of 5 with the flag on gives
         // "518" + "00" + "100" in the format's layout.
-        if (GetContext().cih().cja() > 3) {
+        if (GetContext().GetDatabase().GetAccountLength() > 3) {
             if (trimmedString.Length == 6) {
-                if (GetContext().cih().cjh()) {
-                    splitterString = string.Format(StringTable.iv(1764300246), trimmedString.Substring(0, 3), new string('0', GetContext().cih().cja() - 3), trimmedString.Substring(3, 3));
+                if (GetContext().GetDatabase().AreAccountZerosInside()) {
+                    splitterString = string.Format(StringTable.iv(1764300246), trimmedString.Substring(0, 3), new string('0', GetContext().GetDatabase().GetAccountLength() - 3), trimmedString.Substring(3, 3));
                 }
                 else {
-                    splitterString = string.Format(StringTable.iv(1764300246), trimmedString.Substring(0, 3), trimmedString.Substring(3, 3), new string('0', GetContext().cih().cja() - 3));
+                    splitterString = string.Format(StringTable.iv(1764300246), trimmedString.Substring(0, 3), trimmedString.Substring(3, 3), new string('0', GetContext().GetDatabase().GetAccountLength() - 3));
                 }
             }
         }
@@ -932,7 +932,7 @@ internal sealed class ProfitLossReport
         string str = string.Empty;
         // Month key: year plus the formatted month of the record date. This must match the
         // "/"-split parsing in ComputeResults and BuildReport.
-        str = string.Format(StringTable.iv(1764300230), item.bce(dateColumn).bxp().Year, item.bce(dateColumn).bxp().ToString(StringTable.iv(1764300276)));
+        str = string.Format(StringTable.iv(1764300230), item.Field(dateColumn).AsDateTime().Year, item.Field(dateColumn).AsDateTime().ToString(StringTable.iv(1764300276)));
         dataRowArray = table.Select(string.Format(StringTable.iv(1764294704), str));
         if (dataRowArray.Length == 0)
         {
@@ -970,24 +970,24 @@ internal sealed class ProfitLossReport
     {
         bool flag;
         flag = false;
-        if (o.bce(StringTable.iv(1764300269)).bxo())
+        if (o.Field(StringTable.iv(1764300269)).AsBoolean())
         {
             return flag;
         }
 
-        if (o.bce(StringTable.iv(1764300263)).bxo())
+        if (o.Field(StringTable.iv(1764300263)).AsBoolean())
         {
             return flag;
         }
 
         // Records other than the special opening type need a non-empty value in this field.
         // Missing, inactive or draft records are all skipped.
-        if (o.bce(StringTable.iv(1764300361)).bxn() != StringTable.iv(1764300357) && string.IsNullOrEmpty(o.bce(StringTable.iv(1764294756)).bxn()))
+        if (o.Field(StringTable.iv(1764300361)).AsString() != StringTable.iv(1764300357) && string.IsNullOrEmpty(o.Field(StringTable.iv(1764294756)).AsString()))
         {
             return flag;
         }
 
-        if (ExcludesDrafts() && o.bce(StringTable.iv(1764300361)).bxn() == StringTable.iv(1764300050))
+        if (ExcludesDrafts() && o.Field(StringTable.iv(1764300361)).AsString() == StringTable.iv(1764300050))
         {
             return flag;
         }
@@ -1006,7 +1006,7 @@ internal sealed class ProfitLossReport
         QueryResult evVar;
         foreach (var item1 in periods)
         {
-            if (GetContext().cin())
+            if (GetContext().IsCancelled())
             {
                 flag1 = flag;
                 return flag1;
@@ -1014,8 +1014,8 @@ internal sealed class ProfitLossReport
 
             bzVar = item1;
             funkce = new string[] { string.Format(StringTable.iv(1764294863), bzVar.Number), StringTable.iv(1764300043), StringTable.iv(1764300094) };
-            queryy = RecordQueries.HashUtil.alj(funkce);
-            evVar = RecordQueries.FetchFirstRecord(GetContext().cih().cjd(), StringTable.iv(1764300079), queryy, null, null, 0, -1);
+            queryy = RecordQueries.HashUtil.BuildConditions(funkce);
+            evVar = RecordQueries.FetchFirstRecord(GetContext().GetDatabase().GetConnection(), StringTable.iv(1764300079), queryy, null, null, 0, -1);
             if (evVar == null)
             {
                 continue;
@@ -1023,7 +1023,7 @@ internal sealed class ProfitLossReport
 
             do
             {
-                if (GetContext().cin())
+                if (GetContext().IsCancelled())
                 {
                     flag1 = flag;
                     return flag1;
@@ -1032,12 +1032,12 @@ internal sealed class ProfitLossReport
                 // Default is true; only code 4 makes it false. Any other code also counts as the
                 // true case.
                 bool flag2 = true;
-                if (evVar.bce(StringTable.iv(1764300126)).bxk() == 3)
+                if (evVar.Field(StringTable.iv(1764300126)).AsInt32() == 3)
                 {
                     flag2 = true;
                 }
 
-                if (evVar.bce(StringTable.iv(1764300126)).bxk() == 4)
+                if (evVar.Field(StringTable.iv(1764300126)).AsInt32() == 4)
                 {
                     flag2 = false;
                 }
@@ -1047,20 +1047,20 @@ internal sealed class ProfitLossReport
                 }
 
                 // An account is added only once across all periods; later duplicates are ignored.
-                if (item.Select(string.Format(StringTable.iv(1764300390), new object[] { evVar.bce(StringTable.iv(1764296629)).bxn() })).Length == 0)
+                if (item.Select(string.Format(StringTable.iv(1764300390), new object[] { evVar.Field(StringTable.iv(1764296629)).AsString() })).Length == 0)
                 {
                     DataRow dataRow = item.NewRow();
                     dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
-                    dataRow[StringTable.iv(1764296629)] = evVar.bce(StringTable.iv(1764296629)).bxn();
-                    dataRow[StringTable.iv(1764299397)] = evVar.bce(StringTable.iv(1764299397)).bxn();
+                    dataRow[StringTable.iv(1764296629)] = evVar.Field(StringTable.iv(1764296629)).AsString();
+                    dataRow[StringTable.iv(1764299397)] = evVar.Field(StringTable.iv(1764299397)).AsString();
                     // Category type 3 maps to Cost and everything else to Revenue.
-                    dataRow[StringTable.iv(1764300644)] = evVar.bce(StringTable.iv(1764300111)).bxk() == 3 ? AccountingCategory.Cost : AccountingCategory.Revenue;
+                    dataRow[StringTable.iv(1764300644)] = evVar.Field(StringTable.iv(1764300111)).AsInt32() == 3 ? AccountingCategory.Cost : AccountingCategory.Revenue;
                     dataRow[StringTable.iv(1764300157)] = flag2;
-                    dataRow[StringTable.iv(1764300560)] = evVar.bce(StringTable.iv(1764300143)).bxn();
+                    dataRow[StringTable.iv(1764300560)] = evVar.Field(StringTable.iv(1764300143)).AsString();
                     item.Rows.Add(dataRow);
                 }
             }
-            while (evVar.bce());
+            while (evVar.Read());
         }
         flag = true;
         return flag;
@@ -1070,7 +1070,7 @@ internal sealed class ProfitLossReport
     {
         PeriodRecord bzVar = null;
         List<PeriodRecord> zs = new List<PeriodRecord>();
-        foreach (var item in GetContext().cih().cjd().bzb())
+        foreach (var item in GetContext().GetDatabase().GetConnection().ReadRecords())
         {
             bzVar = item;
             bool flag = true;
@@ -1092,7 +1092,7 @@ internal sealed class ProfitLossReport
         // still have a period number.
         if (zs.Count == 0)
         {
-            zs.Add(GetContext().cih().cjf());
+            zs.Add(GetContext().GetDatabase().GetCurrentPeriod());
         }
         return zs;
     }

@@ -58,7 +58,7 @@ internal static class Program
         switch (command)
         {
             case "periods":
-                Connection connection = context.cih().GetConnection();
+                Connection connection = context.GetDatabase().GetConnection();
                 List<PeriodRecord> periods = new List<PeriodRecord>();
                 int number;
                 if (args.Length < 2)
@@ -84,8 +84,8 @@ internal static class Program
                 turnover.GetPeriodRange(out from, out to);
                 List<InvoiceItem> invoices;
                 List<CustomerItem> customers;
-                if (!context.cih().BuildFirstReport(from, to, turnover.GetIncludeDetails(), turnover.GetShowSummary()) || !turnover.BuildReport(context.cih(), out invoices, out customers))
-                    return Failed(lines, context.cih().GetLabel());
+                if (!context.GetDatabase().BuildFirstReport(from, to, turnover.GetIncludeDetails(), turnover.GetShowSummary()) || !turnover.BuildReport(context.GetDatabase(), out invoices, out customers))
+                    return Failed(lines, context.GetDatabase().GetLabel());
                 lines.Add(turnover.BuildHeaderText());
                 foreach (CustomerItem item in customers)
                     lines.Add(Row(item.ID, item.Nazev, item.DatumOd, item.DatumDo, item.Celkem_DM, item.NejvyssiCastka_DM, item.PoznamkaNaKonci));
@@ -105,8 +105,8 @@ internal static class Program
                 debtors.LoadSettings();
                 List<DocumentGroup> debtorLines;
                 List<ReportSection> debtorSections;
-                if (!context.cih().BuildSecondReport(debtors.GetExportFlag(), debtors.GetReportDate(), debtors.GetMinimumBalance()) || !debtors.BuildAgingBuckets(context.cih(), out debtorLines, out debtorSections))
-                    return Failed(lines, context.cih().GetLabel());
+                if (!context.GetDatabase().BuildSecondReport(debtors.GetExportFlag(), debtors.GetReportDate(), debtors.GetMinimumBalance()) || !debtors.BuildAgingBuckets(context.GetDatabase(), out debtorLines, out debtorSections))
+                    return Failed(lines, context.GetDatabase().GetLabel());
                 lines.Add(debtors.BuildSummaryText());
                 AddAging(lines, debtorLines, debtorSections);
                 break;
@@ -123,8 +123,8 @@ internal static class Program
                 creditors.LoadSettings();
                 List<DocumentGroup> creditorLines;
                 List<ReportSection> creditorSections;
-                if (!context.cih().BuildThirdReport(creditors.GetIncludeTotals(), creditors.GetReportDate(), creditors.GetThreshold()) || !creditors.BuildAgingReport(context.cih(), out creditorLines, out creditorSections))
-                    return Failed(lines, context.cih().GetLabel());
+                if (!context.GetDatabase().BuildThirdReport(creditors.GetIncludeTotals(), creditors.GetReportDate(), creditors.GetThreshold()) || !creditors.BuildAgingReport(context.GetDatabase(), out creditorLines, out creditorSections))
+                    return Failed(lines, context.GetDatabase().GetLabel());
                 lines.Add(creditors.GetReportDateText());
                 AddAging(lines, creditorLines, creditorSections);
                 break;
@@ -141,8 +141,8 @@ internal static class Program
                 due.LoadSettings();
                 List<PaymentItem> payments;
                 DashboardSettings dashboard = new DashboardSettings();
-                if (!context.cih().BuildThirdReport(due.GetMarkAsPaid(), due.GetPaymentDate(), due.GetPaymentAmount()) || !due.CollectDueItems(context.cih(), out payments, dashboard))
-                    return Failed(lines, context.cih().GetLabel());
+                if (!context.GetDatabase().BuildThirdReport(due.GetMarkAsPaid(), due.GetPaymentDate(), due.GetPaymentAmount()) || !due.CollectDueItems(context.GetDatabase(), out payments, dashboard))
+                    return Failed(lines, context.GetDatabase().GetLabel());
                 foreach (PaymentItem item in payments)
                     lines.Add(Row(item.Poradi, item.NazevFirmy, item.PopisDokladu, item.Splatno, item.VS, item.CisloUctu, item.Castka, item.Mena));
                 lines.Add(dashboard.SplatnaFakturaPoznamkaNaKonci);

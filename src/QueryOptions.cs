@@ -11,10 +11,6 @@ internal sealed class QueryOptions : List<SessionToken>
         this.Add(new SessionToken(StringTable.Get(1764304283)));
     }
 
-    public void SelectAll() => SetDefaults();
-
-    public void bcf() => SetDefaults();
-
     public bool IsAll()
     {
         return this.Count == 1 && this[0].Value == StringTable.Get(1764304283);

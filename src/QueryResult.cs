@@ -27,9 +27,7 @@ internal sealed class QueryResult
         }
     }
 
-    public int RowCount { get { return this.rows.Count; } }
-
-    public int Count { get { return this.RowCount; } }
+    public int Count { get { return this.rows.Count; } }
 
     public bool Read()
     {
@@ -38,16 +36,10 @@ internal sealed class QueryResult
         return this.current < this.rows.Count;
     }
 
-    public bool bce() => Read();
-
     public FieldValue Field(string name)
     {
         return new FieldValue(this.rows[this.current][this.ordinals[name]]);
     }
-
-    public FieldValue GetField(string name) => Field(name);
-
-    public FieldValue bce(string name) => Field(name);
 }
 
 /// <summary>
@@ -102,14 +94,4 @@ internal sealed class FieldValue
             return TimeSpan.Zero;
         return this.value is TimeSpan span ? span : TimeSpan.Parse(AsString(), Invariant);
     }
-
-    public string bxn() => AsString();
-
-    public decimal bxm() => AsDecimal();
-
-    public DateTime bxp() => AsDateTime();
-
-    public bool bxo() => AsBoolean();
-
-    public int bxk() => AsInt32();
 }

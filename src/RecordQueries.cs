@@ -25,7 +25,7 @@ internal static class RecordQueries
         }
 
         result = connection.Select(tableName, options, conditions, columns, maxRows, rowOffset);
-        if (result.RowCount > 0)
+        if (result.Count > 0)
             if (result.Read())
                 return result;
             else
@@ -281,16 +281,12 @@ internal static class RecordQueries
         public static ConditionList BuildConditions(params string[] predicates)
         {
             ConditionList list = new ConditionList();
-            alj(ref list, predicates);
+            AppendConditions(ref list, predicates);
             return list;
         }
 
-        public static ConditionList alj(params string[] predicates) => BuildConditions(predicates);
-
-        public static ConditionList Combine(string[] predicates) => BuildConditions(predicates);
-
         /// <summary>Appends the predicates to the list, with And between them.</summary>
-        public static void alj(ref ConditionList list, string[] predicates)
+        public static void AppendConditions(ref ConditionList list, string[] predicates)
         {
             for (int i = 0; i < predicates.Length; i++)
             {
@@ -301,7 +297,7 @@ internal static class RecordQueries
         }
 
         /// <summary>The date as an SQL text literal, in the form dates are stored.</summary>
-        public static string alk(System.DateTime date)
+        public static string ToDateLiteral(System.DateTime date)
         {
             return "'" + date.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + "'";
         }

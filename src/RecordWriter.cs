@@ -24,29 +24,29 @@ internal sealed class RecordWriter
     /// Normal documents are priced as their mode column says, summary documents include VAT; in an
     /// exempt period nothing is taxed. A date outside every period gives zero totals.
     /// </summary>
-    public void xz(QueryResult row, RecordKind kind)
+    public void ComputeTotals(QueryResult row, RecordKind kind)
     {
         this.net = 0;
         this.gross = 0;
-        Period period = this.schedule.FindPeriod(row.bce(DateColumn).bxp());
+        Period period = this.schedule.FindPeriod(row.Field(DateColumn).AsDateTime());
         if (period == null) return;
-        Mode mode = kind == RecordKind.Summary ? Mode.Gross : (Mode)row.bce(ModeColumn).bxk();
+        Mode mode = kind == RecordKind.Summary ? Mode.Gross : (Mode)row.Field(ModeColumn).AsInt32();
         if (period.Kind() == PeriodKind.Exempt) mode = Mode.Exempt;
         // The same flag AddReportRow passes to AmountMath for this document's adjustments.
-        bool special = row.bce(StringTable.iv(1764309905)).bxk() == 1;
-        foreach (Posting posting in period.chy())
+        bool special = row.Field(StringTable.iv(1764309905)).AsInt32() == 1;
+        foreach (Posting posting in period.GetPostings())
         {
-            decimal amount = row.bce(AmountColumn + posting.Quantity()).bxm();
+            decimal amount = row.Field(AmountColumn + posting.Quantity()).AsDecimal();
             this.net += AmountMath.ComputeRounded(amount, mode, posting.Amount(), Mode.Net, special);
             this.gross += AmountMath.ComputeRounded(amount, mode, posting.Amount(), Mode.Gross, special);
         }
     }
 
     /// <summary>Total without VAT.</summary>
-    public decimal bzs() { return this.net; }
+    public decimal GetNet() { return this.net; }
 
     /// <summary>Total with VAT.</summary>
-    public decimal yb() { return this.gross; }
+    public decimal GetGross() { return this.gross; }
 }
 
 /// <summary>

@@ -14,56 +14,56 @@ internal sealed partial class ReportGenerator
 
     private sealed partial class ColumnNames
     {
-        public ReportGenerator.ReportKind aty() { return this.kind; }
-        public void aty(ReportGenerator.ReportKind value) { this.kind = value; }
-        public void aty(string value) { this.tableName = value; }
-        public void aty(bool value) { this.isEnabled = value; }
-        public string cfh() { return this.tableName; }
-        public string atz() { return this.keyColumn; }
-        public void atz(string value) { this.keyColumn = value; }
-        public string aua() { return this.dateColumn; }
-        public void aua(string value) { this.dateColumn = value; }
-        public string aub() { return this.codeColumn; }
-        public void aub(string value) { this.codeColumn = value; }
-        public string auc() { return this.numberColumn; }
-        public void auc(string value) { this.numberColumn = value; }
-        public string aud() { return this.filterColumn; }
-        public void aud(string value) { this.filterColumn = value; }
-        public string aue() { return this.typeColumn; }
-        public void aue(string value) { this.typeColumn = value; }
-        public string auf() { return this.amountColumn; }
-        public void auf(string value) { this.amountColumn = value; }
-        public string aug() { return this.baseAmountColumn; }
-        public void aug(string value) { this.baseAmountColumn = value; }
-        public string auh() { return this.timeColumn; }
-        public void auh(string value) { this.timeColumn = value; }
-        public string aui() { return this.nameColumn; }
-        public void aui(string value) { this.nameColumn = value; }
-        public string auj() { return this.signColumn; }
-        public void auj(string value) { this.signColumn = value; }
-        public string auk() { return this.flagColumn; }
-        public void auk(string value) { this.flagColumn = value; }
-        public string aul() { return this.statusColumn; }
-        public void aul(string value) { this.statusColumn = value; }
-        public string aum() { return this.entryDateColumn; }
-        public void aum(string value) { this.entryDateColumn = value; }
-        public string aun() { return this.baseQuantityColumn; }
-        public void aun(string value) { this.baseQuantityColumn = value; }
-        public string auo() { return this.quantityColumn; }
-        public void auo(string value) { this.quantityColumn = value; }
-        public string aup() { return this.lookupColumn; }
-        public void aup(string value) { this.lookupColumn = value; }
-        public string auq() { return this.noteColumn; }
-        public void auq(string value) { this.noteColumn = value; }
-        public string aur() { return this.referenceColumn; }
-        public void aur(string value) { this.referenceColumn = value; }
-        public string aus() { return this.serviceColumn; }
-        public void aus(string value) { this.serviceColumn = value; }
-        public string aut() { return this.feeColumn; }
-        public void aut(string value) { this.feeColumn = value; }
-        public string auu() { return this.detailTable; }
-        public void auu(string value) { this.detailTable = value; }
-        public string auv() { return this.detailKeyColumn; }
-        public void auv(string value) { this.detailKeyColumn = value; }
+        public ReportGenerator.ReportKind GetKind() { return this.kind; }
+        public void SetKind(ReportGenerator.ReportKind value) { this.kind = value; }
+        public void SetTableName(string value) { this.tableName = value; }
+        public void SetEnabled(bool value) { this.isEnabled = value; }
+        public string GetTableName() { return this.tableName; }
+        public string GetKeyColumn() { return this.keyColumn; }
+        public void SetKeyColumn(string value) { this.keyColumn = value; }
+        public string GetDateColumn() { return this.dateColumn; }
+        public void SetDateColumn(string value) { this.dateColumn = value; }
+        public string GetCodeColumn() { return this.codeColumn; }
+        public void SetCodeColumn(string value) { this.codeColumn = value; }
+        public string GetNumberColumn() { return this.numberColumn; }
+        public void SetNumberColumn(string value) { this.numberColumn = value; }
+        public string GetFilterColumn() { return this.filterColumn; }
+        public void SetFilterColumn(string value) { this.filterColumn = value; }
+        public string GetTypeColumn() { return this.typeColumn; }
+        public void SetTypeColumn(string value) { this.typeColumn = value; }
+        public string GetAmountColumn() { return this.amountColumn; }
+        public void SetAmountColumn(string value) { this.amountColumn = value; }
+        public string GetBaseAmountColumn() { return this.baseAmountColumn; }
+        public void SetBaseAmountColumn(string value) { this.baseAmountColumn = value; }
+        public string GetTimeColumn() { return this.timeColumn; }
+        public void SetTimeColumn(string value) { this.timeColumn = value; }
+        public string GetNameColumn() { return this.nameColumn; }
+        public void SetNameColumn(string value) { this.nameColumn = value; }
+        public string GetSignColumn() { return this.signColumn; }
+        public void SetSignColumn(string value) { this.signColumn = value; }
+        public string GetFlagColumn() { return this.flagColumn; }
+        public void SetFlagColumn(string value) { this.flagColumn = value; }
+        public string GetStatusColumn() { return this.statusColumn; }
+        public void SetStatusColumn(string value) { this.statusColumn = value; }
+        public string GetEntryDateColumn() { return this.entryDateColumn; }
+        public void SetEntryDateColumn(string value) { this.entryDateColumn = value; }
+        public string GetBaseQuantityColumn() { return this.baseQuantityColumn; }
+        public void SetBaseQuantityColumn(string value) { this.baseQuantityColumn = value; }
+        public string GetQuantityColumn() { return this.quantityColumn; }
+        public void SetQuantityColumn(string value) { this.quantityColumn = value; }
+        public string GetLookupColumn() { return this.lookupColumn; }
+        public void SetLookupColumn(string value) { this.lookupColumn = value; }
+        public string GetNoteColumn() { return this.noteColumn; }
+        public void SetNoteColumn(string value) { this.noteColumn = value; }
+        public string GetReferenceColumn() { return this.referenceColumn; }
+        public void SetReferenceColumn(string value) { this.referenceColumn = value; }
+        public string GetServiceColumn() { return this.serviceColumn; }
+        public void SetServiceColumn(string value) { this.serviceColumn = value; }
+        public string GetFeeColumn() { return this.feeColumn; }
+        public void SetFeeColumn(string value) { this.feeColumn = value; }
+        public string GetDetailTable() { return this.detailTable; }
+        public void SetDetailTable(string value) { this.detailTable = value; }
+        public string GetDetailKeyColumn() { return this.detailKeyColumn; }
+        public void SetDetailKeyColumn(string value) { this.detailKeyColumn = value; }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// The company data the program works on, reached through AppContext.cih(): the database
+/// The company data the program works on, reached through AppContext.GetDatabase(): the database
 /// connection, the current accounting period, the home currency and the company's settings.
 /// </summary>
 internal sealed partial class ReportGenerator
@@ -20,12 +20,8 @@ internal sealed partial class ReportGenerator
         return this.connection;
     }
 
-    public Connection cjd() => GetConnection();
-
-    public Connection Connection() => GetConnection();
-
     /// <summary>The period that holds today's date, else the last one.</summary>
-    public PeriodRecord GetInfo()
+    public PeriodRecord GetCurrentPeriod()
     {
         if (this.currentPeriod is null)
         {
@@ -39,19 +35,11 @@ internal sealed partial class ReportGenerator
         return this.currentPeriod;
     }
 
-    public PeriodRecord cjf() => GetInfo();
-
-    public PeriodRecord Company() => GetInfo();
-
     /// <summary>The home currency code.</summary>
     public string GetCurrency() => this.GetSession().GetSetting("Currency");
 
-    public string bhq() => GetCurrency();
-
-    public string GetCode() => GetCurrency();
-
     /// <summary>The configured length of account numbers.</summary>
-    public int cja()
+    public int GetAccountLength()
     {
         int length;
         int.TryParse(this.GetSession().GetSetting("AccountLength"), out length);
@@ -59,21 +47,21 @@ internal sealed partial class ReportGenerator
     }
 
     /// <summary>Whether the zeros of a longer account number go between its two halves.</summary>
-    public bool cjh() => this.GetSession().GetSetting("AccountZerosInside") == "true";
+    public bool AreAccountZerosInside() => this.GetSession().GetSetting("AccountZerosInside") == "true";
 
-    public string bhl() => this.GetSession().GetDataFolder();
+    public string GetDataFolder() => this.GetSession().GetDataFolder();
 
     /// <summary>The revision of the company database (its user version).</summary>
-    public int bhi()
+    public int GetRevision()
     {
         using (var command = GetConnection().Command("PRAGMA user_version", new object[0]))
             return Convert.ToInt32(command.ExecuteScalar());
     }
 
-    public CompanyInfo cjc() => new CompanyInfo(this);
+    public CompanyInfo GetCompanyInfo() => new CompanyInfo(this);
 
     /// <summary>Forgets the cached company data and closes the database.</summary>
-    public void cji()
+    public void Close()
     {
         if (this.connection != null)
             this.connection.Close();
@@ -82,7 +70,7 @@ internal sealed partial class ReportGenerator
     }
 
     /// <summary>Opens the company database again.</summary>
-    public void cjg() => GetConnection();
+    public void Reopen() => GetConnection();
 }
 
 /// <summary>
@@ -91,19 +79,17 @@ internal sealed partial class ReportGenerator
 internal sealed class CompanyInfo
 {
     private readonly ReportGenerator company;
-    public readonly string ajs;
-    public readonly string ajt;
+    public readonly string Title;
+    public readonly string Author;
 
     public CompanyInfo(ReportGenerator company)
     {
         this.company = company;
-        this.ajs = company.GetSession().GetSetting("CompanyTitle");
-        this.ajt = company.GetSession().GetSetting("CompanyAuthor");
+        this.Title = company.GetSession().GetSetting("CompanyTitle");
+        this.Author = company.GetSession().GetSetting("CompanyAuthor");
     }
 
-    public CompanyInfo cbq() => this;
-
-    public List<RecordHeader> cbs()
+    public List<RecordHeader> GetRecordHeaders()
     {
         return new List<RecordHeader> { this.company.GetConnection().ReadResult() };
     }

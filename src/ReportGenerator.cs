@@ -279,17 +279,17 @@ internal sealed partial class ReportGenerator
 
         this.SetResultsReady( false );
 
-        this.SetQuery( new PriceSchedule( this.GetSession().cih().cjd(), string.Empty ) );
+        this.SetQuery( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
         // If the schedule fails to load, the label is set and the method returns before any
         // accounts are read.
         if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter( this.GetQuery() ); }
         else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
 
-        this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().cih().cjd(), true, this.GetStartDate() ) );
+        this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), true, this.GetStartDate() ) );
 
         // When no account matches, a single fallback record is added so the loops still run once.
-        if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().cih().cjf() ); }
+        if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().GetDatabase().GetCurrentPeriod() ); }
 
         if ( this.GetFirstPass() && ! this.LoadReport( ReportKind.First ) ) { return r_bool; }
 
@@ -318,14 +318,14 @@ internal sealed partial class ReportGenerator
 
         this.SetAdjustmentsReady( false );
 
-        this.SetQuery( new PriceSchedule( this.GetSession().cih().cjd(), string.Empty ) );
+        this.SetQuery( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
         if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter( this.GetQuery() ); }
         else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
 
-        this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().cih().cjd(), this.GetHasPostings(), this.GetPeriodStart() ) );
+        this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), this.GetHasPostings(), this.GetPeriodStart() ) );
 
-        if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().cih().cjf() ); }
+        if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().GetDatabase().GetCurrentPeriod() ); }
 
         if ( !this.LoadAdjustments( ReportKind.First ) ) { return r_bool; }
 
@@ -358,14 +358,14 @@ internal sealed partial class ReportGenerator
 
         this.SetIsDetailed( false );
 
-        this.SetQuery( new PriceSchedule( this.GetSession().cih().cjd(), string.Empty ) );
+        this.SetQuery( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
         if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter( this.GetQuery() ); }
         else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
 
-        this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().cih().cjd(), this.GetIncludeZero(), this.GetPeriodEnd() ) );
+        this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), this.GetIncludeZero(), this.GetPeriodEnd() ) );
 
-        if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().cih().cjf() ); }
+        if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().GetDatabase().GetCurrentPeriod() ); }
 
         if ( !this.LoadDetails( ReportKind.First ) ) { return r_bool; }
 
@@ -406,10 +406,10 @@ internal sealed partial class ReportGenerator
             // 基本の検索条件
             _conditions = new string[ 2 ];
             _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _store.Number );
-            _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.aub() );
+            _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.GetCodeColumn() );
 
             // コンディションリスト作成
-            _condition = RecordQueries.HashUtil.alj( _conditions );
+            _condition = RecordQueries.HashUtil.BuildConditions( _conditions );
 
             // The optional date condition is wrapped in parentheses so it combines with the AND
             // chain as a single term.
@@ -420,10 +420,10 @@ internal sealed partial class ReportGenerator
 
                 _inquirys = new string[ 1 ];
                 _inquirys[ 0 ] = string.Format( StringTable.iv( 1764336349 ),
-                                                this.columns.aua(),
-                                                RecordQueries.HashUtil.alk( this.GetPeriodStart() )
+                                                this.columns.GetDateColumn(),
+                                                RecordQueries.HashUtil.ToDateLiteral( this.GetPeriodStart() )
                                                 );
-                RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+                RecordQueries.HashUtil.AppendConditions( ref _condition, _inquirys );
 
                 _condition.AddCloseParen();
             }
@@ -432,33 +432,33 @@ internal sealed partial class ReportGenerator
 
             _searchs = new string[ 2 ];
 
-            _searchs[ 0 ] = string.Format( StringTable.iv( 1764336334 ), this.columns.aud() );
-            _searchs[ 1 ] = string.Format( StringTable.iv( 1764336368 ), this.columns.auk() );
-            RecordQueries.HashUtil.alj( ref _condition, _searchs );
+            _searchs[ 0 ] = string.Format( StringTable.iv( 1764336334 ), this.columns.GetFilterColumn() );
+            _searchs[ 1 ] = string.Format( StringTable.iv( 1764336368 ), this.columns.GetFlagColumn() );
+            RecordQueries.HashUtil.AppendConditions( ref _condition, _searchs );
 
             // Fifth gets one extra fixed condition unless the session setting checked here is on.
-            if ( _type == ReportKind.Fifth && !this.GetSession().cii().cfu() )
+            if ( _type == ReportKind.Fifth && !this.GetSession().IncludesAllDocuments() )
             {
                 _condition.AddAnd();
                 _inquirys = new string[ 1 ];
                 _inquirys[ 0 ] = StringTable.iv( 1764336366 );
 
-                RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+                RecordQueries.HashUtil.AppendConditions( ref _condition, _inquirys );
             }
 
             _condition.AddAnd();
             _inquirys = new string[ 1 ];
             // This compares the time column against DateTime(1, 1, 1), the default DateTime value.
             _inquirys[ 0 ] = string.Format( StringTable.iv( 1764326852 ),
-                                              this.columns.auh(),
-                                              RecordQueries.HashUtil.alk( new DateTime( 1, 1, 1 ) )
+                                              this.columns.GetTimeColumn(),
+                                              RecordQueries.HashUtil.ToDateLiteral( new DateTime( 1, 1, 1 ) )
                                               );
-            RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+            RecordQueries.HashUtil.AppendConditions( ref _condition, _inquirys );
 
             while ( true )
             {
-                _row = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
-                                this.columns.cfh(),
+                _row = RecordQueries.FetchFirstRecord( this.GetSession().GetDatabase().GetConnection(),
+                                this.columns.GetTableName(),
                                 _condition,
                                 null, null,
                                 _offset,
@@ -471,7 +471,7 @@ internal sealed partial class ReportGenerator
 
                 do
                 {
-                    if ( this.GetSession().cin() )
+                    if ( this.GetSession().IsCancelled() )
                     {
 
                         // 中断
@@ -481,7 +481,7 @@ internal sealed partial class ReportGenerator
                     // 受信投入
                     this.AddAdjustmentRow( _row, _type );
 
-                } while ( _row.bce() );
+                } while ( _row.Read() );
 
                 _offset += _loop_s;
             }
@@ -489,7 +489,7 @@ internal sealed partial class ReportGenerator
 
         // The method returns false when the session reports an interrupt, so the caller stops
         // building and leaves the ready flag false.
-        if ( !this.GetSession().cin() ) { r_bool = true; }
+        if ( !this.GetSession().IsCancelled() ) { r_bool = true; }
 
         return r_bool;
     }
@@ -501,9 +501,9 @@ internal sealed partial class ReportGenerator
         {
             // For First and Third, only rows whose status matches one of three values are kept.
             // Two of those values also set the cancel flag further down.
-            if ( _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764336158 )
-                        && _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764326678 )
-                        && _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764326670 ) )
+            if ( _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() != StringTable.iv( 1764336158 )
+                        && _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() != StringTable.iv( 1764326678 )
+                        && _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() != StringTable.iv( 1764326670 ) )
             {
                 return;
             }
@@ -511,27 +511,27 @@ internal sealed partial class ReportGenerator
 
         // A non-empty value in this column selects which pair of columns supplies the amount and
         // quantity below.
-        bool _is_base = !string.IsNullOrEmpty( _sourceRow.bce( this.columns.aue() ).bxn() );
-        DateTime _add_date = _sourceRow.bce( this.columns.aum() ).bxp();
-        DateTime _add_time = _sourceRow.bce( this.columns.auh() ).bxp();
+        bool _is_base = !string.IsNullOrEmpty( _sourceRow.Field( this.columns.GetTypeColumn() ).AsString() );
+        DateTime _add_date = _sourceRow.Field( this.columns.GetEntryDateColumn() ).AsDateTime();
+        DateTime _add_time = _sourceRow.Field( this.columns.GetTimeColumn() ).AsDateTime();
 
         // Values are rounded to 2 places with Math.Round's default banker's rounding. For example,
         // 2.345 becomes 2.34 and 2.355 becomes 2.36.
-        decimal _goods_price = Math.Round( _sourceRow.bce( this.columns.auf() ).bxm(), 2 );
+        decimal _goods_price = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
         decimal _goods_exting = 0;
         decimal _goods_not = 0;
         if ( _is_base )
         {
-            _goods_exting = Math.Round( _sourceRow.bce( this.columns.aug() ).bxm(), 2 );
-            _goods_not = Math.Round( _sourceRow.bce( this.columns.aun() ).bxm(), 2 );
+            _goods_exting = Math.Round( _sourceRow.Field( this.columns.GetBaseAmountColumn() ).AsDecimal(), 2 );
+            _goods_not = Math.Round( _sourceRow.Field( this.columns.GetBaseQuantityColumn() ).AsDecimal(), 2 );
         }
         else
         {
-            _goods_exting = Math.Round( _sourceRow.bce( this.columns.auf() ).bxm(), 2 );
-            _goods_not = Math.Round( _sourceRow.bce( this.columns.auo() ).bxm(), 2 );
+            _goods_exting = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
+            _goods_not = Math.Round( _sourceRow.Field( this.columns.GetQuantityColumn() ).AsDecimal(), 2 );
         }
 
-        bool _addition = _sourceRow.bce( this.columns.auj() ).bxo();
+        bool _addition = _sourceRow.Field( this.columns.GetSignColumn() ).AsBoolean();
 
         // Rows with a zero quantity carry nothing to report and are skipped before any sign
         // handling.
@@ -575,7 +575,7 @@ internal sealed partial class ReportGenerator
         if ( !_no_ship && this.GetThreshold() > 0 && _goods_price < this.GetThreshold() )
         {
             bool _continue;
-            DateTime _token = this.FindPostingDate( this.columns.aup(), _sourceRow.bce( this.columns.atz() ).bxk(), this.currentAccount.Number, out _continue );
+            DateTime _token = this.FindPostingDate( this.columns.GetLookupColumn(), _sourceRow.Field( this.columns.GetKeyColumn() ).AsInt32(), this.currentAccount.Number, out _continue );
 
             // When the lookup reports that the row should be skipped, it is dropped before any
             // further handling.
@@ -612,20 +612,20 @@ internal sealed partial class ReportGenerator
         // 行生成
         DataRow _row = this.GetAdjustmentTable().NewRow();
         _row[ StringTable.iv( 1764310478)] = Guid.NewGuid();
-        _row[ StringTable.iv( 1764294756)] = _sourceRow.bce( this.columns.aub() ).bxn();
-        _row[ StringTable.iv( 1764301950)] = _sourceRow.bce( this.columns.aui() ).bxn();
-        _row[ StringTable.iv( 1764320117)] = _sourceRow.bce( this.columns.aum() ).bxp();
+        _row[ StringTable.iv( 1764294756)] = _sourceRow.Field( this.columns.GetCodeColumn() ).AsString();
+        _row[ StringTable.iv( 1764301950)] = _sourceRow.Field( this.columns.GetNameColumn() ).AsString();
+        _row[ StringTable.iv( 1764320117)] = _sourceRow.Field( this.columns.GetEntryDateColumn() ).AsDateTime();
         // The stored price already carries any sign flip or zeroing applied above.
         _row[ StringTable.iv( 1764319792)] = _goods_price;
-        _row[ StringTable.iv( 1764319911)] = _sourceRow.bce( this.columns.auc() ).bxk();
+        _row[ StringTable.iv( 1764319911)] = _sourceRow.Field( this.columns.GetNumberColumn() ).AsInt32();
         _row[ StringTable.iv( 1764320099)] = _cp_day;
         bool _cancel_type = false;
         // The cancel flag can only be true for First and Third, because the other kinds set an
         // empty status column.
         if ( _type == ReportKind.First || _type == ReportKind.Third )
         {
-            if ( _sourceRow.bce( this.columns.aul() ).bxn() == StringTable.iv( 1764326678 )
-                    || _sourceRow.bce( this.columns.aul() ).bxn() == StringTable.iv( 1764326670 ) )
+            if ( _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() == StringTable.iv( 1764326678 )
+                    || _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() == StringTable.iv( 1764326670 ) )
             {
                 _cancel_type = true;
             }
@@ -635,7 +635,7 @@ internal sealed partial class ReportGenerator
         // The extra flag is read only for Fifth. For every other kind it stays false.
         if ( _type == ReportKind.Fifth )
         {
-            _ex = !( _sourceRow.bce( StringTable.iv( 1764336150)).bxk() == 0 );
+            _ex = !( _sourceRow.Field( StringTable.iv( 1764336150)).AsInt32() == 0 );
         }
         _row[ StringTable.iv( 1764319924)] = _ex;
 
@@ -666,10 +666,10 @@ internal sealed partial class ReportGenerator
             // 基本の検索条件
             _conditions = new string[ 2 ];
             _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _store.Number );
-            _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.aub() );
+            _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.GetCodeColumn() );
 
             // コンディションリスト作成
-            _condition = RecordQueries.HashUtil.alj( _conditions );
+            _condition = RecordQueries.HashUtil.BuildConditions( _conditions );
 
             if ( this.GetIncludeZero() )
             {
@@ -678,10 +678,10 @@ internal sealed partial class ReportGenerator
 
                 _inquirys = new string[ 1 ];
                 _inquirys[ 0 ] = string.Format( StringTable.iv( 1764336349 ),
-                                                this.columns.aua(),
-                                                RecordQueries.HashUtil.alk( this.GetPeriodEnd() )
+                                                this.columns.GetDateColumn(),
+                                                RecordQueries.HashUtil.ToDateLiteral( this.GetPeriodEnd() )
                                                 );
-                RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+                RecordQueries.HashUtil.AppendConditions( ref _condition, _inquirys );
 
                 _condition.AddCloseParen();
             }
@@ -690,31 +690,31 @@ internal sealed partial class ReportGenerator
 
             _searchs = new string[ 2 ];
 
-            _searchs[ 0 ] = string.Format( StringTable.iv( 1764336334 ), this.columns.aud() );
-            _searchs[ 1 ] = string.Format( StringTable.iv( 1764336368 ), this.columns.auk() );
-            RecordQueries.HashUtil.alj( ref _condition, _searchs );
+            _searchs[ 0 ] = string.Format( StringTable.iv( 1764336334 ), this.columns.GetFilterColumn() );
+            _searchs[ 1 ] = string.Format( StringTable.iv( 1764336368 ), this.columns.GetFlagColumn() );
+            RecordQueries.HashUtil.AppendConditions( ref _condition, _searchs );
 
-            if ( _type == ReportKind.Fifth && !this.GetSession().cii().cfu() )
+            if ( _type == ReportKind.Fifth && !this.GetSession().IncludesAllDocuments() )
             {
                 _condition.AddAnd();
                 _inquirys = new string[ 1 ];
                 _inquirys[ 0 ] = StringTable.iv( 1764336366 );
 
-                RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+                RecordQueries.HashUtil.AppendConditions( ref _condition, _inquirys );
             }
 
             _condition.AddAnd();
             _inquirys = new string[ 1 ];
             _inquirys[ 0 ] = string.Format( StringTable.iv( 1764326852 ),
-                                              this.columns.auh(),
-                                              RecordQueries.HashUtil.alk( new DateTime( 1, 1, 1 ) )
+                                              this.columns.GetTimeColumn(),
+                                              RecordQueries.HashUtil.ToDateLiteral( new DateTime( 1, 1, 1 ) )
                                               );
-            RecordQueries.HashUtil.alj( ref _condition, _inquirys );
+            RecordQueries.HashUtil.AppendConditions( ref _condition, _inquirys );
 
             while ( true )
             {
-                _row = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
-                                this.columns.cfh(),
+                _row = RecordQueries.FetchFirstRecord( this.GetSession().GetDatabase().GetConnection(),
+                                this.columns.GetTableName(),
                                 _condition,
                                 null, null,
                                 _offset,
@@ -727,7 +727,7 @@ internal sealed partial class ReportGenerator
 
                 do
                 {
-                    if ( this.GetSession().cin() )
+                    if ( this.GetSession().IsCancelled() )
                     {
 
                         // 中断
@@ -737,13 +737,13 @@ internal sealed partial class ReportGenerator
                     // 受信投入
                     this.AddDetailRow( _row, _type );
 
-                } while ( _row.bce() );
+                } while ( _row.Read() );
 
                 _offset += _loop_s;
             }
         }
 
-        if ( !this.GetSession().cin() ) { r_bool = true; }
+        if ( !this.GetSession().IsCancelled() ) { r_bool = true; }
 
         return r_bool;
     }
@@ -753,33 +753,33 @@ internal sealed partial class ReportGenerator
     {
         if ( _type == ReportKind.First || _type == ReportKind.Third )
         {
-            if ( _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764336158 )
-                        && _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764326678 )
-                        && _sourceRow.bce( this.columns.aul() ).bxn() != StringTable.iv( 1764326670 ) )
+            if ( _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() != StringTable.iv( 1764336158 )
+                        && _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() != StringTable.iv( 1764326678 )
+                        && _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() != StringTable.iv( 1764326670 ) )
             {
                 return;
             }
         }
 
-        bool _is_base = !string.IsNullOrEmpty( _sourceRow.bce( this.columns.aue() ).bxn() );
-        DateTime _add_date = _sourceRow.bce( this.columns.aum() ).bxp();
-        DateTime _add_time = _sourceRow.bce( this.columns.auh() ).bxp();
+        bool _is_base = !string.IsNullOrEmpty( _sourceRow.Field( this.columns.GetTypeColumn() ).AsString() );
+        DateTime _add_date = _sourceRow.Field( this.columns.GetEntryDateColumn() ).AsDateTime();
+        DateTime _add_time = _sourceRow.Field( this.columns.GetTimeColumn() ).AsDateTime();
 
-        decimal _goods_price = Math.Round( _sourceRow.bce( this.columns.auf() ).bxm(), 2 );
+        decimal _goods_price = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
         decimal _goods_exting = 0;
         decimal _goods_not = 0;
         if ( _is_base )
         {
-            _goods_exting = Math.Round( _sourceRow.bce( this.columns.aug() ).bxm(), 2 );
-            _goods_not = Math.Round( _sourceRow.bce( this.columns.aun() ).bxm(), 2 );
+            _goods_exting = Math.Round( _sourceRow.Field( this.columns.GetBaseAmountColumn() ).AsDecimal(), 2 );
+            _goods_not = Math.Round( _sourceRow.Field( this.columns.GetBaseQuantityColumn() ).AsDecimal(), 2 );
         }
         else
         {
-            _goods_exting = Math.Round( _sourceRow.bce( this.columns.auf() ).bxm(), 2 );
-            _goods_not = Math.Round( _sourceRow.bce( this.columns.auo() ).bxm(), 2 );
+            _goods_exting = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
+            _goods_not = Math.Round( _sourceRow.Field( this.columns.GetQuantityColumn() ).AsDecimal(), 2 );
         }
 
-        bool _addition = _sourceRow.bce( this.columns.auj() ).bxo();
+        bool _addition = _sourceRow.Field( this.columns.GetSignColumn() ).AsBoolean();
 
         if ( _goods_not == 0 )
         {
@@ -819,7 +819,7 @@ internal sealed partial class ReportGenerator
         if ( !_no_ship && this.GetLimit() > 0 && _goods_price < this.GetLimit() )
         {
             bool _continue;
-            DateTime _token = this.FindPostingDate( this.columns.aup(), _sourceRow.bce( this.columns.atz() ).bxk(), this.currentAccount.Number, out _continue );
+            DateTime _token = this.FindPostingDate( this.columns.GetLookupColumn(), _sourceRow.Field( this.columns.GetKeyColumn() ).AsInt32(), this.currentAccount.Number, out _continue );
 
             if ( _continue ) { return; }
 
@@ -845,17 +845,17 @@ internal sealed partial class ReportGenerator
         // 行生成
         DataRow _row = this.GetDetailTable().NewRow();
         _row[ StringTable.iv( 1764310478)] = Guid.NewGuid();
-        _row[ StringTable.iv( 1764294756)] = _sourceRow.bce( this.columns.aub() ).bxn();
-        _row[ StringTable.iv( 1764301950)] = _sourceRow.bce( this.columns.aui() ).bxn();
-        _row[ StringTable.iv( 1764320117)] = _sourceRow.bce( this.columns.aum() ).bxp();
+        _row[ StringTable.iv( 1764294756)] = _sourceRow.Field( this.columns.GetCodeColumn() ).AsString();
+        _row[ StringTable.iv( 1764301950)] = _sourceRow.Field( this.columns.GetNameColumn() ).AsString();
+        _row[ StringTable.iv( 1764320117)] = _sourceRow.Field( this.columns.GetEntryDateColumn() ).AsDateTime();
         _row[ StringTable.iv( 1764319792)] = _goods_price;
-        _row[ StringTable.iv( 1764319911)] = _sourceRow.bce( this.columns.auc() ).bxk();
+        _row[ StringTable.iv( 1764319911)] = _sourceRow.Field( this.columns.GetNumberColumn() ).AsInt32();
         _row[ StringTable.iv( 1764320099)] = _cp_day;
         bool _cancel_type = false;
         if ( _type == ReportKind.First || _type == ReportKind.Third )
         {
-            if ( _sourceRow.bce( this.columns.aul() ).bxn() == StringTable.iv( 1764326678 )
-                    || _sourceRow.bce( this.columns.aul() ).bxn() == StringTable.iv( 1764326670 ) )
+            if ( _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() == StringTable.iv( 1764326678 )
+                    || _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() == StringTable.iv( 1764326670 ) )
             {
                 _cancel_type = true;
             }
@@ -864,31 +864,31 @@ internal sealed partial class ReportGenerator
         bool _ex = false;
         if ( _type == ReportKind.Fifth )
         {
-            _ex = !( _sourceRow.bce( StringTable.iv( 1764336150)).bxk() == 0 );
+            _ex = !( _sourceRow.Field( StringTable.iv( 1764336150)).AsInt32() == 0 );
         }
         _row[ StringTable.iv( 1764319924)] = _ex;
 
         // The stored amount may have been negated by the sign rules above.
         _row[ StringTable.iv( 1764315750)] = _goods_exting;
-        _row[ StringTable.iv( 1764308003)] = _sourceRow.bce( this.columns.aue() ).bxn();
-        _row[ StringTable.iv( 1764315570)] = _sourceRow.bce( this.columns.auq() ).bxn();
+        _row[ StringTable.iv( 1764308003)] = _sourceRow.Field( this.columns.GetTypeColumn() ).AsString();
+        _row[ StringTable.iv( 1764315570)] = _sourceRow.Field( this.columns.GetNoteColumn() ).AsString();
 
         // The reference column defaults to an empty string so that it is never null when the kind
         // has no reference.
         _row[ StringTable.iv( 1764315605)] = string.Empty;
         // Each optional detail column is filled only when the current kind names a source column
         // for it.
-        if ( !string.IsNullOrEmpty( this.columns.aur() ) )
+        if ( !string.IsNullOrEmpty( this.columns.GetReferenceColumn() ) )
         {
-            _row[ StringTable.iv( 1764315605)] = this.FormatReference( _sourceRow.bce( this.columns.aur() ).bxk() );
+            _row[ StringTable.iv( 1764315605)] = this.FormatReference( _sourceRow.Field( this.columns.GetReferenceColumn() ).AsInt32() );
         }
-        if ( !string.IsNullOrEmpty( this.columns.aus() ) )
+        if ( !string.IsNullOrEmpty( this.columns.GetServiceColumn() ) )
         {
-            _row[ StringTable.iv( 1764315557)] = _sourceRow.bce( this.columns.aus() ).bxn();
+            _row[ StringTable.iv( 1764315557)] = _sourceRow.Field( this.columns.GetServiceColumn() ).AsString();
         }
-        if ( !string.IsNullOrEmpty( this.columns.aut() ) )
+        if ( !string.IsNullOrEmpty( this.columns.GetFeeColumn() ) )
         {
-            _row[ StringTable.iv( 1764315529)] = _sourceRow.bce( this.columns.aut() ).bxm();
+            _row[ StringTable.iv( 1764315529)] = _sourceRow.Field( this.columns.GetFeeColumn() ).AsDecimal();
         }
 
         this.GetDetailTable().Rows.Add( _row );
@@ -908,9 +908,9 @@ internal sealed partial class ReportGenerator
 
         if ( _format != 0 )
         {
-            QueryResult _row = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
+            QueryResult _row = RecordQueries.FetchFirstRecord( this.GetSession().GetDatabase().GetConnection(),
                               StringTable.iv( 1764336130 ),
-                              RecordQueries.HashUtil.alj(
+                              RecordQueries.HashUtil.BuildConditions(
                                 new string[]
                                 {
                                     string.Format( StringTable.iv( 1764336176 ), _format )
@@ -923,12 +923,12 @@ internal sealed partial class ReportGenerator
 
             if ( _row != null )
             {
-                r_str = _row.bce( StringTable.iv( 1764296629)).bxn();
+                r_str = _row.Field( StringTable.iv( 1764296629)).AsString();
 
-                if ( !string.IsNullOrEmpty( _row.bce( StringTable.iv( 1764336162)).bxn() ) )
+                if ( !string.IsNullOrEmpty( _row.Field( StringTable.iv( 1764336162)).AsString() ) )
                 {
                     r_str = r_str + string.Format( StringTable.iv( 1764326054 ),
-                                                   _row.bce( StringTable.iv( 1764336162)).bxn()
+                                                   _row.Field( StringTable.iv( 1764336162)).AsString()
                                                    );
                 }
             }
@@ -963,20 +963,20 @@ internal sealed partial class ReportGenerator
             // 基本の検索条件
             _conditions = new string[ 2 ];
             _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _store.Number );
-            _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.aub() );
+            _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.GetCodeColumn() );
 
             // コンディションリスト作成
-            _condition = RecordQueries.HashUtil.alj( _conditions );
+            _condition = RecordQueries.HashUtil.BuildConditions( _conditions );
 
             // The filter is added only when the current kind names a filter column. Second leaves
             // it empty.
-            if ( !string.IsNullOrEmpty( this.columns.aud() ) )
+            if ( !string.IsNullOrEmpty( this.columns.GetFilterColumn() ) )
             {
                 _condition.AddAnd();
 
                 _searchs = new string[ 1 ];
-                _searchs[ 0 ] = string.Format( StringTable.iv( 1764336334 ), this.columns.aud() );
-                RecordQueries.HashUtil.alj( ref _condition, _searchs );
+                _searchs[ 0 ] = string.Format( StringTable.iv( 1764336334 ), this.columns.GetFilterColumn() );
+                RecordQueries.HashUtil.AppendConditions( ref _condition, _searchs );
             }
 
             _condition.AddAnd();
@@ -984,24 +984,24 @@ internal sealed partial class ReportGenerator
 
             _searchs = new string[ 2 ];
             // The two conditions bound the date column by the start date and the end date.
-            _searchs[ 0 ] = string.Format( StringTable.iv( 1764336349 ), this.columns.aua(), RecordQueries.HashUtil.alk( this.GetStartDate() ) );
-            _searchs[ 1 ] = string.Format( StringTable.iv( 1764336209 ), this.columns.aua(), RecordQueries.HashUtil.alk( this.GetEndDate() ) );
-            RecordQueries.HashUtil.alj( ref _condition, _searchs );
+            _searchs[ 0 ] = string.Format( StringTable.iv( 1764336349 ), this.columns.GetDateColumn(), RecordQueries.HashUtil.ToDateLiteral( this.GetStartDate() ) );
+            _searchs[ 1 ] = string.Format( StringTable.iv( 1764336209 ), this.columns.GetDateColumn(), RecordQueries.HashUtil.ToDateLiteral( this.GetEndDate() ) );
+            RecordQueries.HashUtil.AppendConditions( ref _condition, _searchs );
 
             _condition.AddCloseParen();
 
             // Second and First each add their own fixed conditions. Other kinds add none here.
-            if ( this.columns.aty() == ReportKind.Second )
+            if ( this.columns.GetKind() == ReportKind.Second )
             {
                 _condition.AddAnd();
 
                 _searchs = new string[ 1 ];
 
                 _searchs[ 0 ] = StringTable.iv( 1764336194 );
-                RecordQueries.HashUtil.alj( ref _condition, _searchs );
+                RecordQueries.HashUtil.AppendConditions( ref _condition, _searchs );
             }
 
-            if ( this.columns.aty() == ReportKind.First )
+            if ( this.columns.GetKind() == ReportKind.First )
             {
                 _condition.AddAnd();
 
@@ -1010,13 +1010,13 @@ internal sealed partial class ReportGenerator
                 _searchs[ 0 ] = StringTable.iv( 1764336242 );
                 _searchs[ 1 ] = StringTable.iv( 1764336227 );
 
-                RecordQueries.HashUtil.alj( ref _condition, _searchs );
+                RecordQueries.HashUtil.AppendConditions( ref _condition, _searchs );
             }
 
             while ( true )
             {
-                _row = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
-                                this.columns.cfh(),
+                _row = RecordQueries.FetchFirstRecord( this.GetSession().GetDatabase().GetConnection(),
+                                this.columns.GetTableName(),
                                 _condition,
                                 null, null,
                                 _offset,
@@ -1029,7 +1029,7 @@ internal sealed partial class ReportGenerator
 
                 do
                 {
-                    if ( this.GetSession().cin() )
+                    if ( this.GetSession().IsCancelled() )
                     {
 
                         // 中断
@@ -1039,13 +1039,13 @@ internal sealed partial class ReportGenerator
                     // 受信投入
                     this.AddReportRow( _row );
 
-                } while ( _row.bce() );
+                } while ( _row.Read() );
 
                 _offset += _loop_s;
             }
         }
 
-        if ( !this.GetSession().cin() ) { r_bool = true; }
+        if ( !this.GetSession().IsCancelled() ) { r_bool = true; }
 
         return r_bool;
     }
@@ -1056,40 +1056,40 @@ internal sealed partial class ReportGenerator
         DataRow dr = this.GetReportTable().NewRow();
         DateTime _date = DateTime.MinValue;
         DateTime _date2 = DateTime.MinValue;
-        bool _flag = _sourceRow.bce( StringTable.iv( 1764309905 ) ).bxk() == 1;
+        bool _flag = _sourceRow.Field( StringTable.iv( 1764309905 ) ).AsInt32() == 1;
 
         dr[ StringTable.iv( 1764310478)] = Guid.NewGuid();
-        dr[ StringTable.iv( 1764294756)] = _sourceRow.bce( this.columns.aub() ).bxn();
+        dr[ StringTable.iv( 1764294756)] = _sourceRow.Field( this.columns.GetCodeColumn() ).AsString();
 
-        _date = _sourceRow.bce( this.columns.aua() ).bxp();
+        _date = _sourceRow.Field( this.columns.GetDateColumn() ).AsDateTime();
         dr[ StringTable.iv( 1764336020)] = _date;
         dr[ StringTable.iv( 1764336057)] = true;
         // When the kind has a time column, the flag is true only if that time is set, meaning it
         // is not MinValue.
-        if ( !string.IsNullOrEmpty( this.columns.auh() ) )
+        if ( !string.IsNullOrEmpty( this.columns.GetTimeColumn() ) )
         {
-            _date2 = _sourceRow.bce( this.columns.auh() ).bxp();
+            _date2 = _sourceRow.Field( this.columns.GetTimeColumn() ).AsDateTime();
             dr[ StringTable.iv( 1764336057)] = _date2 != DateTime.MinValue;
         }
 
-        dr[ StringTable.iv( 1764319911)] = _sourceRow.bce( this.columns.auc() ).bxk();
-        dr[ StringTable.iv( 1764301950)] = _sourceRow.bce( this.columns.aui() ).bxn();
+        dr[ StringTable.iv( 1764319911)] = _sourceRow.Field( this.columns.GetNumberColumn() ).AsInt32();
+        dr[ StringTable.iv( 1764301950)] = _sourceRow.Field( this.columns.GetNameColumn() ).AsString();
 
         // The writer must already have been created by a build method before this row is written.
         // Its two results fill the next two columns.
-        this.writer.xz( _sourceRow, this.ToRecordKind( this.columns.aty() ) );
+        this.writer.ComputeTotals( _sourceRow, this.ToRecordKind( this.columns.GetKind() ) );
 
-        dr[ StringTable.iv( 1764336040)] = this.writer.bzs();
-        dr[ StringTable.iv( 1764336092)] = this.writer.yb();
+        dr[ StringTable.iv( 1764336040)] = this.writer.GetNet();
+        dr[ StringTable.iv( 1764336092)] = this.writer.GetGross();
 
         dr[ StringTable.iv( 1764336064)] = 0;
         dr[ StringTable.iv( 1764336109)] = 0;
 
-        if ( this.columns.aty() == ReportKind.First )
+        if ( this.columns.GetKind() == ReportKind.First )
         {
             // Adjustments are applied only for the First kind. Other kinds keep the zeros set just
             // above.
-            this.ApplyAdjustments( _sourceRow.bce( this.columns.atz() ).bxk(), dr, _flag );
+            this.ApplyAdjustments( _sourceRow.Field( this.columns.GetKeyColumn() ).AsInt32(), dr, _flag );
         }
 
         this.GetReportTable().Rows.Add( dr );
@@ -1107,15 +1107,15 @@ internal sealed partial class ReportGenerator
         string[] _search;
         decimal _net = 0;
         decimal _amount = 0;
-        Connection _connection = this.GetSession().cih().cjd();
-        string _table = this.columns.auu();
+        Connection _connection = this.GetSession().GetDatabase().GetConnection();
+        string _table = this.columns.GetDetailTable();
 
         _search = new string[ 3 ];
         _search[ 0 ] = string.Format( StringTable.iv( 1764294863 ), this.currentAccount.Number );
-        _search[ 1 ] = string.Format( StringTable.iv( 1764326852 ), this.columns.auv(), _key );
+        _search[ 1 ] = string.Format( StringTable.iv( 1764326852 ), this.columns.GetDetailKeyColumn(), _key );
         _search[ 2 ] = StringTable.iv( 1764335882 );
 
-        _result = RecordQueries.FetchFirstRecord( _connection, _table, RecordQueries.HashUtil.alj( _search ), null, null, 0, -1 );
+        _result = RecordQueries.FetchFirstRecord( _connection, _table, RecordQueries.HashUtil.BuildConditions( _search ), null, null, 0, -1 );
 
         // With no matching records both totals stay 0, so the row still gets zeros, as pre-filled
         // by AddReportRow.
@@ -1123,20 +1123,20 @@ internal sealed partial class ReportGenerator
         {
             do
             {
-                _amount = _result.bce( StringTable.iv( 1764326823 ) ).bxm() * -1;
+                _amount = _result.Field( StringTable.iv( 1764326823 ) ).AsDecimal() * -1;
                 // Tax and net are each computed separately from the same amount, mode and rate,
                 // and the flag is passed through to both calculations.
                 _tax += AmountMath.ComputeRounded( _amount,
-                                                   (Mode) _result.bce( StringTable.iv( 1764326516 ) ).bxk(),
-                                                   _result.bce( StringTable.iv( 1764335934 ) ).bxm(),
+                                                   (Mode) _result.Field( StringTable.iv( 1764326516 ) ).AsInt32(),
+                                                   _result.Field( StringTable.iv( 1764335934 ) ).AsDecimal(),
                                                    Mode.Tax,
                                                    _flag );
                 _net += AmountMath.ComputeRounded( _amount,
-                                                   (Mode) _result.bce( StringTable.iv( 1764326516 ) ).bxk(),
-                                                   _result.bce( StringTable.iv( 1764335934 ) ).bxm(),
+                                                   (Mode) _result.Field( StringTable.iv( 1764326516 ) ).AsInt32(),
+                                                   _result.Field( StringTable.iv( 1764335934 ) ).AsDecimal(),
                                                    Mode.Net,
                                                    _flag );
-            } while ( _result.bce() );
+            } while ( _result.Read() );
         }
 
         _row[ StringTable.iv( 1764336064)] = _tax;
@@ -1178,12 +1178,12 @@ internal sealed partial class ReportGenerator
         _search[ 2 ] = string.Format( StringTable.iv(1764335996), _distK1 );
         _search[ 3 ] = StringTable.iv(1764335981);
 
-        ConditionList param = RecordQueries.HashUtil.alj( _search );
+        ConditionList param = RecordQueries.HashUtil.BuildConditions( _search );
 
         ColumnSpec _option = new ColumnSpec();
-        _option.ju( StringTable.iv(1764335763), FilterOperator.Descending );
+        _option.Add( StringTable.iv(1764335763), FilterOperator.Descending );
 
-        QueryResult _row = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
+        QueryResult _row = RecordQueries.FetchFirstRecord( this.GetSession().GetDatabase().GetConnection(),
                             StringTable.iv(1764335747),
                             param,
                             null,
@@ -1202,7 +1202,7 @@ internal sealed partial class ReportGenerator
 
         // The kind value decides which table and date column are read next. Any unrecognised kind
         // returns MinValue without a second lookup.
-        string _kind = _row.bce( StringTable.iv(1764335792)).bxn();
+        string _kind = _row.Field( StringTable.iv(1764335792)).AsString();
 
         if ( _kind == StringTable.iv(1764335776) )
         {
@@ -1224,13 +1224,13 @@ internal sealed partial class ReportGenerator
             return r_token;
         }
 
-        QueryResult _row2 = RecordQueries.FetchFirstRecord( this.GetSession().cih().cjd(),
+        QueryResult _row2 = RecordQueries.FetchFirstRecord( this.GetSession().GetDatabase().GetConnection(),
                             _settingType,
-                            RecordQueries.HashUtil.alj(
+                            RecordQueries.HashUtil.BuildConditions(
                                 new string[]
                                 {
                                     string.Format( StringTable.iv(1764336176),
-                                                   _row.bce( StringTable.iv(1764335868)).bxk()
+                                                   _row.Field( StringTable.iv(1764335868)).AsInt32()
                                                    ),
                                 }
                                 ),
@@ -1243,7 +1243,7 @@ internal sealed partial class ReportGenerator
         // When no setting row is found, MinValue is returned, which callers treat as "no posting".
         if ( _row2 != null )
         {
-            r_token = _row2.bce( _columnName ).bxp();
+            r_token = _row2.Field( _columnName ).AsDateTime();
         }
 
         return r_token;
@@ -1259,151 +1259,151 @@ internal sealed partial class ReportGenerator
         switch ( _type )
         {
             case ReportKind.First:
-                this.columns.aty( _type );
-                this.columns.aty( StringTable.iv( 1764326634 ) );
-                this.columns.aty( true );
-                this.columns.atz( StringTable.iv( 1764326709 ) );
-                this.columns.aua( StringTable.iv( 1764326425 ) );
-                this.columns.aub( StringTable.iv( 1764294756 ) );
-                this.columns.auc( StringTable.iv( 1764335853 ) );
-                this.columns.aud( StringTable.iv( 1764326441 ) );
-                this.columns.aue( StringTable.iv( 1764308003 ) );
-                this.columns.auf( StringTable.iv( 1764335645 ) );
-                this.columns.aug( StringTable.iv( 1764335629 ) );
-                this.columns.auh( StringTable.iv( 1764336057 ) );
-                this.columns.aui( StringTable.iv( 1764326457 ) );
-                this.columns.auj( StringTable.iv( 1764335678 ) );
-                this.columns.auk( StringTable.iv( 1764296508 ) );
-                this.columns.aul( StringTable.iv( 1764326683 ) );
-                this.columns.auu( StringTable.iv( 1764326486 ) );
-                this.columns.auv( StringTable.iv( 1764326709 ) );
-                this.columns.aum( StringTable.iv( 1764320117 ) );
-                this.columns.aun( StringTable.iv( 1764296608 ) );
-                this.columns.auo( StringTable.iv( 1764335661 ) );
-                this.columns.aup( StringTable.iv( 1764326929 ) );
-                this.columns.auq( StringTable.iv( 1764294795 ) );
-                this.columns.aur( StringTable.iv( 1764335710 ) );
-                this.columns.aus( StringTable.iv( 1764315557 ) );
-                this.columns.aut( StringTable.iv( 1764335695 ) );
+                this.columns.SetKind( _type );
+                this.columns.SetTableName( StringTable.iv( 1764326634 ) );
+                this.columns.SetEnabled( true );
+                this.columns.SetKeyColumn( StringTable.iv( 1764326709 ) );
+                this.columns.SetDateColumn( StringTable.iv( 1764326425 ) );
+                this.columns.SetCodeColumn( StringTable.iv( 1764294756 ) );
+                this.columns.SetNumberColumn( StringTable.iv( 1764335853 ) );
+                this.columns.SetFilterColumn( StringTable.iv( 1764326441 ) );
+                this.columns.SetTypeColumn( StringTable.iv( 1764308003 ) );
+                this.columns.SetAmountColumn( StringTable.iv( 1764335645 ) );
+                this.columns.SetBaseAmountColumn( StringTable.iv( 1764335629 ) );
+                this.columns.SetTimeColumn( StringTable.iv( 1764336057 ) );
+                this.columns.SetNameColumn( StringTable.iv( 1764326457 ) );
+                this.columns.SetSignColumn( StringTable.iv( 1764335678 ) );
+                this.columns.SetFlagColumn( StringTable.iv( 1764296508 ) );
+                this.columns.SetStatusColumn( StringTable.iv( 1764326683 ) );
+                this.columns.SetDetailTable( StringTable.iv( 1764326486 ) );
+                this.columns.SetDetailKeyColumn( StringTable.iv( 1764326709 ) );
+                this.columns.SetEntryDateColumn( StringTable.iv( 1764320117 ) );
+                this.columns.SetBaseQuantityColumn( StringTable.iv( 1764296608 ) );
+                this.columns.SetQuantityColumn( StringTable.iv( 1764335661 ) );
+                this.columns.SetLookupColumn( StringTable.iv( 1764326929 ) );
+                this.columns.SetNoteColumn( StringTable.iv( 1764294795 ) );
+                this.columns.SetReferenceColumn( StringTable.iv( 1764335710 ) );
+                this.columns.SetServiceColumn( StringTable.iv( 1764315557 ) );
+                this.columns.SetFeeColumn( StringTable.iv( 1764335695 ) );
                 return;
 
             case ReportKind.Second:
-                this.columns.aty( _type );
-                this.columns.aty( StringTable.iv( 1764311967 ) );
-                this.columns.aty( true );
-                this.columns.atz( StringTable.iv( 1764311999 ) );
-                this.columns.aua( StringTable.iv( 1764299574 ) );
-                this.columns.aub( StringTable.iv( 1764311950 ) );
-                this.columns.auc( StringTable.iv( 1764335728 ) );
+                this.columns.SetKind( _type );
+                this.columns.SetTableName( StringTable.iv( 1764311967 ) );
+                this.columns.SetEnabled( true );
+                this.columns.SetKeyColumn( StringTable.iv( 1764311999 ) );
+                this.columns.SetDateColumn( StringTable.iv( 1764299574 ) );
+                this.columns.SetCodeColumn( StringTable.iv( 1764311950 ) );
+                this.columns.SetNumberColumn( StringTable.iv( 1764335728 ) );
                 // An empty filter column makes LoadReport leave out the filter condition for this
                 // kind.
-                this.columns.aud( string.Empty );
-                this.columns.aue( StringTable.iv( 1764308003 ) );
-                this.columns.auf( StringTable.iv( 1764296657 ) );
-                this.columns.aug( StringTable.iv( 1764335726 ) );
+                this.columns.SetFilterColumn( string.Empty );
+                this.columns.SetTypeColumn( StringTable.iv( 1764308003 ) );
+                this.columns.SetAmountColumn( StringTable.iv( 1764296657 ) );
+                this.columns.SetBaseAmountColumn( StringTable.iv( 1764335726 ) );
                 // With an empty time column, AddReportRow leaves the time flag true.
-                this.columns.auh( string.Empty );
-                this.columns.aui( StringTable.iv( 1764326457 ) );
-                this.columns.auj( string.Empty );
-                this.columns.auk( string.Empty );
-                this.columns.aul( string.Empty );
-                this.columns.auu( StringTable.iv( 1764312027 ) );
-                this.columns.auv( StringTable.iv( 1764311999 ) );
-                this.columns.aum( string.Empty );
-                this.columns.aun( StringTable.iv( 1764335726 ) );
-                this.columns.auo( StringTable.iv( 1764296657 ) );
-                this.columns.aup( string.Empty );
-                this.columns.auq( StringTable.iv( 1764311982 ) );
-                this.columns.aur( string.Empty );
-                this.columns.aus( string.Empty );
-                this.columns.aut( string.Empty );
+                this.columns.SetTimeColumn( string.Empty );
+                this.columns.SetNameColumn( StringTable.iv( 1764326457 ) );
+                this.columns.SetSignColumn( string.Empty );
+                this.columns.SetFlagColumn( string.Empty );
+                this.columns.SetStatusColumn( string.Empty );
+                this.columns.SetDetailTable( StringTable.iv( 1764312027 ) );
+                this.columns.SetDetailKeyColumn( StringTable.iv( 1764311999 ) );
+                this.columns.SetEntryDateColumn( string.Empty );
+                this.columns.SetBaseQuantityColumn( StringTable.iv( 1764335726 ) );
+                this.columns.SetQuantityColumn( StringTable.iv( 1764296657 ) );
+                this.columns.SetLookupColumn( string.Empty );
+                this.columns.SetNoteColumn( StringTable.iv( 1764311982 ) );
+                this.columns.SetReferenceColumn( string.Empty );
+                this.columns.SetServiceColumn( string.Empty );
+                this.columns.SetFeeColumn( string.Empty );
                 return;
 
             case ReportKind.Third:
-                this.columns.aty( _type );
-                this.columns.aty( StringTable.iv( 1764326651 ) );
-                this.columns.aty( true );
-                this.columns.atz( StringTable.iv( 1764326709 ) );
-                this.columns.aua( StringTable.iv( 1764326425 ) );
-                this.columns.aub( StringTable.iv( 1764294756 ) );
-                this.columns.auc( StringTable.iv( 1764337566 ) );
-                this.columns.aud( StringTable.iv( 1764326441 ) );
-                this.columns.aue( StringTable.iv( 1764308003 ) );
-                this.columns.auf( StringTable.iv( 1764335645 ) );
-                this.columns.aug( StringTable.iv( 1764335629 ) );
-                this.columns.auh( StringTable.iv( 1764336057 ) );
-                this.columns.aui( StringTable.iv( 1764326409 ) );
-                this.columns.auj( StringTable.iv( 1764335678 ) );
-                this.columns.auk( StringTable.iv( 1764296508 ) );
-                this.columns.aul( StringTable.iv( 1764326683 ) );
-                this.columns.auu( StringTable.iv( 1764326439 ) );
-                this.columns.auv( StringTable.iv( 1764326709 ) );
-                this.columns.aum( StringTable.iv( 1764320117 ) );
-                this.columns.aun( StringTable.iv( 1764296608 ) );
-                this.columns.auo( StringTable.iv( 1764335661 ) );
-                this.columns.aup( StringTable.iv( 1764326922 ) );
-                this.columns.auq( StringTable.iv( 1764294795 ) );
-                this.columns.aur( StringTable.iv( 1764337550 ) );
-                this.columns.aus( StringTable.iv( 1764315557 ) );
-                this.columns.aut( StringTable.iv( 1764335695 ) );
+                this.columns.SetKind( _type );
+                this.columns.SetTableName( StringTable.iv( 1764326651 ) );
+                this.columns.SetEnabled( true );
+                this.columns.SetKeyColumn( StringTable.iv( 1764326709 ) );
+                this.columns.SetDateColumn( StringTable.iv( 1764326425 ) );
+                this.columns.SetCodeColumn( StringTable.iv( 1764294756 ) );
+                this.columns.SetNumberColumn( StringTable.iv( 1764337566 ) );
+                this.columns.SetFilterColumn( StringTable.iv( 1764326441 ) );
+                this.columns.SetTypeColumn( StringTable.iv( 1764308003 ) );
+                this.columns.SetAmountColumn( StringTable.iv( 1764335645 ) );
+                this.columns.SetBaseAmountColumn( StringTable.iv( 1764335629 ) );
+                this.columns.SetTimeColumn( StringTable.iv( 1764336057 ) );
+                this.columns.SetNameColumn( StringTable.iv( 1764326409 ) );
+                this.columns.SetSignColumn( StringTable.iv( 1764335678 ) );
+                this.columns.SetFlagColumn( StringTable.iv( 1764296508 ) );
+                this.columns.SetStatusColumn( StringTable.iv( 1764326683 ) );
+                this.columns.SetDetailTable( StringTable.iv( 1764326439 ) );
+                this.columns.SetDetailKeyColumn( StringTable.iv( 1764326709 ) );
+                this.columns.SetEntryDateColumn( StringTable.iv( 1764320117 ) );
+                this.columns.SetBaseQuantityColumn( StringTable.iv( 1764296608 ) );
+                this.columns.SetQuantityColumn( StringTable.iv( 1764335661 ) );
+                this.columns.SetLookupColumn( StringTable.iv( 1764326922 ) );
+                this.columns.SetNoteColumn( StringTable.iv( 1764294795 ) );
+                this.columns.SetReferenceColumn( StringTable.iv( 1764337550 ) );
+                this.columns.SetServiceColumn( StringTable.iv( 1764315557 ) );
+                this.columns.SetFeeColumn( StringTable.iv( 1764335695 ) );
                 return;
 
             case ReportKind.Fourth:
-                this.columns.aty( _type );
-                this.columns.aty( StringTable.iv( 1764337599 ) );
-                this.columns.aty( true );
-                this.columns.atz( StringTable.iv( 1764326709 ) );
-                this.columns.aua( StringTable.iv( 1764337582 ) );
-                this.columns.aub( StringTable.iv( 1764294756 ) );
-                this.columns.auc( StringTable.iv( 1764337628 ) );
-                this.columns.aud( StringTable.iv( 1764300269 ) );
-                this.columns.aue( StringTable.iv( 1764308003 ) );
-                this.columns.auf( StringTable.iv( 1764337610 ) );
-                this.columns.aug( StringTable.iv( 1764335629 ) );
-                this.columns.auh( StringTable.iv( 1764337656 ) );
-                this.columns.aui( StringTable.iv( 1764337654 ) );
-                this.columns.auj( StringTable.iv( 1764337636 ) );
-                this.columns.auk( StringTable.iv( 1764296508 ) );
-                this.columns.aul( string.Empty );
-                this.columns.auu( StringTable.iv( 1764337425 ) );
-                this.columns.auv( StringTable.iv( 1764337408 ) );
-                this.columns.aum( StringTable.iv( 1764337468 ) );
-                this.columns.aun( StringTable.iv( 1764296608 ) );
-                this.columns.auo( StringTable.iv( 1764296657 ) );
-                this.columns.aup( StringTable.iv( 1764337449 ) );
-                this.columns.auq( StringTable.iv( 1764294795 ) );
-                this.columns.aur( StringTable.iv( 1764337550 ) );
-                this.columns.aus( StringTable.iv( 1764337442 ) );
-                this.columns.aut( StringTable.iv( 1764337503 ) );
+                this.columns.SetKind( _type );
+                this.columns.SetTableName( StringTable.iv( 1764337599 ) );
+                this.columns.SetEnabled( true );
+                this.columns.SetKeyColumn( StringTable.iv( 1764326709 ) );
+                this.columns.SetDateColumn( StringTable.iv( 1764337582 ) );
+                this.columns.SetCodeColumn( StringTable.iv( 1764294756 ) );
+                this.columns.SetNumberColumn( StringTable.iv( 1764337628 ) );
+                this.columns.SetFilterColumn( StringTable.iv( 1764300269 ) );
+                this.columns.SetTypeColumn( StringTable.iv( 1764308003 ) );
+                this.columns.SetAmountColumn( StringTable.iv( 1764337610 ) );
+                this.columns.SetBaseAmountColumn( StringTable.iv( 1764335629 ) );
+                this.columns.SetTimeColumn( StringTable.iv( 1764337656 ) );
+                this.columns.SetNameColumn( StringTable.iv( 1764337654 ) );
+                this.columns.SetSignColumn( StringTable.iv( 1764337636 ) );
+                this.columns.SetFlagColumn( StringTable.iv( 1764296508 ) );
+                this.columns.SetStatusColumn( string.Empty );
+                this.columns.SetDetailTable( StringTable.iv( 1764337425 ) );
+                this.columns.SetDetailKeyColumn( StringTable.iv( 1764337408 ) );
+                this.columns.SetEntryDateColumn( StringTable.iv( 1764337468 ) );
+                this.columns.SetBaseQuantityColumn( StringTable.iv( 1764296608 ) );
+                this.columns.SetQuantityColumn( StringTable.iv( 1764296657 ) );
+                this.columns.SetLookupColumn( StringTable.iv( 1764337449 ) );
+                this.columns.SetNoteColumn( StringTable.iv( 1764294795 ) );
+                this.columns.SetReferenceColumn( StringTable.iv( 1764337550 ) );
+                this.columns.SetServiceColumn( StringTable.iv( 1764337442 ) );
+                this.columns.SetFeeColumn( StringTable.iv( 1764337503 ) );
                 return;
 
             case ReportKind.Fifth:
-                this.columns.aty( _type );
-                this.columns.aty( StringTable.iv( 1764337485 ) );
-                this.columns.aty( true );
-                this.columns.atz( StringTable.iv( 1764326709 ) );
-                this.columns.aua( StringTable.iv( 1764337582 ) );
-                this.columns.aub( StringTable.iv( 1764294756 ) );
-                this.columns.auc( StringTable.iv( 1764337628 ) );
-                this.columns.aud( StringTable.iv( 1764300269 ) );
-                this.columns.aue( StringTable.iv( 1764308003 ) );
-                this.columns.auf( StringTable.iv( 1764337610 ) );
-                this.columns.aug( StringTable.iv( 1764335629 ) );
-                this.columns.auh( StringTable.iv( 1764337656 ) );
-                this.columns.aui( StringTable.iv( 1764337654 ) );
-                this.columns.auj( StringTable.iv( 1764337636 ) );
-                this.columns.auk( StringTable.iv( 1764296508 ) );
-                this.columns.aul( string.Empty );
-                this.columns.auu( StringTable.iv( 1764337531 ) );
-                this.columns.auv( StringTable.iv( 1764337408 ) );
-                this.columns.aum( StringTable.iv( 1764337468 ) );
-                this.columns.aun( StringTable.iv( 1764296608 ) );
-                this.columns.auo( StringTable.iv( 1764296657 ) );
-                this.columns.aup( StringTable.iv( 1764337514 ) );
-                this.columns.auq( StringTable.iv( 1764294795 ) );
-                this.columns.aur( StringTable.iv( 1764335710 ) );
-                this.columns.aus( StringTable.iv( 1764337442 ) );
-                this.columns.aut( StringTable.iv( 1764337503 ) );
+                this.columns.SetKind( _type );
+                this.columns.SetTableName( StringTable.iv( 1764337485 ) );
+                this.columns.SetEnabled( true );
+                this.columns.SetKeyColumn( StringTable.iv( 1764326709 ) );
+                this.columns.SetDateColumn( StringTable.iv( 1764337582 ) );
+                this.columns.SetCodeColumn( StringTable.iv( 1764294756 ) );
+                this.columns.SetNumberColumn( StringTable.iv( 1764337628 ) );
+                this.columns.SetFilterColumn( StringTable.iv( 1764300269 ) );
+                this.columns.SetTypeColumn( StringTable.iv( 1764308003 ) );
+                this.columns.SetAmountColumn( StringTable.iv( 1764337610 ) );
+                this.columns.SetBaseAmountColumn( StringTable.iv( 1764335629 ) );
+                this.columns.SetTimeColumn( StringTable.iv( 1764337656 ) );
+                this.columns.SetNameColumn( StringTable.iv( 1764337654 ) );
+                this.columns.SetSignColumn( StringTable.iv( 1764337636 ) );
+                this.columns.SetFlagColumn( StringTable.iv( 1764296508 ) );
+                this.columns.SetStatusColumn( string.Empty );
+                this.columns.SetDetailTable( StringTable.iv( 1764337531 ) );
+                this.columns.SetDetailKeyColumn( StringTable.iv( 1764337408 ) );
+                this.columns.SetEntryDateColumn( StringTable.iv( 1764337468 ) );
+                this.columns.SetBaseQuantityColumn( StringTable.iv( 1764296608 ) );
+                this.columns.SetQuantityColumn( StringTable.iv( 1764296657 ) );
+                this.columns.SetLookupColumn( StringTable.iv( 1764337514 ) );
+                this.columns.SetNoteColumn( StringTable.iv( 1764294795 ) );
+                this.columns.SetReferenceColumn( StringTable.iv( 1764335710 ) );
+                this.columns.SetServiceColumn( StringTable.iv( 1764337442 ) );
+                this.columns.SetFeeColumn( StringTable.iv( 1764337503 ) );
                 return;
 
             default:

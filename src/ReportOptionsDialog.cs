@@ -22,7 +22,7 @@ internal sealed class ReportOptionsDialog : Form
         InitializeComponent();
     }
 
-    public void afk(ProfitLossReport report)
+    public void SetReport(ProfitLossReport report)
     {
         fsParams = report;
     }

@@ -37,8 +37,4 @@ internal sealed class SelectionModel
     {
         time = value;
     }
-
-    public void bvi(PeriodKind2 day) { Day(day); }
-
-    public void bvi(DateTime time) { Time(time); }
 }

@@ -174,20 +174,20 @@ sealed partial class SettingsDialog : System.Windows.Forms.Form {
 		// udOdDatumu
 		// 
 		this.udOdDatumu.SetAllowNegative(true);
-		this.udOdDatumu.SetDecimals(2);
+		this.udOdDatumu.SetDecimalPlaces(2);
 		this.udOdDatumu.SetDecimalSeparator(StringTable.Get(1764303869));
 		this.udOdDatumu.SetDisplayFormat(StringTable.Get(1764303861));
-		this.udOdDatumu.chSetValueForce(new decimal(new int[] {
+		this.udOdDatumu.SetValue(new decimal(new int[] {
 		0,
 		0,
 		0,
 		131072}));
 		this.udOdDatumu.Font = new System.Drawing.Font("Tahoma", 9F);
 		this.udOdDatumu.Location = new System.Drawing.Point(246, 69);
-		this.udOdDatumu.SetMaximumText(StringTable.Get(1764321046));
-		this.udOdDatumu.SetMinimumText(StringTable.Get(1764303845));
+		this.udOdDatumu.SetMaximum(StringTable.Get(1764321046));
+		this.udOdDatumu.SetMinimum(StringTable.Get(1764303845));
 		this.udOdDatumu.Name = "udOdDatumu";
-		this.udOdDatumu.SetNumericValue(new decimal(new int[] {
+		this.udOdDatumu.SetDefaultValue(new decimal(new int[] {
 		0,
 		0,
 		0,
@@ -210,20 +210,20 @@ sealed partial class SettingsDialog : System.Windows.Forms.Form {
 		// udPocetDni
 		// 
 		this.udPocetDni.SetAllowNegative(true);
-		this.udPocetDni.SetDecimals(0);
+		this.udPocetDni.SetDecimalPlaces(0);
 		this.udPocetDni.SetDecimalSeparator(StringTable.Get(1764303869));
 		this.udPocetDni.SetDisplayFormat(StringTable.Get(1764303861));
-		this.udPocetDni.chSetValueForce(new decimal(new int[] {
+		this.udPocetDni.SetValue(new decimal(new int[] {
 		0,
 		0,
 		0,
 		0}));
 		this.udPocetDni.Font = new System.Drawing.Font("Tahoma", 9F);
 		this.udPocetDni.Location = new System.Drawing.Point(246, 45);
-		this.udPocetDni.SetMaximumText(StringTable.Get(1764321046));
-		this.udPocetDni.SetMinimumText(StringTable.Get(1764303845));
+		this.udPocetDni.SetMaximum(StringTable.Get(1764321046));
+		this.udPocetDni.SetMinimum(StringTable.Get(1764303845));
 		this.udPocetDni.Name = "udPocetDni";
-		this.udPocetDni.SetNumericValue(new decimal(new int[] {
+		this.udPocetDni.SetDefaultValue(new decimal(new int[] {
 		0,
 		0,
 		0,
@@ -306,20 +306,20 @@ sealed partial class SettingsDialog : System.Windows.Forms.Form {
 		// udMaxPocetSkladoveUdalosti
 		// 
 		this.udMaxPocetSkladoveUdalosti.SetAllowNegative(true);
-		this.udMaxPocetSkladoveUdalosti.SetDecimals(0);
+		this.udMaxPocetSkladoveUdalosti.SetDecimalPlaces(0);
 		this.udMaxPocetSkladoveUdalosti.SetDecimalSeparator(StringTable.Get(1764303869));
 		this.udMaxPocetSkladoveUdalosti.SetDisplayFormat(StringTable.Get(1764303861));
-		this.udMaxPocetSkladoveUdalosti.chSetValueForce(new decimal(new int[] {
+		this.udMaxPocetSkladoveUdalosti.SetValue(new decimal(new int[] {
 		1,
 		0,
 		0,
 		0}));
 		this.udMaxPocetSkladoveUdalosti.Font = new System.Drawing.Font("Tahoma", 9F);
 		this.udMaxPocetSkladoveUdalosti.Location = new System.Drawing.Point(417, 20);
-		this.udMaxPocetSkladoveUdalosti.SetMaximumText(StringTable.Get(1764320673));
-		this.udMaxPocetSkladoveUdalosti.SetMinimumText(StringTable.Get(1764303628));
+		this.udMaxPocetSkladoveUdalosti.SetMaximum(StringTable.Get(1764320673));
+		this.udMaxPocetSkladoveUdalosti.SetMinimum(StringTable.Get(1764303628));
 		this.udMaxPocetSkladoveUdalosti.Name = "udMaxPocetSkladoveUdalosti";
-		this.udMaxPocetSkladoveUdalosti.SetNumericValue(new decimal(new int[] {
+		this.udMaxPocetSkladoveUdalosti.SetDefaultValue(new decimal(new int[] {
 		1,
 		0,
 		0,

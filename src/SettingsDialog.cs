@@ -58,14 +58,14 @@ sealed partial class SettingsDialog : Form {
 		chkUzivVyhledani.Checked = GetSettings().GetExportFlag();
 		dtPocatekDataVeSpolecnychUdajich.SetDateValue(GetSettings().GetReportDate());
 		chkSobotyANedele.Checked = GetSettings().GetIncludeCurrent();
-		udPocetDni.chSetValueForce(GetSettings().GetMaxDays());
-		udOdDatumu.chSetValueForce(GetSettings().GetMinimumBalance());
+		udPocetDni.SetValue(GetSettings().GetMaxDays());
+		udOdDatumu.SetValue(GetSettings().GetMinimumBalance());
 		// The label beside the balance box shows the session currency code, so the minimum balance
 		// is read in that currency.
-		Label3.Text = GetSettings().GetSession().GetCurrency().GetCode();
+		Label3.Text = GetSettings().GetSession().GetDatabase().GetCurrency();
 		chkUdalostzPoslVyhled.Checked = GetSettings().GetSkipFlagged();
 		chkUdalostiOdBasepack.Checked = GetSettings().GetExcludeOnHold();
-		udMaxPocetSkladoveUdalosti.chSetValueForce(GetSettings().GetBucketCount());
+		udMaxPocetSkladoveUdalosti.SetValue(GetSettings().GetBucketCount());
 		return true;
 	}
 
@@ -83,11 +83,11 @@ sealed partial class SettingsDialog : Form {
 		GetSettings().SetIncludeCurrent(chkSobotyANedele.Checked);
 		// The cast drops any fraction; the box is set to zero decimals, so only whole days reach
 		// the settings.
-		GetSettings().SetMaxDays((int)udPocetDni.chGetValue());
-		GetSettings().SetMinimumBalance(udOdDatumu.chGetValue());
+		GetSettings().SetMaxDays((int)udPocetDni.GetValue());
+		GetSettings().SetMinimumBalance(udOdDatumu.GetValue());
 		GetSettings().SetSkipFlagged(chkUdalostzPoslVyhled.Checked);
 		GetSettings().SetExcludeOnHold(chkUdalostiOdBasepack.Checked);
-		GetSettings().SetBucketCount((int)udMaxPocetSkladoveUdalosti.chGetValue());
+		GetSettings().SetBucketCount((int)udMaxPocetSkladoveUdalosti.GetValue());
 		// A failed save is reported with the footer text but still returns true, so the dialog
 		// closes anyway.
 		if (!GetSettings().SaveSettings()) GetSettings().GetSession().ShowMessage(GetSettings().GetFooterText(), false);

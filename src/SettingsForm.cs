@@ -44,9 +44,9 @@ internal sealed class SettingsForm : Form
         // The advanced tab starts hidden on every load and only comes back through the typed key
         // sequence in SettingsForm_KeyPress.
         tabControl.TabPages.Remove(advancedPage);
-        timeoutBox.bbd((Decimal)GetSettings().GetTimeout());
+        timeoutBox.SetValue((Decimal)GetSettings().GetTimeout());
         timeoutCheckBox.Checked = GetSettings().GetReadOnly();
-        maxAgeBox.bbd((Decimal)GetSettings().GetMaxAge());
+        maxAgeBox.SetValue((Decimal)GetSettings().GetMaxAge());
         enabledCheckBox.Checked = GetSettings().GetEnabled();
         autoSaveCheckBox.Checked = GetSettings().GetAutoSave();
         RefreshState();
@@ -60,19 +60,19 @@ internal sealed class SettingsForm : Form
         // open after showing the message.
         if (GetSettings().GetRevision() == 0)
         {
-            GetSettings().GetHost().civ(StringTable.iv(1764314074), false);
+            GetSettings().GetHost().ShowMessage(StringTable.iv(1764314074), false);
             return result;
         }
-        GetSettings().SetTimeout((Int32)timeoutBox.chb());
+        GetSettings().SetTimeout((Int32)timeoutBox.GetValue());
         GetSettings().SetReadOnly(timeoutCheckBox.Checked);
-        GetSettings().SetMaxAge((Int32)maxAgeBox.chb());
+        GetSettings().SetMaxAge((Int32)maxAgeBox.GetValue());
         GetSettings().SetEnabled(enabledCheckBox.Checked);
         GetSettings().SetAutoSave(autoSaveCheckBox.Checked);
         // A failed Save only reports the error; the method still returns true and the dialog
         // closes with OK.
         if (!GetSettings().Save())
         {
-            GetSettings().GetHost().bfv(GetSettings().GetErrorMessage(), false);
+            GetSettings().GetHost().ShowMessage(GetSettings().GetErrorMessage(), false);
         }
         result = true;
         return result;
@@ -86,7 +86,7 @@ internal sealed class SettingsForm : Form
         // SaveControls stores the default timeout.
         if (!timeoutCheckBox.Checked)
         {
-            timeoutBox.bbd((Decimal)GetSettings().DefaultTimeout());
+            timeoutBox.SetValue((Decimal)GetSettings().DefaultTimeout());
         }
     }
     private void OkButton_Click(object sender, EventArgs e)
@@ -116,8 +116,8 @@ internal sealed class SettingsForm : Form
     private void ConfirmPurge()
     {
         // Purging happens only on an explicit Yes; any other answer leaves the data untouched.
-        if (GetSettings().GetHost().bfu(string.Format(StringTable.iv(1764313959),
-                                         GetSettings().GetHost().cii().axb()), StringTable.iv(1764297297), MessageBoxButtons.YesNo, MessageBoxIcon.Question, false) != System.Windows.Forms.DialogResult.Yes)
+        if (GetSettings().GetHost().ShowMessageBox(string.Format(StringTable.iv(1764313959),
+                                         GetSettings().GetHost().GetDatabaseName()), StringTable.iv(1764297297), MessageBoxButtons.YesNo, MessageBoxIcon.Question, false) != System.Windows.Forms.DialogResult.Yes)
         {
             return;
         }
@@ -127,9 +127,9 @@ internal sealed class SettingsForm : Form
     {
         // The settings are re-copied from the host between the two host calls, then the label is
         // refreshed to match.
-        GetSettings().GetHost().cih().cji();
+        GetSettings().GetHost().GetDatabase().Close();
         GetSettings().CopyFromHost();
-        GetSettings().GetHost().cih().cjg();
+        GetSettings().GetHost().GetDatabase().Reopen();
         RefreshState();
     }
 
@@ -370,17 +370,17 @@ internal sealed class SettingsForm : Form
         // 
         // maxAgeBox
         // 
-        maxAgeBox.bbd(true);
-        maxAgeBox.bbd(0);
-        maxAgeBox.bbd(StringTable.iv(1764303869));
-        maxAgeBox.bbf(StringTable.iv(1764303861));
-        maxAgeBox.bbd(new Decimal(new Int32[] { 0, 0, 0, 0 }));
+        maxAgeBox.SetAllowNegative(true);
+        maxAgeBox.SetDecimalPlaces(0);
+        maxAgeBox.SetDecimalSeparator(StringTable.iv(1764303869));
+        maxAgeBox.SetDisplayFormat(StringTable.iv(1764303861));
+        maxAgeBox.SetValue(new Decimal(new Int32[] { 0, 0, 0, 0 }));
         maxAgeBox.Font = new Font(StringTable.iv(1764303772), 9F);
         maxAgeBox.Location = new Point(243, 32);
-        maxAgeBox.bbg(StringTable.iv(1764321046));
-        maxAgeBox.bbh(StringTable.iv(1764303845));
+        maxAgeBox.SetMaximum(StringTable.iv(1764321046));
+        maxAgeBox.SetMinimum(StringTable.iv(1764303845));
         maxAgeBox.Name = StringTable.iv(1764315059);
-        maxAgeBox.bbe(new Decimal(new Int32[] { 0, 0, 0, 0 }));
+        maxAgeBox.SetDefaultValue(new Decimal(new Int32[] { 0, 0, 0, 0 }));
         maxAgeBox.Size = new Size(49, 23);
         maxAgeBox.TabIndex = 12;
         maxAgeBox.Text = StringTable.iv(1764303845);
@@ -429,17 +429,17 @@ internal sealed class SettingsForm : Form
         // 
         // timeoutBox
         // 
-        timeoutBox.bbd(true);
-        timeoutBox.bbd(0);
-        timeoutBox.bbd(StringTable.iv(1764303869));
-        timeoutBox.bbf(StringTable.iv(1764303861));
-        timeoutBox.bbd(new Decimal(new Int32[] { 0, 0, 0, 0 }));
+        timeoutBox.SetAllowNegative(true);
+        timeoutBox.SetDecimalPlaces(0);
+        timeoutBox.SetDecimalSeparator(StringTable.iv(1764303869));
+        timeoutBox.SetDisplayFormat(StringTable.iv(1764303861));
+        timeoutBox.SetValue(new Decimal(new Int32[] { 0, 0, 0, 0 }));
         timeoutBox.Font = new Font(StringTable.iv(1764303772), 9F);
         timeoutBox.Location = new Point(243, 8);
-        timeoutBox.bbg(StringTable.iv(1764321046));
-        timeoutBox.bbh(StringTable.iv(1764303845));
+        timeoutBox.SetMaximum(StringTable.iv(1764321046));
+        timeoutBox.SetMinimum(StringTable.iv(1764303845));
         timeoutBox.Name = StringTable.iv(1764314645);
-        timeoutBox.bbe(new Decimal(new Int32[] { 0, 0, 0, 0 }));
+        timeoutBox.SetDefaultValue(new Decimal(new Int32[] { 0, 0, 0, 0 }));
         timeoutBox.Size = new Size(49, 23);
         timeoutBox.TabIndex = 7;
         timeoutBox.Text = StringTable.iv(1764303845);

@@ -30,7 +30,7 @@ internal sealed class SettingsForm2 : Form {
 		chkMarkAsPaid.Checked = settings.GetMarkAsPaid();
 		dtPaymentDate.SetDateValue(settings.GetPaymentDate());
 		udPaymentAmount.SetValue(settings.GetPaymentAmount());
-		lblCurrency.Text = settings.GetCompany().GetCurrency().GetCode();
+		lblCurrency.Text = settings.GetCompany().GetDatabase().GetCurrency();
 		chkFilterByDate.Checked = settings.GetFilterByDate();
 		udDueDays.SetValue(settings.GetDueDays());
 		chkIgnoreUnpaid.Checked = settings.GetIgnoreUnpaid();

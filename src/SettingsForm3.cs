@@ -33,7 +33,7 @@ internal sealed class SettingsForm3 : Form {
 		chkIncludeNotDue.Checked = report.GetIncludeNotDue();
 		udDaysLimit.SetValue(report.GetDaysLimit());
 		udThreshold.SetValue(report.GetThreshold());
-		lblCurrency.Text = report.GetSession().GetCurrency().GetCode();
+		lblCurrency.Text = report.GetSession().GetDatabase().GetCurrency();
 		chkIncludeBlocked.Checked = report.GetIncludeBlocked();
 		chkIncludeAdvances.Checked = report.GetIncludeAdvances();
 	}

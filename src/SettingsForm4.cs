@@ -141,7 +141,7 @@ internal sealed class SettingsForm4 : Form
 	  toolBarCheck1.Checked = CurrentSettings().ToolBarItem1();
 	  toolBarCheck3.Checked = CurrentSettings().ToolBarItem3();
 	  toolBarCheck5.Checked = CurrentSettings().ToolBarItem5();
-	  numberBox.SetDecimalValue(CurrentSettings().NumberSetting());
+	  numberBox.SetValue(CurrentSettings().NumberSetting());
 
 	  Initialize();
 
@@ -184,7 +184,7 @@ internal sealed class SettingsForm4 : Form
 	  CurrentSettings().ToolBarItem3(toolBarCheck3.Checked);
 	  CurrentSettings().ToolBarItem5(toolBarCheck5.Checked);
 	  // The cast drops any fraction; the box is set to zero decimal places.
-	  CurrentSettings().NumberSetting((int)numberBox.GetDecimalValue());
+	  CurrentSettings().NumberSetting((int)numberBox.GetValue());
 
 	  // When the folder is not fixed, the owner moves the folder after the new values are stored.
 	  if (CurrentSettings().FolderFixed() == false)
@@ -458,13 +458,13 @@ internal sealed class SettingsForm4 : Form
 	  numberBox.SetDecimalPlaces(0);
 	  numberBox.SetDisplayFormat(StringTable.Get(1764303869));
 	  numberBox.SetEditFormat(StringTable.Get(1764303861));
-	  numberBox.SetDecimalValue(new decimal(new int[] {1, 0, 0, 0}));
+	  numberBox.SetValue(new decimal(new int[] {1, 0, 0, 0}));
 	  numberBox.Font = new System.Drawing.Font(StringTable.Get(1764303772), 9F);
 	  numberBox.Location = new System.Drawing.Point(328, 140);
-	  numberBox.SetMaxValueText(StringTable.Get(1764311121));
-	  numberBox.SetMinValueText(StringTable.Get(1764303628));
+	  numberBox.SetMaximum(StringTable.Get(1764311121));
+	  numberBox.SetMinimum(StringTable.Get(1764303628));
 	  numberBox.Name = StringTable.Get(1764311113);
-	  numberBox.SetOriginalValue(new decimal(new int[] {1, 0, 0, 0}));
+	  numberBox.SetDefaultValue(new decimal(new int[] {1, 0, 0, 0}));
 	  numberBox.Size = new System.Drawing.Size(36, 23);
 	  numberBox.TabIndex = 15;
 	  numberBox.Text = StringTable.Get(1764303628);

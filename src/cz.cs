@@ -18,8 +18,8 @@ private void SetStatusText(string ParamStatusText){statusText=ParamStatusText;}
 /// </summary>
 public bool FindMatch(string archiveName, string reference, int fileIndex){
 bool isUnique = true;
-foreach (RecordHeader header in GetOptions().cih().cjc().cbs()){
-string dir = string.Format(StringTable.iv(1764295530), GetOptions().cih().bhl(), header.Reference);
+foreach (RecordHeader header in GetOptions().GetDatabase().GetCompanyInfo().GetRecordHeaders()){
+string dir = string.Format(StringTable.iv(1764295530), GetOptions().GetDatabase().GetDataFolder(), header.Reference);
 foreach(string file in Directory.GetFiles(dir, string.Format(StringTable.iv(1764295327), RecordArchive.GetOpenTag(), RecordArchive.GetCloseTag()))){
 int index = RecordArchive.ParseFileIndex(file);
 // Skips files whose index is 0 and the record being checked itself (same reference,
@@ -64,8 +64,8 @@ dayComboBox.SelectedIndex = 1;
 private bool StoreValues(){
 // The selected index is cast directly to PeriodKind2, so the item order in dayComboBox must match
 // that enum's values.
-GetSelection().bvi((PeriodKind2)dayComboBox.SelectedIndex);
-GetSelection().bvi(timePicker.Value);
+GetSelection().Day((PeriodKind2)dayComboBox.SelectedIndex);
+GetSelection().Time(timePicker.Value);
 return true;
 }
 private void CloseButton_Click(object sender, System.EventArgs e){

@@ -154,7 +154,7 @@ internal sealed class AppSettings
 		bool result = false;
 		if (!Load())
 		{
-			this.GetHost().bfv(this.GetErrorMessage(), false);
+			this.GetHost().ShowMessage(this.GetErrorMessage(), false);
 			return result;
 		}
 
@@ -179,12 +179,12 @@ internal sealed class AppSettings
 		string content;
 		// A missing file is not an error: the store is built from empty content and every value
 		// takes its default, e.g. MaxAge 600, Enabled true, AutoSave false.
-		if (File.Exists(this.GetHost().bfx()))
+		if (File.Exists(this.GetHost().GetSettingsFile()))
 		{
 			content = string.Empty;
-			if (!SecureStorage.TryLoadEncryptedFile(this.GetHost().bfx(), out content))
+			if (!SecureStorage.TryLoadEncryptedFile(this.GetHost().GetSettingsFile(), out content))
 			{
-				this.SetErrorMessage(string.Format(StringTable.iv(1764312364), (object)this.GetHost().bfx()));
+				this.SetErrorMessage(string.Format(StringTable.iv(1764312364), (object)this.GetHost().GetSettingsFile()));
 				return result;
 			}
 
@@ -232,10 +232,10 @@ internal sealed class AppSettings
 		store.Save();
 
 		// Only reached after store.Save(), so Content() holds every value written above.
-		if (!SecureStorage.SaveEncryptedFile(this.GetHost().bfx(), store.Content()))
+		if (!SecureStorage.SaveEncryptedFile(this.GetHost().GetSettingsFile(), store.Content()))
 		{
 			// On failure SourcePath keeps its previous content and the method returns false.
-			this.SetErrorMessage(string.Format(StringTable.iv(1764312181), (object)this.GetHost().bfx()));
+			this.SetErrorMessage(string.Format(StringTable.iv(1764312181), (object)this.GetHost().GetSettingsFile()));
 		}
 		else
 		{
@@ -255,9 +255,9 @@ internal sealed class AppSettings
 	/// </summary>
 	public void CopyFromHost()
 	{
-		this.SetTitle(this.GetHost().cih().cjc().cbq().ajs);
-		this.SetRevision(this.GetHost().cih().bhi());
-		this.SetAuthor(this.GetHost().cih().cjc().cbq().ajt);
+		this.SetTitle(this.GetHost().GetDatabase().GetCompanyInfo().Title);
+		this.SetRevision(this.GetHost().GetDatabase().GetRevision());
+		this.SetAuthor(this.GetHost().GetDatabase().GetCompanyInfo().Author);
 	}
 }
 

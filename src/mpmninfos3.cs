@@ -277,18 +277,18 @@ internal sealed class PaymentSettings
         Connection connection = this.GetCompany().GetDatabase().GetConnection();
         string query = StringTable.Get(1764294773);
         string[] conditions = new string[3];
-        conditions[0] = string.Format(StringTable.Get(1764294863), this.GetCompany().GetDatabase().GetInfo().Id);
+        conditions[0] = string.Format(StringTable.Get(1764294863), this.GetCompany().GetDatabase().GetCurrentPeriod().Number);
         conditions[1] = StringTable.Get(1764294740);
         conditions[2] = StringTable.Get(1764302094);
         // Only the first row is fetched, sorted descending on the date column, which yields the
         // most recent date. If no row matches, the default text from 1764302261 stays in place.
-        QueryResult record = RecordQueries.FetchFirstRecord(connection, query, RecordQueries.HashUtil.Combine(conditions), null, columns, 0, 1);
+        QueryResult record = RecordQueries.FetchFirstRecord(connection, query, RecordQueries.HashUtil.BuildConditions(conditions), null, columns, 0, 1);
         string symbolsLabel;
         string symbolsPrefix;
         string symbolsDate;
         if (record != null)
         {
-            DateTime dateTime = record.GetField(StringTable.Get(1764296593)).AsDateTime();
+            DateTime dateTime = record.Field(StringTable.Get(1764296593)).AsDateTime();
             lastDate = dateTime.ToString(StringTable.Get(1764302129));
         }
         // With symbols hidden, the symbol label, prefix and date are all empty, so their
@@ -304,12 +304,12 @@ internal sealed class PaymentSettings
             Connection symbolsConnection = this.GetCompany().GetDatabase().GetConnection();
             string symbolsQuery = StringTable.Get(1764316105);
             string[] array = new string[2];
-            array[0] = string.Format(StringTable.Get(1764294863), this.GetCompany().GetDatabase().GetInfo().Id);
+            array[0] = string.Format(StringTable.Get(1764294863), this.GetCompany().GetDatabase().GetCurrentPeriod().Number);
             array[1] = StringTable.Get(1764316102);
-            QueryResult symbolsRecord = RecordQueries.FetchFirstRecord(symbolsConnection, symbolsQuery, RecordQueries.HashUtil.Combine(array), null, columns, 0, 1);
+            QueryResult symbolsRecord = RecordQueries.FetchFirstRecord(symbolsConnection, symbolsQuery, RecordQueries.HashUtil.BuildConditions(array), null, columns, 0, 1);
             if (symbolsRecord != null)
             {
-                symbolsDate = symbolsRecord.GetField(StringTable.Get(1764299574)).AsDateTime().ToString(StringTable.Get(1764302129));
+                symbolsDate = symbolsRecord.Field(StringTable.Get(1764299574)).AsDateTime().ToString(StringTable.Get(1764302129));
             }
         }
         string format = StringTable.Get(1764316138);

@@ -44,7 +44,7 @@ public class DataLayerTests
         list[3].Values.Add(Formatter.FromInt(4));
         list.AddCloseParen();
         list.AddAnd();
-        list.AddRange(RecordQueries.HashUtil.alj("x = 1", "y = 2"));
+        list.AddRange(RecordQueries.HashUtil.BuildConditions("x = 1", "y = 2"));
         string field = S(1764304314) + "{0}" + S(1764304306);
         Assert.Equal("(" + string.Format(field, "a") + S(1764304358) + "1,2)" + S(1764304271)
             + string.Format(field, "b") + S(1764304381) + S(1764304145) + "3" + S(1764304275) + "4)"
@@ -57,7 +57,7 @@ public class DataLayerTests
         using (TempCompany company = new TempCompany())
         {
             company.Sql("CREATE TABLE t (name TEXT, amount DECIMAL(10,2), day DATETIME, done BOOLEAN, n INTEGER)");
-            DbConnection db = company.Context.cih().GetConnection();
+            DbConnection db = company.Context.GetDatabase().GetConnection();
             for (int i = 1; i <= 4; i++)
             {
                 ValueCollection values = new ValueCollection();
@@ -68,13 +68,13 @@ public class DataLayerTests
             ColumnSpec sort = new ColumnSpec();
             sort.Add("n", FilterOperator.Descending);
             QueryResult result = db.Select("t", null, null, sort, 1, 2);
-            Assert.Equal(2, result.RowCount);
+            Assert.Equal(2, result.Count);
             Assert.True(result.Read());
             Assert.Equal(3, result.Field("N").AsInt32());
             Assert.Equal(0m, result.Field("amount").AsDecimal());
             Assert.Equal(new DateTime(1, 1, 1), result.Field("day").AsDateTime());
             Assert.False(result.Field("done").AsBoolean());
-            Assert.True(result.bce());
+            Assert.True(result.Read());
             Assert.False(result.Read());
 
             ConditionList where = RecordQueries.HashUtil.BuildConditions("n = 2");
@@ -85,10 +85,10 @@ public class DataLayerTests
             Assert.False(db.Exists("t", RecordQueries.HashUtil.BuildConditions("n = 9")));
 
             ColumnSpec max = new ColumnSpec();
-            max.ju("n", FilterOperator.Max);
-            Assert.Equal(4, RecordQueries.FetchFirstRecord(db, "t", null, null, max, 0, 1).bce("n").bxk());
-            Assert.Null(RecordQueries.FetchFirstRecord(db, "t", RecordQueries.HashUtil.alj("n > 9"), null, max, 0, 1));
-            Assert.Null(RecordQueries.FetchFirstRecord(db, "t", RecordQueries.HashUtil.alj("n > 9"), null, null, 0, -1));
+            max.Add("n", FilterOperator.Max);
+            Assert.Equal(4, RecordQueries.FetchFirstRecord(db, "t", null, null, max, 0, 1).Field("n").AsInt32());
+            Assert.Null(RecordQueries.FetchFirstRecord(db, "t", RecordQueries.HashUtil.BuildConditions("n > 9"), null, max, 0, 1));
+            Assert.Null(RecordQueries.FetchFirstRecord(db, "t", RecordQueries.HashUtil.BuildConditions("n > 9"), null, null, 0, -1));
         }
     }
 
@@ -100,7 +100,7 @@ public class DataLayerTests
             company.Sql("CREATE TABLE t (Name VARCHAR(20), Amount DECIMAL, Day DATE, Done BOOLEAN, N INTEGER, Big BIGINT)");
             company.Sql("INSERT INTO t VALUES (@p0, @p1, @p2, @p3, @p4, @p5)", "a", 1.5m, new DateTime(2024, 3, 1), true, 7, 8L);
             company.Sql("INSERT INTO t (Name) VALUES ('b')");
-            DbConnection db = company.Context.cih().GetConnection();
+            DbConnection db = company.Context.GetDatabase().GetConnection();
             Assert.Equal(20, db.GetColumns("t").FindByName("name").Length);
 
             DataTable table = RecordQueries.BuildDataTable(db, "t", null, null, null, 0, -1, true);

@@ -196,7 +196,7 @@ public class DialogTests
             AppContext allowed = new AppContext(new System.Collections.Specialized.NameValueCollection { { "DatabaseFile", company.Context.GetDatabaseFile() } });
             report = new CashBalanceReport(allowed, string.Empty);
             Assert.Contains(StringTable.Get(1764294677), Assert.ThrowsAny<Exception>(() => DialogDriver.Edit(report.EditSettings, browse)).Message);
-            allowed.cih().cji();
+            allowed.GetDatabase().Close();
         }
     }
 
@@ -207,11 +207,11 @@ public class DialogTests
         {
             box.SetAllowNegative(false);
             box.SetValue(5m);
-            box.SetMinimumText("1");
-            box.SetMaximumText("10");
+            box.SetMinimum("1");
+            box.SetMaximum("10");
             box.Text = "11";
             Assert.Equal(5m, box.GetValue());
-            box.SetMinimumText(string.Empty);
+            box.SetMinimum(string.Empty);
             box.Text = "-1";
             Assert.Equal(5m, box.GetValue());
             box.Text = "10";

@@ -9,7 +9,7 @@ public class ReportTests
 
     private static QueryResult Row(TempCompany company, string date, Mode mode, int flag, decimal zero, decimal primary, decimal secondary)
     {
-        SqliteCommand command = company.Context.cih().GetConnection().Command("SELECT @p0 AS Date, @p1 AS Mode, @p2 AS \"" + S(1764309905) + "\", @p3 AS Amount0, @p4 AS Amount1, @p5 AS Amount2", new object[] { date, (int)mode, flag, zero, primary, secondary });
+        SqliteCommand command = company.Context.GetDatabase().GetConnection().Command("SELECT @p0 AS Date, @p1 AS Mode, @p2 AS \"" + S(1764309905) + "\", @p3 AS Amount0, @p4 AS Amount1, @p5 AS Amount2", new object[] { date, (int)mode, flag, zero, primary, secondary });
         QueryResult row = new QueryResult(command);
         Assert.True(row.Read());
         return row;
@@ -19,9 +19,9 @@ public class ReportTests
     {
         PriceSchedule schedule = new PriceSchedule(null, string.Empty);
         Period period = new Period(1, new DateTime(2024, 1, 1), DateTime.MaxValue, kind);
-        period.chy().Add(new Posting(0, "zero", Category2.None, 0));
-        period.chy().Add(new Posting(21, "primary", Category2.Primary, 1));
-        period.chy().Add(new Posting(12, "secondary", Category2.Secondary, 2));
+        period.GetPostings().Add(new Posting(0, "zero", Category2.None, 0));
+        period.GetPostings().Add(new Posting(21, "primary", Category2.Primary, 1));
+        period.GetPostings().Add(new Posting(12, "secondary", Category2.Secondary, 2));
         schedule.GetPeriods().Add(period);
         return schedule;
     }
@@ -43,17 +43,17 @@ public class ReportTests
         using (TempCompany company = new TempCompany())
         {
             RecordWriter writer = new RecordWriter(Rates(PeriodKind.Normal));
-            writer.xz(Row(company, "2024-03-05", Mode.Net, 0, 10m, 100m, 50m), RecordKind.Normal);
-            Assert.Equal(160m, writer.bzs());
-            Assert.Equal(10m + 121m + 56m, writer.yb());
+            writer.ComputeTotals(Row(company, "2024-03-05", Mode.Net, 0, 10m, 100m, 50m), RecordKind.Normal);
+            Assert.Equal(160m, writer.GetNet());
+            Assert.Equal(10m + 121m + 56m, writer.GetGross());
             // A summary document's amounts include VAT.
-            writer.xz(Row(company, "2024-03-05", Mode.Net, 0, 0m, 121m, 0m), RecordKind.Summary);
-            Assert.Equal(100m, writer.bzs());
-            Assert.Equal(121m, writer.yb());
+            writer.ComputeTotals(Row(company, "2024-03-05", Mode.Net, 0, 0m, 121m, 0m), RecordKind.Summary);
+            Assert.Equal(100m, writer.GetNet());
+            Assert.Equal(121m, writer.GetGross());
             // Before the first period nothing is counted.
-            writer.xz(Row(company, "2023-12-31", Mode.Net, 0, 10m, 100m, 50m), RecordKind.Normal);
-            Assert.Equal(0m, writer.bzs());
-            Assert.Equal(0m, writer.yb());
+            writer.ComputeTotals(Row(company, "2023-12-31", Mode.Net, 0, 10m, 100m, 50m), RecordKind.Normal);
+            Assert.Equal(0m, writer.GetNet());
+            Assert.Equal(0m, writer.GetGross());
         }
     }
 
@@ -63,9 +63,9 @@ public class ReportTests
         using (TempCompany company = new TempCompany())
         {
             RecordWriter writer = new RecordWriter(Rates(PeriodKind.Exempt));
-            writer.xz(Row(company, "2024-03-05", Mode.Net, 0, 10m, 100m, 50m), RecordKind.Normal);
-            Assert.Equal(160m, writer.bzs());
-            Assert.Equal(160m, writer.yb());
+            writer.ComputeTotals(Row(company, "2024-03-05", Mode.Net, 0, 10m, 100m, 50m), RecordKind.Normal);
+            Assert.Equal(160m, writer.GetNet());
+            Assert.Equal(160m, writer.GetGross());
         }
     }
 
@@ -77,9 +77,9 @@ public class ReportTests
         using (TempCompany company = new TempCompany())
         {
             RecordWriter writer = new RecordWriter(Rates(PeriodKind.Normal));
-            writer.xz(Row(company, "2024-03-05", Mode.GrossSpecial, flag, 0m, 121m, 0m), RecordKind.Normal);
-            Assert.Equal(net, writer.bzs());
-            Assert.Equal(121m, writer.yb());
+            writer.ComputeTotals(Row(company, "2024-03-05", Mode.GrossSpecial, flag, 0m, 121m, 0m), RecordKind.Normal);
+            Assert.Equal(net, writer.GetNet());
+            Assert.Equal(121m, writer.GetGross());
         }
     }
 
@@ -146,7 +146,7 @@ public class ReportTests
     {
         using (TempCompany company = new TempCompany())
         {
-            ReportGenerator generator = company.Context.cih();
+            ReportGenerator generator = company.Context.GetDatabase();
             AgingReport2 report = new AgingReport2(company.Context, string.Empty, null);
             foreach (bool cancelled in new[] { true, false })
             {

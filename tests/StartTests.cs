@@ -55,7 +55,7 @@ public class StartTests
                 Console.SetOut(console);
             }
             Assert.Contains(StringTable.iv(1764314074), output.ToString());
-            Assert.DoesNotContain("Author", File.ReadAllText(company.Context.bfx()));
+            Assert.DoesNotContain("Author", File.ReadAllText(company.Context.GetSettingsFile()));
             AppSettings settings = new AppSettings(company.Context);
             Assert.True(settings.Load());
             Assert.Equal(7, settings.GetRevision());

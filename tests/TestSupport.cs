@@ -28,13 +28,13 @@ internal sealed class TempCompany : IDisposable
 
     public void Sql(string sql, params object[] values)
     {
-        using (SqliteCommand command = Context.cih().GetConnection().Command(sql, values))
+        using (SqliteCommand command = Context.GetDatabase().GetConnection().Command(sql, values))
             command.ExecuteNonQuery();
     }
 
     public void Dispose()
     {
-        Context.cih().cji();
+        Context.GetDatabase().Close();
         Directory.Delete(Folder, true);
     }
 }

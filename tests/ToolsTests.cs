@@ -36,7 +36,7 @@ public class ToolsTests
         string signature = client.ComputeSignature(value);
         Assert.NotEqual(value, signature);
         Assert.Equal(value, client.TryDecodeValue(signature));
-        Assert.Throws<System.Security.Cryptography.CryptographicException>(() => Cipher.byp(Cipher.byl(value, "key one"), "key two"));
+        Assert.Throws<System.Security.Cryptography.CryptographicException>(() => Cipher.Decrypt(Cipher.Encrypt(value, "key one"), "key two"));
     }
 
     [Fact]
