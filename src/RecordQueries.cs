@@ -13,7 +13,7 @@ internal static class RecordQueries
     /// the first read fails. A null conditions list or null options are replaced by empty or
     /// default ones.
     /// </summary>
-    public static QueryResult FetchFirstRecord(DbConnection connection, string tableName, ConditionList conditions, QueryOptions options, ColumnSpec columns, int maxRows, int rowOffset)
+    public static QueryResult FetchFirstRecord(DbConnection connection, string tableName, ConditionList conditions, QueryOptions options, ColumnSpec columns, int offset, int count)
     {
         QueryResult result;
         if (conditions is null)
@@ -24,7 +24,7 @@ internal static class RecordQueries
             options.SetDefaults();
         }
 
-        result = connection.Select(tableName, options, conditions, columns, maxRows, rowOffset);
+        result = connection.Select(tableName, options, conditions, columns, offset, count);
         if (result.Count > 0)
             if (result.Read())
                 return result;
@@ -34,7 +34,7 @@ internal static class RecordQueries
             return null;
     }
 
-    public static System.Data.DataTable BuildDataTable(DbConnection connection, string tableName, ConditionList conditions, QueryOptions options, ColumnSpec columns, int maxRows, int rowOffset, bool addIdentAsGuid)
+    public static System.Data.DataTable BuildDataTable(DbConnection connection, string tableName, ConditionList conditions, QueryOptions options, ColumnSpec columns, int offset, int count, bool addIdentAsGuid)
     {
         string caption;
         string columnName;
@@ -140,7 +140,7 @@ internal static class RecordQueries
 
         // Runs the query only after every column exists, because each row is filled by walking
         // table.Columns and reading each column's caption as a field name.
-        QueryResult result = FetchFirstRecord(connection, tableName, conditions, options, columns, maxRows, rowOffset);
+        QueryResult result = FetchFirstRecord(connection, tableName, conditions, options, columns, offset, count);
         if (result is object)
         {
             // FetchFirstRecord has already read the first row, so the loop body runs before the
