@@ -7,11 +7,11 @@ internal sealed class DatabaseGateway
     private DbConnection connection;
     private string tableName;
     private int reportLevel;
-    public DatabaseGateway(DbConnection connection, string nazevTabulky, int writeTimeOut)
+    public DatabaseGateway(DbConnection connection, string nazevTabulky, int reportLevel)
     {
         this.Connection(connection);
         this.TableName(nazevTabulky);
-        this.ReportLevel(writeTimeOut);
+        this.ReportLevel(reportLevel);
         this.options = new QueryOptions();
         this.options.SetDefaults();
         this.conditions = new ConditionList();
@@ -71,29 +71,28 @@ internal sealed class DatabaseGateway
     public int GetIntValue(string fieldName, string identifier, int defaultValue)
     {
         string value = default(string);
-        int kodovaciTypRecordu = defaultValue;
+        int result = defaultValue;
 
         try
         {
             value = this.GetStringValue(fieldName, identifier, string.Empty);
             if (!string.IsNullOrEmpty(value))
             {
-                if (!int.TryParse(value, out kodovaciTypRecordu)) kodovaciTypRecordu = defaultValue;
+                if (!int.TryParse(value, out result)) result = defaultValue;
             }
         }
         catch
         {
-            int typRecordu = defaultValue;
-            kodovaciTypRecordu = typRecordu;
+            result = defaultValue;
         }
-        return kodovaciTypRecordu;
+        return result;
     }
 
     public bool GetBoolValue(string fieldName, string identifier, bool defaultValue)
     {
         string value = default(string);
 
-        bool rozbaleno = defaultValue;
+        bool result = defaultValue;
 
         try
         {
@@ -101,20 +100,20 @@ internal sealed class DatabaseGateway
 
             if (!string.IsNullOrEmpty(value))
             {
-                rozbaleno = (value != StringTable.Get(1764303845));
+                result = (value != StringTable.Get(1764303845));
             }
         }
         catch
         {
-            rozbaleno = defaultValue;
+            result = defaultValue;
         }
 
-        return rozbaleno;
+        return result;
     }
     public decimal GetDecimalValue(string fieldName, string identifier, decimal defaultValue)
     {
         string value = default(string);
-        decimal text = defaultValue;
+        decimal result = defaultValue;
 
         try
         {
@@ -122,19 +121,18 @@ internal sealed class DatabaseGateway
 
             if (!string.IsNullOrEmpty(value))
             {
-                if (!decimal.TryParse(value, out text)) text = defaultValue;
+                if (!decimal.TryParse(value, out result)) result = defaultValue;
             }
         }
         catch
         {
-            decimal hodnota = defaultValue;
-            text = hodnota;
+            result = defaultValue;
         }
-        return text;
+        return result;
     }
-    public bool TrySetValue(string fieldName, string identifier, string nazevParametru)
+    public bool TrySetValue(string fieldName, string identifier, string value)
     {
-        bool rozbaleno = false;
+        bool result = false;
 
         try
         {
@@ -152,42 +150,40 @@ internal sealed class DatabaseGateway
             {
                 this.values.Clear();
 
-                this.values.AddValue(StringTable.Get(1764310282), Formatter.FromString(nazevParametru));
-                bool updateRecord = this.Connection().Update(this.TableName(), this.values, this.conditions) > 0;
-
-                rozbaleno = updateRecord;
+                this.values.AddValue(StringTable.Get(1764310282), Formatter.FromString(value));
+                result = this.Connection().Update(this.TableName(), this.values, this.conditions) > 0;
             }
             else
             {
                 this.values.Clear();
                 this.values.AddValue(StringTable.Get(1764310513), Formatter.FromString(fieldName));
                 this.values.AddValue(StringTable.Get(1764310496), Formatter.FromString(identifier));
-                this.values.AddValue(StringTable.Get(1764310282), Formatter.FromString(nazevParametru));
+                this.values.AddValue(StringTable.Get(1764310282), Formatter.FromString(value));
                 if (this.ReportLevel() != 0)
                 {
                     this.values.AddValue(StringTable.Get(1764310303), Formatter.FromInt(this.ReportLevel()));
                 }
                 this.Connection().Insert(this.TableName(), this.values);
 
-                rozbaleno = true;
+                result = true;
             }
         }
         catch
         {
         }
 
-        return rozbaleno;
+        return result;
     }
-    public bool SetIntValue(string fieldName, string identifier, int pocetMesicu)
+    public bool SetIntValue(string fieldName, string identifier, int value)
     {
-        return this.TrySetValue(fieldName, identifier, pocetMesicu.ToString());
+        return this.TrySetValue(fieldName, identifier, value.ToString());
     }
-    public bool SetBoolValue(string fieldName, string identifier, bool vyhladavat)
+    public bool SetBoolValue(string fieldName, string identifier, bool value)
     {
-        return this.TrySetValue(fieldName, identifier, vyhladavat ? StringTable.Get(1764303628) : StringTable.Get(1764303845));
+        return this.TrySetValue(fieldName, identifier, value ? StringTable.Get(1764303628) : StringTable.Get(1764303845));
     }
-    public bool SetDecimalValue(string fieldName, string identifier, decimal datumDo)
+    public bool SetDecimalValue(string fieldName, string identifier, decimal value)
     {
-        return this.TrySetValue(fieldName, identifier, datumDo.ToString());
+        return this.TrySetValue(fieldName, identifier, value.ToString());
     }
 }
