@@ -54,10 +54,10 @@ public sealed class ConditionList : List<Condition>
 	/// </summary>
 	/// <param name="sFieldName">項目物理名</param>
 	/// <param name="opType">比較演算子</param>
-	/// <param name="sFieldName2">指定値 or 項目物理名</param>
-	public void AddCondition(string sFieldName, CompareOp opType, NumericValue sFieldName2)
+	/// <param name="vaConstantValue">指定値 or 項目物理名</param>
+	public void AddCondition(string sFieldName, CompareOp opType, NumericValue vaConstantValue)
 	{
-		this.Add(new Condition(sFieldName, opType, sFieldName2));
+		this.Add(new Condition(sFieldName, opType, vaConstantValue));
 	}
 
 	/// <summary>
@@ -70,7 +70,7 @@ public sealed class ConditionList : List<Condition>
 
 		StringBuilder wheres = new StringBuilder();		// 検索条件式
 		Condition wItem;                                // 検索条件項目
-		int fieldIdx;                                   // 項目ｲﾝﾃﾞｯｸｽ
+		int valueIdx;                                   // 項目ｲﾝﾃﾞｯｸｽ
 		// prevType and prevOpType are assigned on every pass but never read afterwards.
 		ConditionKind prevType = ConditionKind.None;	// 前検索条件式種別
 		CompareOp prevOpType = CompareOp.Equal;			// 比較演算子種別
@@ -162,13 +162,13 @@ public sealed class ConditionList : List<Condition>
 								wheres.Append(StringTable.Get(1764304381));
 							}
 							wheres.Append(StringTable.Get(1764304358));
-							for (fieldIdx = 0; fieldIdx < wItem.Values.Count; ++fieldIdx)
+							for (valueIdx = 0; valueIdx < wItem.Values.Count; ++valueIdx)
 							{
-								if (fieldIdx != 0)
+								if (valueIdx != 0)
 								{
 									wheres.Append(',');
 								}
-								wheres.Append(wItem.Values[fieldIdx].ToSql());
+								wheres.Append(wItem.Values[valueIdx].ToSql());
 							}
 							wheres.Append(')');
 							break;
