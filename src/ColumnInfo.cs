@@ -27,12 +27,12 @@ public sealed class ColumnInfo
   /// フィールド情報を表すインスタンスを生成します。
   /// 値の代入以外実行しません。
   /// </summary>
-  public ColumnInfo(string sBuTag, RecordKind2 oType, RecordKind2 oConvFromQuery, RecordKind2 oConvToQuery)
+  public ColumnInfo(string sName, RecordKind2 oType, RecordKind2 oConvFromQuery, RecordKind2 oConvToQuery)
   {
-	  Name = sBuTag;
+	  Name = sName;
 	  // LowerName is fixed at construction and uses the current culture's lowercasing; a null name
 	  // throws here.
-	  LowerName = sBuTag.ToLower();
+	  LowerName = sName.ToLower();
 	  Primary = oType;
 	  Secondary = oConvFromQuery;
 	  Tertiary = oConvToQuery;
