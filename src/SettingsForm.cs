@@ -14,7 +14,7 @@ using System.Xml.Linq;
 /// </summary>
 internal sealed class SettingsForm : Form
 {
-    private Boolean inhibLoad;
+    private Boolean loading;
 
 
     public SettingsForm()
@@ -35,18 +35,18 @@ internal sealed class SettingsForm : Form
     {
         // The flag suppresses RefreshState from the checkbox handler while controls are filled, so
         // RefreshState runs once at the end instead of mid-load.
-        this.inhibLoad = true;
+        this.loading = true;
         this.LoadControls();
-        this.inhibLoad = false;
+        this.loading = false;
     }
     private void LoadControls()
     {
         // The advanced tab starts hidden on every load and only comes back through the typed key
         // sequence in SettingsForm_KeyPress.
         tabControl.TabPages.Remove(advancedPage);
-        timeoutBox.SetValue((Decimal)GetSettings().GetTimeout());
+        timeoutBox.SetValue(GetSettings().GetTimeout());
         timeoutCheckBox.Checked = GetSettings().GetReadOnly();
-        maxAgeBox.SetValue((Decimal)GetSettings().GetMaxAge());
+        maxAgeBox.SetValue(GetSettings().GetMaxAge());
         enabledCheckBox.Checked = GetSettings().GetEnabled();
         autoSaveCheckBox.Checked = GetSettings().GetAutoSave();
         RefreshState();
@@ -55,13 +55,12 @@ internal sealed class SettingsForm : Form
 
     private Boolean SaveControls()
     {
-        Boolean result = false;
         // With revision 0 nothing is written and false is returned, so Accept keeps the dialog
         // open after showing the message.
         if (GetSettings().GetRevision() == 0)
         {
             GetSettings().GetHost().ShowMessage(StringTable.iv(1764314074), false);
-            return result;
+            return false;
         }
         GetSettings().SetTimeout((Int32)timeoutBox.GetValue());
         GetSettings().SetReadOnly(timeoutCheckBox.Checked);
@@ -74,8 +73,7 @@ internal sealed class SettingsForm : Form
         {
             GetSettings().GetHost().ShowMessage(GetSettings().GetErrorMessage(), false);
         }
-        result = true;
-        return result;
+        return true;
     }
     private void RefreshState()
     {
@@ -86,7 +84,7 @@ internal sealed class SettingsForm : Form
         // SaveControls stores the default timeout.
         if (!timeoutCheckBox.Checked)
         {
-            timeoutBox.SetValue((Decimal)GetSettings().DefaultTimeout());
+            timeoutBox.SetValue(GetSettings().DefaultTimeout());
         }
     }
     private void OkButton_Click(object sender, EventArgs e)
@@ -156,7 +154,7 @@ internal sealed class SettingsForm : Form
 
     private void TimeoutCheckBox_CheckedChanged(object sender, EventArgs e)
     {
-        if (!this.inhibLoad)
+        if (!this.loading)
         {
             this.RefreshState();
         }
