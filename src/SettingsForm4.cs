@@ -62,9 +62,9 @@ internal sealed class SettingsForm4 : Form
   /// <summary>
   /// 入力データを表します。
   /// </summary>
-  public void CurrentSettings(DueInvoiceSync oBubingDat)
+  public void CurrentSettings(DueInvoiceSync value)
   {
-	  settings = oBubingDat;
+	  settings = value;
   }
 
   #endregion	// P u b l i c   M e t h o d
@@ -118,9 +118,7 @@ internal sealed class SettingsForm4 : Form
   private void SettingsForm4_Load(object sender, EventArgs e)
   {
 	  // The result is ignored; ShowSettings always returns true.
-	  bool bt;
-
-	  bt = ShowSettings();		// 入力データを表示
+	  ShowSettings();		// 入力データを表示
   }
 
   // 入力データを表示
@@ -154,19 +152,17 @@ internal sealed class SettingsForm4 : Form
   {
 	  // Returns false and writes nothing back when a bar would be left with no items, so the
 	  // settings object is changed only after both checks pass.
-	  bool bRet = false;
-
 	  // menuBarCheck7 is left out of this check, so it alone cannot satisfy the at-least-one rule
 	  // for the menu bar.
 	  if (menuBarCheck0.Checked == false && menuBarCheck2.Checked == false && menuBarCheck3.Checked == false && menuBarCheck4.Checked == false && menuBarCheck1.Checked == false && menuBarCheck5.Checked == false && menuBarCheck6.Checked == false)
 	  {
 		  CurrentSettings().Owner().ShowMessage(StringTable.Get(1764312010), false);
-		  return bRet;
+		  return false;
 	  }
 	  if (toolBarCheck0.Checked == false && toolBarCheck2.Checked == false && toolBarCheck4.Checked == false && toolBarCheck1.Checked == false && toolBarCheck3.Checked == false && toolBarCheck5.Checked == false)
 	  {
 		  CurrentSettings().Owner().ShowMessage(StringTable.Get(1764311871), false);
-		  return bRet;
+		  return false;
 	  }
 
 	  CurrentSettings().MenuBarItem0(menuBarCheck0.Checked);
@@ -192,8 +188,7 @@ internal sealed class SettingsForm4 : Form
 		  CurrentSettings().Owner().MoveFolder(CurrentSettings().FolderPath(), false);
 	  }
 
-	  bRet = true;
-	  return bRet;
+	  return true;
   }
 
   #endregion	// E v e n t _ P r i v a t e
