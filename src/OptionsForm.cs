@@ -145,8 +145,7 @@ internal sealed class OptionsForm : System.Windows.Forms.Form
     /// </summary>
     private bool SaveControls()
     {
-        var report = Settings();
-        report.SetShowZeroBalances(rbShowZeroBalances.Checked);
+        Settings().SetShowZeroBalances(rbShowZeroBalances.Checked);
         Settings().SetAccountFilter(txtAccountFilter.GetText());
         Settings().SetHideSettled(rbHideSettled.Checked);
         Settings().SetReportTitle(txtReportTitle.GetText());
@@ -310,7 +309,7 @@ internal sealed class OptionsForm : System.Windows.Forms.Form
         txtReportTitle.SetButtonImage((System.Drawing.Image)(resources.GetObject(StringTable.Get(1764296390))));
         txtReportTitle.Size = new System.Drawing.Size(463, 23);
         txtReportTitle.TabIndex = 2;
-        txtReportTitle.SetDialogFilter((string)null);
+        txtReportTitle.SetDialogFilter(null);
         txtReportTitle.AddBrowseHandler(new System.EventHandler(txtReportTitle_Browse));
         rbCustomTitle.AutoSize = true;
         rbCustomTitle.Font = new System.Drawing.Font(StringTable.Get(1764303772), 9.0f);
@@ -353,7 +352,7 @@ internal sealed class OptionsForm : System.Windows.Forms.Form
         txtAccountFilter.SetButtonImage((System.Drawing.Image)(resources.GetObject(StringTable.Get(1764296172))));
         txtAccountFilter.Size = new System.Drawing.Size(463, 23);
         txtAccountFilter.TabIndex = 2;
-        txtAccountFilter.SetDialogFilter((string)null);
+        txtAccountFilter.SetDialogFilter(null);
         txtAccountFilter.AddBrowseHandler(new System.EventHandler(txtAccountFilter_Browse));
         rbFilterAccounts.AutoSize = true;
         rbFilterAccounts.Font = new System.Drawing.Font(StringTable.Get(1764303772), 9.0f);
