@@ -61,8 +61,7 @@ sealed class NullableDatePicker : DateTimePicker
     /// <param name="value">Datum a čas vybraný z komponenty.</param>
     public void SetDateValue(DateTime value)
     {
-        var now = System.DateTime.Now;
-        Value = now.Date;
+        Value = System.DateTime.Now.Date;
         if (value <= MinimumDateTime)
         {
             if (!isEmptyDate)
