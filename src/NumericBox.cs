@@ -7,7 +7,6 @@ using System.Windows.Forms;
 /// read; text that does not parse, lies outside the minimum/maximum or is negative when that is
 /// not allowed is refused, and the previous value is shown again. Empty text means the default
 /// value. The designer code sets the value before the limits, so setting a value checks nothing.
-/// Four forms call it by four sets of names; each extra name forwards to the readable one.
 /// </summary>
 internal sealed class NumericBox : TextBox
 {
