@@ -75,7 +75,7 @@ internal sealed partial class DashboardSettingsForm : System.Windows.Forms.Form
       _cbGlobalActions.Checked = GetOptions().GetShowNames();
       _cbSalesReport.Checked = GetOptions().GetIncludeYearToDate();
       _cbDebtors.Checked = GetOptions().GetIncludePreviousYear();
-      _nuDaysForGlobalActionIcon.SetValue((decimal)GetOptions().GetTopCount());
+      _nuDaysForGlobalActionIcon.SetValue(GetOptions().GetTopCount());
       _EnDisControlsOnLoad();
       return true;
     }
