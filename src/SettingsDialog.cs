@@ -8,8 +8,7 @@ sealed partial class SettingsDialog : Form {
 	}
 
 	public AgingReport2 GetSettings() {
-		AgingReport2 settings = fsParams;
-		return settings;
+		return fsParams;
 	}
 
 	public void SetSettings(AgingReport2 value) {
