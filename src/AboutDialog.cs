@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 /// <summary>
-/// About box; the product name and version come from the model's current report, so SetModel must
+/// About box; the product name and version come from the model's context, so SetModel must
 /// be called before the form loads.
 /// </summary>
 internal sealed class AboutDialog : Form
@@ -76,9 +76,9 @@ internal sealed class AboutDialog : Form
     
     private void ShowProductInfo()
     {
-        nameLabel.Text = GetModel().CurrentReport().GetProductName();
+        nameLabel.Text = GetModel().Context().GetProductName();
         // The format string from the string table receives the version as its only argument.
-        versionLabel.Text = string.Format(StringTable.Get(1764310278), GetModel().CurrentReport().GetVersion());
+        versionLabel.Text = string.Format(StringTable.Get(1764310278), GetModel().Context().GetVersion());
     }
 
     private void closeButton_Click(object sender, EventArgs e)
@@ -140,7 +140,7 @@ internal sealed class AboutDialog : Form
         ProcessStartInfo startInfo = new ProcessStartInfo
         {
             UseShellExecute = true,
-            FileName = string.Format(StringTable.Get(1764310399), contactLink.Text, GetModel().CurrentReport().GetProductName(), GetModel().CurrentReport().GetVersion())
+            FileName = string.Format(StringTable.Get(1764310399), contactLink.Text, GetModel().Context().GetProductName(), GetModel().Context().GetVersion())
         };
         Process.Start(startInfo);
     }

@@ -9,15 +9,15 @@ internal sealed class ReportPresenter
 
     public ReportPresenter(AppContext appContext) : base()
     {
-        this.CurrentReport(appContext);
+        this.Context(appContext);
     }
 
-    public AppContext CurrentReport()
+    public AppContext Context()
     {
         return context;
     }
 
-    public void CurrentReport(AppContext appContext)
+    public void Context(AppContext appContext)
     {
         context = appContext;
     }
