@@ -32,8 +32,7 @@ internal sealed class ReportPresenter
         {
             dialog.SetModel(this);
             dialog.ShowDialog();
-            bool shown = true;
-            result = shown;
+            result = true;
         }
 
         return result;
