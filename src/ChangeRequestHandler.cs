@@ -10,11 +10,11 @@ internal sealed class ChangeRequestHandler
     private string filter;
     private DataRow[] rows;
     private string errorMessage;
-    public ChangeRequestHandler(AppContext context, ItemKind kind, bool migrace)
+    public ChangeRequestHandler(AppContext context, ItemKind kind, bool readOnly)
     {
         Context(context);
         Mode(kind);
-        IsReadOnly(migrace);
+        IsReadOnly(readOnly);
     }
 
     public AppContext Context()
@@ -122,13 +122,13 @@ internal sealed class ChangeRequestHandler
     public bool ShowEditDialog()
     {
         bool rezultat = false;
-        bool boniOdectisoktaNeexistuje = false;
+        bool accessDenied = false;
         switch (this.Mode())
         {
         case ItemKind.Primary:
         case ItemKind.Secondary:
             {
-                boniOdectisoktaNeexistuje = this.Context().Check(StringTable.Get(1764337281)) == ResultCode.Denied;
+                accessDenied = this.Context().Check(StringTable.Get(1764337281)) == ResultCode.Denied;
                 break;
             }
         default:
@@ -137,7 +137,7 @@ internal sealed class ChangeRequestHandler
             }
         }
 
-        if (boniOdectisoktaNeexistuje)
+        if (accessDenied)
         {
             this.Context().ShowMessage(StringTable.Get(1764336877), false);
             return rezultat;
