@@ -319,8 +319,8 @@ internal sealed partial class ReportSettings
         {
             dataTable.Columns[StringTable.Get(1764301889)]
         };
-        DataRow[] array = null;
-        DataRow dataRow = null;
+        DataRow[] matches = null;
+        DataRow totalRow = null;
         // The period bounds are formatted with the invariant culture so the filter expression
         // parses the same way on any locale.
         foreach (DataRow sourceRow in generator.GetReportTable().Select(string.Format(StringTable.Get(1764339640), Convert.ToString(periodFrom, CultureInfo.InvariantCulture), Convert.ToString(periodTo, CultureInfo.InvariantCulture))))
@@ -334,47 +334,47 @@ internal sealed partial class ReportSettings
             if (!GetShowNames() || (bool)sourceRow[StringTable.Get(1764336057)])
             {
                 string value = sourceRow[StringTable.Get(1764319911)].ToString();
-                array = dataTable.Select(string.Format(StringTable.Get(1764319944), value));
-                if (array.Length == 0)
+                matches = dataTable.Select(string.Format(StringTable.Get(1764319944), value));
+                if (matches.Length == 0)
                 {
-                    dataRow = dataTable.NewRow();
-                    dataRow[StringTable.Get(1764301889)] = value;
+                    totalRow = dataTable.NewRow();
+                    totalRow[StringTable.Get(1764301889)] = value;
                     // A customer value of 0 gets a fixed name from the string table instead of the
                     // source name.
-                    dataRow[StringTable.Get(1764301950)] = (((int)sourceRow[StringTable.Get(1764319911)] == 0) ? StringTable.Get(1764319997) : sourceRow[StringTable.Get(1764301950)]);
-                    dataRow[StringTable.Get(1764333835)] = 0m;
-                    dataTable.Rows.Add(dataRow);
+                    totalRow[StringTable.Get(1764301950)] = (((int)sourceRow[StringTable.Get(1764319911)] == 0) ? StringTable.Get(1764319997) : sourceRow[StringTable.Get(1764301950)]);
+                    totalRow[StringTable.Get(1764333835)] = 0m;
+                    dataTable.Rows.Add(totalRow);
                 }
                 else
                 {
-                    dataRow = array[0];
+                    totalRow = matches[0];
                 }
                 // AcceptChanges after each sum commits the row so the next Select lookup sees the
                 // new total.
-                dataRow.BeginEdit();
+                totalRow.BeginEdit();
                 // Two source amount columns are added per row; the tax-base setting chooses which
                 // pair.
                 if (GetUseTaxBase())
                 {
-                    dataRow[StringTable.Get(1764333835)] = (decimal)dataRow[StringTable.Get(1764333835)] + (decimal)sourceRow[StringTable.Get(1764336092)] + (decimal)sourceRow[StringTable.Get(1764336109)];
+                    totalRow[StringTable.Get(1764333835)] = (decimal)totalRow[StringTable.Get(1764333835)] + (decimal)sourceRow[StringTable.Get(1764336092)] + (decimal)sourceRow[StringTable.Get(1764336109)];
                 }
                 else
                 {
-                    dataRow[StringTable.Get(1764333835)] = (decimal)dataRow[StringTable.Get(1764333835)] + (decimal)sourceRow[StringTable.Get(1764336040)] + (decimal)sourceRow[StringTable.Get(1764336064)];
+                    totalRow[StringTable.Get(1764333835)] = (decimal)totalRow[StringTable.Get(1764333835)] + (decimal)sourceRow[StringTable.Get(1764336040)] + (decimal)sourceRow[StringTable.Get(1764336064)];
                 }
-                dataRow.AcceptChanges();
+                totalRow.AcceptChanges();
             }
         }
-        int num = 0;
+        int itemCount = 0;
         // Rows come out in the string table's sort order; only the first topCount are turned into
         // items, and the total and highest amount cover only those.
         foreach (DataRow row in dataTable.Select(string.Empty, StringTable.Get(1764333883)))
         {
-            num++;
+            itemCount++;
             InvoiceItem item = new InvoiceItem
             {
                 ParentID = customer.ID,
-                Poradi = num,
+                Poradi = itemCount,
                 Nazev = row[StringTable.Get(1764301950)].ToString(),
                 Castka_DM = (decimal)row[StringTable.Get(1764333835)]
             };
@@ -386,16 +386,16 @@ internal sealed partial class ReportSettings
             items.Add(item);
             // The check follows Add, so with topCount 20 the 20th row is still added; a topCount
             // of 0 or less still yields one item.
-            if (num >= GetTopCount())
+            if (itemCount >= GetTopCount())
             {
                 break;
             }
         }
         // Example: 27 customers with topCount 20 leave rest 7, which takes the last note; rest 1
         // and rest 2 to 4 use separate texts.
-        if (dataTable.Rows.Count > num)
+        if (dataTable.Rows.Count > itemCount)
         {
-            int rest = dataTable.Rows.Count - num;
+            int rest = dataTable.Rows.Count - itemCount;
             switch (rest)
             {
                 case 1:
@@ -426,8 +426,8 @@ internal sealed partial class ReportSettings
                 // different years.
                 DateTime now = DateTime.Now;
                 from = new DateTime(now.Year, 1, 1);
-                DateTime now2 = DateTime.Now;
-                to = new DateTime(now2.Year, 12, 31);
+                DateTime nowAgain = DateTime.Now;
+                to = new DateTime(nowAgain.Year, 12, 31);
                 return;
             }
             // Any other kind leaves both dates at MinValue.
