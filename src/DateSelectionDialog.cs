@@ -4,13 +4,13 @@ internal sealed class FileSearcher{
 private AppContext appContext;
 private string statusText;
 #region "Constructor and access Methods"
-public FileSearcher(AppContext InputObjectRealSense){
-SetOptions(InputObjectRealSense);
+public FileSearcher(AppContext context){
+SetContext(context);
 }
-public AppContext GetOptions(){AppContext OutputObjectRealSense=appContext;return OutputObjectRealSense;}
-public void SetOptions(AppContext ObjectRealSenseVar){appContext=ObjectRealSenseVar;}
-public string GetStatusText(){string OutputStatusText=statusText;return OutputStatusText;}
-private void SetStatusText(string ParamStatusText){statusText=ParamStatusText;}
+public AppContext GetContext(){return appContext;}
+public void SetContext(AppContext value){appContext=value;}
+public string GetStatusText(){return statusText;}
+private void SetStatusText(string value){statusText=value;}
 #endregion
 /// <summary>
 /// Returns true when no other enabled archive in any record's folder uses archiveName. Searching
@@ -18,15 +18,15 @@ private void SetStatusText(string ParamStatusText){statusText=ParamStatusText;}
 /// </summary>
 public bool FindMatch(string archiveName, string reference, int fileIndex){
 bool isUnique = true;
-foreach (RecordHeader header in GetOptions().GetDatabase().GetCompanyInfo().GetRecordHeaders()){
-string dir = string.Format(StringTable.iv(1764295530), GetOptions().GetDatabase().GetDataFolder(), header.Reference);
+foreach (RecordHeader header in GetContext().GetDatabase().GetCompanyInfo().GetRecordHeaders()){
+string dir = string.Format(StringTable.iv(1764295530), GetContext().GetDatabase().GetDataFolder(), header.Reference);
 foreach(string file in Directory.GetFiles(dir, string.Format(StringTable.iv(1764295327), RecordArchive.GetOpenTag(), RecordArchive.GetCloseTag()))){
 int index = RecordArchive.ParseFileIndex(file);
 // Skips files whose index is 0 and the record being checked itself (same reference,
 // case-insensitive, and same file index), so an archive never conflicts with its own name.
 if (index != 0 && (!((header.Reference.ToLower() == reference.ToLower()) && (index == fileIndex))))
 {
-RecordArchive archive = new RecordArchive(GetOptions(), null);
+RecordArchive archive = new RecordArchive(GetContext(), null);
 // Only enabled archives count. Names are compared case-insensitively and without surrounding
 // whitespace, so "Main " and "main" collide. A file that fails to load is skipped.
 if (archive.TryLoadIndexed(index, dir) && archive.GetIsEnabled() && archive.GetArchiveName().ToLower().Trim() == archiveName.ToLower().Trim()){
