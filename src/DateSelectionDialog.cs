@@ -49,8 +49,8 @@ private SelectionModel selection;
 
 public DateSelectionDialog() {
 InitializeComponent();}
-public SelectionModel GetSelection(){SelectionModel Res=selection;return Res;}
-public void SetSelection(SelectionModel ParamSelection){selection=ParamSelection;}
+public SelectionModel GetSelection(){return selection;}
+public void SetSelection(SelectionModel value){selection=value;}
 private void DateSelectionDialog_Load(object sender, System.EventArgs e){
 InitializeValues();
 }
