@@ -211,80 +211,80 @@ private System.Drawing.Color shadowColor = System.Drawing.SystemColors.ButtonSha
 private System.Drawing.Color highlightColor = System.Drawing.SystemColors.ButtonHighlight;
 public BevelPanel(){}
 /// <summary>
-/// Row 0 is the outer (top/left) edge and row 1 the inner (bottom/right) edge. Lowered swaps the
+/// Edge 0 is the outer (top/left) edge and edge 1 the inner (bottom/right) edge. Lowered swaps the
 /// colours so the edge looks sunken.
 /// </summary>
-protected System.Drawing.Pen GetEdgePen(int rows){
-System.Drawing.Color cls=System.Drawing.Color.Black;
-if(rows.Equals(0)){
-if(edgeStyle.Equals(BevelStyle.Lowered)){cls=shadowColor;}else{cls=highlightColor;}}else{
-if(edgeStyle.Equals(BevelStyle.Lowered)){cls=highlightColor;}else{cls=shadowColor;}}
-return new System.Drawing.Pen(cls);}
-protected void DrawBevelEdges(System.Drawing.Graphics ParamG, System.Drawing.Rectangle ParamRectangle){
-using(System.Drawing.Pen pPen=GetEdgePen(0)){
-ParamG.DrawLine(pPen,ParamRectangle.Left,ParamRectangle.Bottom,ParamRectangle.Left,ParamRectangle.Top);
-ParamG.DrawLine(pPen,ParamRectangle.Left,ParamRectangle.Top,ParamRectangle.Right,ParamRectangle.Top);}
-using(System.Drawing.Pen pPen2=GetEdgePen(1)){
-ParamG.DrawLine(pPen2,ParamRectangle.Right,ParamRectangle.Top,ParamRectangle.Right,ParamRectangle.Bottom);
-ParamG.DrawLine(pPen2,ParamRectangle.Right,ParamRectangle.Bottom,ParamRectangle.Left,ParamRectangle.Bottom);}}
-protected void DrawFrame(System.Drawing.Graphics ParamG, System.Drawing.Rectangle ParamR){
-using(System.Drawing.Pen pPen=GetEdgePen(1)){
-ParamG.DrawRectangle(pPen,ParamR);}
+protected System.Drawing.Pen GetEdgePen(int edge){
+System.Drawing.Color color=System.Drawing.Color.Black;
+if(edge.Equals(0)){
+if(edgeStyle.Equals(BevelStyle.Lowered)){color=shadowColor;}else{color=highlightColor;}}else{
+if(edgeStyle.Equals(BevelStyle.Lowered)){color=highlightColor;}else{color=shadowColor;}}
+return new System.Drawing.Pen(color);}
+protected void DrawBevelEdges(System.Drawing.Graphics graphics, System.Drawing.Rectangle bounds){
+using(System.Drawing.Pen outerPen=GetEdgePen(0)){
+graphics.DrawLine(outerPen,bounds.Left,bounds.Bottom,bounds.Left,bounds.Top);
+graphics.DrawLine(outerPen,bounds.Left,bounds.Top,bounds.Right,bounds.Top);}
+using(System.Drawing.Pen innerPen=GetEdgePen(1)){
+graphics.DrawLine(innerPen,bounds.Right,bounds.Top,bounds.Right,bounds.Bottom);
+graphics.DrawLine(innerPen,bounds.Right,bounds.Bottom,bounds.Left,bounds.Bottom);}}
+protected void DrawFrame(System.Drawing.Graphics graphics, System.Drawing.Rectangle bounds){
+using(System.Drawing.Pen innerPen=GetEdgePen(1)){
+graphics.DrawRectangle(innerPen,bounds);}
 // The second rectangle is shifted up-left by one pixel so the two colours overlap into a grooved
 // or ridged frame. The Frame case starts at (1,1) so this shift stays inside the control.
-ParamR=new System.Drawing.Rectangle(ParamR.Left-1,ParamR.Top-1,ParamR.Width,ParamR.Height);
-using(System.Drawing.Pen pPen=GetEdgePen(0)){
-ParamG.DrawRectangle(pPen,ParamR);}}
-protected void DrawEdgeSegment(System.Drawing.Pen ParamPen, System.Drawing.Graphics ParamG, int ParamStartX, int ParamStartY, int ParamEndX, int ParamEndY){
-ParamG.DrawLine(ParamPen,ParamStartX,ParamStartY,ParamEndX,ParamEndY);}
-protected void DrawDesignOutline(System.Drawing.Graphics ParamGraphics, System.Drawing.Rectangle ParamRect){
+bounds=new System.Drawing.Rectangle(bounds.Left-1,bounds.Top-1,bounds.Width,bounds.Height);
+using(System.Drawing.Pen outerPen=GetEdgePen(0)){
+graphics.DrawRectangle(outerPen,bounds);}}
+protected void DrawEdgeSegment(System.Drawing.Pen pen, System.Drawing.Graphics graphics, int startX, int startY, int endX, int endY){
+graphics.DrawLine(pen,startX,startY,endX,endY);}
+protected void DrawDesignOutline(System.Drawing.Graphics graphics, System.Drawing.Rectangle bounds){
 System.Drawing.Pen blackDashedPen = new System.Drawing.Pen(System.Drawing.Color.Black);
 try{
 blackDashedPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
-ParamGraphics.DrawRectangle(blackDashedPen, ParamRect);
+graphics.DrawRectangle(blackDashedPen, bounds);
 }finally{
 blackDashedPen.Dispose();}}
-protected override void OnPaint(System.Windows.Forms.PaintEventArgs ParamArgs){
-base.OnPaint(ParamArgs);
+protected override void OnPaint(System.Windows.Forms.PaintEventArgs e){
+base.OnPaint(e);
 switch(edgeSides){
 case BevelType.Box:
-DrawBevelEdges(ParamArgs.Graphics,
+DrawBevelEdges(e.Graphics,
 new System.Drawing.Rectangle(0,0,Width-1,Height-1));
 break;
 case BevelType.Frame:
-DrawFrame(ParamArgs.Graphics,
+DrawFrame(e.Graphics,
 new System.Drawing.Rectangle(1,1,Width-2,Height-2));
 break;
 case BevelType.TopLine:
-using(System.Drawing.Pen pPen=GetEdgePen(0)){
-DrawEdgeSegment(pPen,ParamArgs.Graphics,0,0,Width,0);}
-using(System.Drawing.Pen pPen2=GetEdgePen(1)){
-DrawEdgeSegment(pPen2,ParamArgs.Graphics,0,1,Width,1);}
+using(System.Drawing.Pen outerPen=GetEdgePen(0)){
+DrawEdgeSegment(outerPen,e.Graphics,0,0,Width,0);}
+using(System.Drawing.Pen innerPen=GetEdgePen(1)){
+DrawEdgeSegment(innerPen,e.Graphics,0,1,Width,1);}
 break;
 case BevelType.BottomLine:
-using(System.Drawing.Pen pPen3=GetEdgePen(0)){
+using(System.Drawing.Pen outerPen=GetEdgePen(0)){
 // The two lines of a bevel are one pixel apart. For a 20-pixel-high control they sit at y=18 and
 // y=19.
-DrawEdgeSegment(pPen3,ParamArgs.Graphics,0,Height-2,Width,Height-2);}
-using(System.Drawing.Pen pPen4=GetEdgePen(1)){
-DrawEdgeSegment(pPen4,ParamArgs.Graphics,0,Height-1,Width,Height-1);}
+DrawEdgeSegment(outerPen,e.Graphics,0,Height-2,Width,Height-2);}
+using(System.Drawing.Pen innerPen=GetEdgePen(1)){
+DrawEdgeSegment(innerPen,e.Graphics,0,Height-1,Width,Height-1);}
 break;
 case BevelType.LeftLine:
-using(System.Drawing.Pen pPen5=GetEdgePen(0)){
-DrawEdgeSegment(pPen5,ParamArgs.Graphics,0,0,0,Height);}
-using(System.Drawing.Pen pPen6=GetEdgePen(1)){
-DrawEdgeSegment(pPen6,ParamArgs.Graphics,1,0,1,Height);}
+using(System.Drawing.Pen outerPen=GetEdgePen(0)){
+DrawEdgeSegment(outerPen,e.Graphics,0,0,0,Height);}
+using(System.Drawing.Pen innerPen=GetEdgePen(1)){
+DrawEdgeSegment(innerPen,e.Graphics,1,0,1,Height);}
 break;
 case BevelType.RightLine:
-using(System.Drawing.Pen pPen7=GetEdgePen(0)){
-DrawEdgeSegment(pPen7,ParamArgs.Graphics,Width-2,0,Width-2,Height);}
-using(System.Drawing.Pen pPen8=GetEdgePen(1)){
-DrawEdgeSegment(pPen8,ParamArgs.Graphics,Width-1,0,Width-1,Height);}
+using(System.Drawing.Pen outerPen=GetEdgePen(0)){
+DrawEdgeSegment(outerPen,e.Graphics,Width-2,0,Width-2,Height);}
+using(System.Drawing.Pen innerPen=GetEdgePen(1)){
+DrawEdgeSegment(innerPen,e.Graphics,Width-1,0,Width-1,Height);}
 break;
 case BevelType.Spacer:
 // A spacer draws nothing at run time; the dotted outline only makes it visible in the designer.
 if(DesignMode){
-DrawDesignOutline(ParamArgs.Graphics,
+DrawDesignOutline(e.Graphics,
 new System.Drawing.Rectangle(0,0,Width-1,Height-1));}
 break;}}
 /// <summary>
