@@ -293,7 +293,7 @@ break;}}
 [System.ComponentModel.Description("How to draw edge")]
 [System.ComponentModel.Category("Bevel")]
 public BevelStyle EdgeStyle{
-get{BevelStyle OutputBevelStyle=edgeStyle;return OutputBevelStyle;}
+get{return edgeStyle;}
 set{
 edgeStyle=value;
 // Refresh repaints at once so a change is visible without waiting for another invalidation.
@@ -304,7 +304,7 @@ Refresh();}}
 [System.ComponentModel.Description("Where to draw edge")]
 [System.ComponentModel.Category("Bevel")]
 public BevelType EdgeSides{
-get{BevelType OutputBevelBorder=edgeSides;return OutputBevelBorder;}
+get{return edgeSides;}
 set{
 edgeSides=value;
 Refresh();}}
@@ -314,7 +314,7 @@ Refresh();}}
 [System.ComponentModel.Browsable(true)]
 [System.ComponentModel.Category("Bevel")]
 public System.Drawing.Color HighlightColor{
-get{System.Drawing.Color OutputHighlightBrightnessColor=highlightColor;return OutputHighlightBrightnessColor;}
+get{return highlightColor;}
 set{
 highlightColor=value;
 Refresh();}}
@@ -324,7 +324,7 @@ Refresh();}}
 [System.ComponentModel.Browsable(true)]
 [System.ComponentModel.Category("Bevel")]
 public System.Drawing.Color ShadowColor{
-get{System.Drawing.Color OutputShadowColor=shadowColor;return OutputShadowColor;}
+get{return shadowColor;}
 set{
 shadowColor=value;
 Refresh();}}}
