@@ -9,19 +9,19 @@ internal static class AesCipher
     public static string Encrypt(string toEncrypt)
     {
         using SHA256 sha = SHA256.Create();
-        byte[] keyVe = sha.ComputeHash(Encoding.ASCII.GetBytes(passphrase));
-        byte[] IVva = new byte[16];
+        byte[] key = sha.ComputeHash(Encoding.ASCII.GetBytes(passphrase));
+        byte[] iv = new byte[16];
 
-        return Encrypt(toEncrypt, keyVe, IVva);
+        return Encrypt(toEncrypt, key, iv);
     }
 
     public static string Decrypt(string toDecrypt)
     {
         using SHA256 sha = SHA256.Create();
-        byte[] keyVe = sha.ComputeHash(Encoding.ASCII.GetBytes(passphrase));
-        byte[] IVva = new byte[16];
+        byte[] key = sha.ComputeHash(Encoding.ASCII.GetBytes(passphrase));
+        byte[] iv = new byte[16];
 
-        return Decrypt(toDecrypt, keyVe, IVva);
+        return Decrypt(toDecrypt, key, iv);
     }
 
     private static string Encrypt(string toEncrypt, byte[] key, byte[] ivValue)
@@ -34,25 +34,23 @@ internal static class AesCipher
         MemoryStream memoryStream = new MemoryStream();
         using ICryptoTransform encryptor = aes.CreateEncryptor();
         
-        CryptoStream cryptoStreamVal = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write);
+        CryptoStream cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write);
 
         byte[] bytes;
 
         bytes = Encoding.UTF8.GetBytes(toEncrypt);
 
-        cryptoStreamVal.Write(bytes, 0, bytes.Length);
+        cryptoStream.Write(bytes, 0, bytes.Length);
 
-        cryptoStreamVal.FlushFinalBlock();
+        cryptoStream.FlushFinalBlock();
 
-        byte[] toEncryptArray = memoryStream.ToArray();
+        byte[] encryptedBytes = memoryStream.ToArray();
 
         memoryStream.Close();
 
-        cryptoStreamVal.Close();
+        cryptoStream.Close();
 
-        string returnValue = Convert.ToBase64String(toEncryptArray, 0, toEncryptArray.Length);
-
-        return returnValue;
+        return Convert.ToBase64String(encryptedBytes, 0, encryptedBytes.Length);
     }
     
     private static string Decrypt(string toDecrypt, byte[] key, byte[] ivValue)
@@ -64,7 +62,7 @@ internal static class AesCipher
 
         MemoryStream memoryStream = new MemoryStream();
         using ICryptoTransform decryptor = aes.CreateDecryptor();
-        CryptoStream cryptoStreamVal = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Write);
+        CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Write);
 
         string returnValue = string.Empty;
 
@@ -72,15 +70,15 @@ internal static class AesCipher
         {
             byte[] bytes = Convert.FromBase64String(toDecrypt);
 
-            cryptoStreamVal.Write(bytes, 0, bytes.Length);
-            cryptoStreamVal.FlushFinalBlock();
-                byte[] toEncryptArray = memoryStream.ToArray();
-                returnValue = Encoding.UTF8.GetString(toEncryptArray, 0, toEncryptArray.Length);
+            cryptoStream.Write(bytes, 0, bytes.Length);
+            cryptoStream.FlushFinalBlock();
+                byte[] decryptedBytes = memoryStream.ToArray();
+                returnValue = Encoding.UTF8.GetString(decryptedBytes, 0, decryptedBytes.Length);
         }
         finally
         {
             memoryStream.Close();
-            cryptoStreamVal.Close();
+            cryptoStream.Close();
         }
 
         return returnValue;
