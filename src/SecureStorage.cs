@@ -27,8 +27,7 @@ internal sealed class SecureStorage
         byte[] toDecryptByte = null;
         try
         {
-            var secString = Convert.FromBase64String(value);
-            toDecryptByte = secString;
+            toDecryptByte = Convert.FromBase64String(value);
 
             using var md5 = new MD5CryptoServiceProvider();
             var key = md5.ComputeHash(Encoding.UTF8.GetBytes(encryptionKey));
@@ -37,8 +36,8 @@ internal sealed class SecureStorage
             tripleDesCryptoService.Key = key;
             tripleDesCryptoService.Mode = CipherMode.ECB;
             using var decryptor = tripleDesCryptoService.CreateDecryptor();
-            var toDecryptedData = decryptor.TransformFinalBlock(toDecryptByte, 0, toDecryptByte.Length);
-            resultValue = Encoding.UTF8.GetString(toDecryptedData);
+            var decryptedData = decryptor.TransformFinalBlock(toDecryptByte, 0, toDecryptByte.Length);
+            resultValue = Encoding.UTF8.GetString(decryptedData);
 
             isConverted = true;
         }
@@ -64,8 +63,7 @@ internal sealed class SecureStorage
         byte[] toEncryptByte = null;
         try
         {
-            var toEncrypt = Encoding.UTF8.GetBytes(value);
-            toEncryptByte = toEncrypt;
+            toEncryptByte = Encoding.UTF8.GetBytes(value);
 
             using var md5 = new MD5CryptoServiceProvider();
             var key = md5.ComputeHash(Encoding.UTF8.GetBytes(encryptionKey));
@@ -139,10 +137,10 @@ internal sealed class SecureStorage
         {
             fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
             TextReader tr = new StreamReader(fs, enc);
-            var cleanValue = tr.ReadToEnd();
+            var encryptedValue = tr.ReadToEnd();
             fs.Close();
 
-            resultOk = TryDecrypt(cleanValue, out resultValue);
+            resultOk = TryDecrypt(encryptedValue, out resultValue);
         }
         catch
         {
