@@ -44,8 +44,7 @@ internal static class GzipStringCodec
         stream = new System.IO.MemoryStream();
         try
         {
-            int storedLength = System.BitConverter.ToInt32(data, 0);
-            length = storedLength;
+            length = System.BitConverter.ToInt32(data, 0);
             stream.Write(data, 4, data.Length - 4);
             var buffer = new byte[length];
             stream.Position = 0L;
