@@ -25,9 +25,9 @@ internal sealed class AppSettings
 
 	private string errorMessage;
 
-	public AppSettings(AppContext value)
+	public AppSettings(AppContext host)
 	{
-		this.SetHost(value);
+		this.SetHost(host);
 	}
 
 	public AppContext GetHost()
@@ -184,7 +184,7 @@ internal sealed class AppSettings
 			content = string.Empty;
 			if (!SecureStorage.TryLoadEncryptedFile(this.GetHost().GetSettingsFile(), out content))
 			{
-				this.SetErrorMessage(string.Format(StringTable.iv(1764312364), (object)this.GetHost().GetSettingsFile()));
+				this.SetErrorMessage(string.Format(StringTable.iv(1764312364), this.GetHost().GetSettingsFile()));
 				return result;
 			}
 
@@ -209,7 +209,7 @@ internal sealed class AppSettings
 		this.SetEnabled(store.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764312111), true));
 		this.SetAutoSave(store.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764312130), false));
 		store.Release();
-		store = (SettingsStore)null;
+		store = null;
 		result = true;
 		return result;
 	}
@@ -235,7 +235,7 @@ internal sealed class AppSettings
 		if (!SecureStorage.SaveEncryptedFile(this.GetHost().GetSettingsFile(), store.Content()))
 		{
 			// On failure SourcePath keeps its previous content and the method returns false.
-			this.SetErrorMessage(string.Format(StringTable.iv(1764312181), (object)this.GetHost().GetSettingsFile()));
+			this.SetErrorMessage(string.Format(StringTable.iv(1764312181), this.GetHost().GetSettingsFile()));
 		}
 		else
 		{
@@ -245,7 +245,7 @@ internal sealed class AppSettings
 		}
 
 		store.Release();
-		store = (SettingsStore)null;
+		store = null;
 		return result;
 	}
 
