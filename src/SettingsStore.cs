@@ -10,7 +10,7 @@ sealed class SettingsStore {
 	private System.Xml.XmlNode storageKey;
 	private string storageRoot;
 	private bool isCaseDependent;
-	private string thisXMLData;
+	private string xmlContent;
 
 	/// <summary>
 	/// When pSaveToFile is false, pXMLFilePath is read as the XML text itself, not as a path.
@@ -35,11 +35,11 @@ sealed class SettingsStore {
 	}
 
 	public string Content() {
-		return thisXMLData;
+		return xmlContent;
 	}
 
 	private void SetContent(string value) {
-		thisXMLData = value;
+		xmlContent = value;
 	}
 
 	public string ReadString(string pSection, string pKey, string defaultValue) {
@@ -144,8 +144,7 @@ sealed class SettingsStore {
 			if (storageSaveToFile) {
 				storageXML.Load(storageFileName);
 			} else {
-				System.IO.StringReader localmemoryReader = new System.IO.StringReader(storageFileName);
-				memoryReader = localmemoryReader;
+				memoryReader = new System.IO.StringReader(storageFileName);
 				storageXML.Load(memoryReader);
 			}
 		}
