@@ -555,11 +555,9 @@ internal sealed class ApiClient
     /// </summary>
     /// <param name="value">Zdrojový řetězec.</param>
     /// <returns>Převedený řetězec.</returns>
-    public string Decrypt(string value)
+    public string EncryptWithPasswordKey(string value)
     {
-        var result = value;
-        result = Cipher.Encrypt(result, keySource);
-        return result;
+        return Cipher.Encrypt(value, keySource);
     }
 
 
@@ -635,13 +633,13 @@ internal sealed class ApiClient
         }
         ServicePointManager.ServerCertificateValidationCallback = certificateValidationCallback;
 
-        var httpStatus = StringTable.iv(1764327910);
+        var httpMethod = StringTable.iv(1764327910);
         var httpResponse = string.Empty;
         try
         {
-            using var httpWebResponse = HttpPoster.Send(GetServiceUrl(), httpStatus, headers);
-            using var sr = new System.IO.StreamReader(httpWebResponse.GetResponseStream());
-            httpResponse = sr.ReadToEnd();
+            using var httpWebResponse = HttpPoster.Send(GetServiceUrl(), httpMethod, headers);
+            using var reader = new System.IO.StreamReader(httpWebResponse.GetResponseStream());
+            httpResponse = reader.ReadToEnd();
             httpWebResponse.Close();
         }
         catch (Exception exception)
@@ -653,20 +651,20 @@ internal sealed class ApiClient
 
 
         ApiResponse responseBody = null;
-        var errorMask = false;
+        var invalidResponse = false;
         try
         {
             responseBody = JsonConvert.DeserializeObject<ApiResponse>(httpResponse);
 
             if (responseBody == null)
-                errorMask = true;
+                invalidResponse = true;
         }
         catch
         {
-            errorMask = true;
+            invalidResponse = true;
         }
 
-        if (errorMask)
+        if (invalidResponse)
         {
             SetErrorStatus(-1001);
             SetLastErrorMessage(StringTable.iv(1764354952));
