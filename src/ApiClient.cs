@@ -366,7 +366,6 @@ internal sealed class ApiClient
     /// <returns>Odpověď serveru.</returns>
     public ApiResponse LoadAgendas()
     {
-        ApiResponse responseBody = null;
         var body = new ServiceRequest();
 
         body.LoginName = GetLoginName();
@@ -390,9 +389,7 @@ internal sealed class ApiClient
         headers.Add(StringTable.iv(1764353251), requestCounter.ToString());
         headers.Add(StringTable.iv(1764353046), jsonBody);
 
-        var functionBody = SendRequest();
-        responseBody = functionBody;
-        return responseBody;
+        return SendRequest();
     }
     /// <summary>
     /// Načte ze serveru data funkčního objektu programu.
@@ -401,7 +398,6 @@ internal sealed class ApiClient
     /// <returns>Odpověď serveru.</returns>
     public ApiResponse GetFunctionData(string functionName)
     {
-        ApiResponse responseBody = null;
         var body = new ServiceRequest();
 
         body.LoginName = GetLoginName();
@@ -426,9 +422,7 @@ internal sealed class ApiClient
         headers.Add(StringTable.iv(1764353046), jsonBody);
 
 
-        var functionBody = SendRequest();
-        responseBody = functionBody;
-        return responseBody;
+        return SendRequest();
     }
 
     /// <summary>
@@ -439,7 +433,6 @@ internal sealed class ApiClient
     /// <returns>Odpověď serveru.</returns>
     public ApiResponse LoadDataPage(string functionName, int dataPage)
     {
-        ApiResponse responseBody = null;
         var body = new ServiceRequest();
 
         body.LoginName = GetLoginName();
@@ -463,9 +456,7 @@ internal sealed class ApiClient
         headers.Add(StringTable.iv(1764353251), requestCounter.ToString());
         headers.Add(StringTable.iv(1764353046), jsonBody);
 
-        var functionBody = SendRequest();
-        responseBody = functionBody;
-        return responseBody;
+        return SendRequest();
     }
     /// <summary>
     /// Získá stavová data ze serveru.
