@@ -1,24 +1,24 @@
 internal sealed class Posting
 {
-    private decimal amount;
+    private decimal rate;
     private string description;
     private Category2 category;
-    private int quantity;
-    public Posting(decimal castka, string kod, Category2 idCinnosti, int lzeAltTeplota)
+    private int rateCode;
+    public Posting(decimal rate, string description, Category2 category, int rateCode)
     {
-        this.Amount(castka);
-        this.Description(kod);
-        this.Category(idCinnosti);
-        this.Quantity(lzeAltTeplota);
+        this.Rate(rate);
+        this.Description(description);
+        this.Category(category);
+        this.RateCode(rateCode);
     }
 
-    public decimal Amount()
+    public decimal Rate()
     {
-        return this.amount;
+        return this.rate;
     }
-    private void Amount(decimal value)
+    private void Rate(decimal value)
     {
-        this.amount = value;
+        this.rate = value;
     }
     public string Description()
     {
@@ -36,12 +36,12 @@ internal sealed class Posting
     {
         this.category = value;
     }
-    public int Quantity()
+    public int RateCode()
     {
-        return this.quantity;
+        return this.rateCode;
     }
-    private void Quantity(int value)
+    private void RateCode(int value)
     {
-        this.quantity = value;
+        this.rateCode = value;
     }
 }

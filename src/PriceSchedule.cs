@@ -13,15 +13,15 @@ internal sealed class PriceSchedule
     private List<Period> periods;
     public PriceSchedule(DbConnection connection, string name)
     {
-        this.SetOwner(connection);
+        this.SetConnection(connection);
         this.SetName(name);
         this.SetPeriods(new List<Period>());
     }
-    public DbConnection GetOwner()
+    public DbConnection GetConnection()
     {
         return connection;
     }
-    private void SetOwner(DbConnection value)
+    private void SetConnection(DbConnection value)
     {
         connection = value;
     }
@@ -80,7 +80,7 @@ internal sealed class PriceSchedule
                                 CompareOp.Equal,
                                 Formatter.FromString(this.GetName()));
         columns.Add(StringTable.iv(1764308084), FilterOperator.Ascending);
-        table = RecordQueries.BuildDataTable(this.GetOwner(),
+        table = RecordQueries.BuildDataTable(this.GetConnection(),
                         StringTable.iv(1764308066),
                         conditions,
                         options,
@@ -135,7 +135,7 @@ internal sealed class PriceSchedule
         String label;
         Category2 category;
         Int32 code, position;
-        Decimal amount = 0;
+        Decimal rate = 0;
 
         // Slot 0 always holds a zero placeholder posting, so real postings begin at index 1.
         period.GetPostings().Add(new Posting(0, StringTable.iv(1764309951), Category2.None, 0));
@@ -148,7 +148,7 @@ internal sealed class PriceSchedule
             code = (Int32)row[
                 String.Format(StringTable.iv(1764309932), position.ToString())];
             if (code == 0) return;
-            amount = (Decimal)row[String.Format(StringTable.iv(1764309981), code.ToString())];
+            rate = (Decimal)row[String.Format(StringTable.iv(1764309981), code.ToString())];
             // Codes 1 and 2 have fixed labels and categories; other codes read their label and
             // category from columns named after the code.
             if (code == 1)
@@ -166,7 +166,7 @@ internal sealed class PriceSchedule
                 label = row[String.Format(StringTable.iv(1764309762), code.ToString())].ToString();
                 category = ToCategory((Int32)row[String.Format(StringTable.iv(1764309810), code.ToString())]);
             }
-            period.GetPostings().Add(new Posting(amount, label, category, code));
+            period.GetPostings().Add(new Posting(rate, label, category, code));
         }
     }
     /// <summary>

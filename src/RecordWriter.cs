@@ -36,9 +36,9 @@ internal sealed class RecordWriter
         bool special = row.Field(StringTable.iv(1764309905)).AsInt32() == 1;
         foreach (Posting posting in period.GetPostings())
         {
-            decimal amount = row.Field(AmountColumn + posting.Quantity()).AsDecimal();
-            this.net += AmountMath.ComputeRounded(amount, mode, posting.Amount(), Mode.Net, special);
-            this.gross += AmountMath.ComputeRounded(amount, mode, posting.Amount(), Mode.Gross, special);
+            decimal amount = row.Field(AmountColumn + posting.RateCode()).AsDecimal();
+            this.net += AmountMath.ComputeRounded(amount, mode, posting.Rate(), Mode.Net, special);
+            this.gross += AmountMath.ComputeRounded(amount, mode, posting.Rate(), Mode.Gross, special);
         }
     }
 
