@@ -19,9 +19,9 @@ internal static class AmountMath
     public static Decimal ComputeSplit(Decimal amount,
                                        Mode amountType,
                                        decimal rate,
-                                       Mode outputTyp3,
+                                       Mode outputType,
                                        Int32 roundingPrecision,
-                                       Boolean isTvaSpecificcase)
+                                       Boolean isTvaSpecificCase)
     {
         Decimal result = 0;
         Decimal rateFactor, netAmount, taxAmount, grossAmount;
@@ -31,7 +31,7 @@ internal static class AmountMath
         grossAmount = 0;
         if (amountType == Mode.GrossSpecial)
         {
-            if (!isTvaSpecificcase)
+            if (!isTvaSpecificCase)
             {
                 // For this case the rate becomes the tax share of a gross amount, rounded to four
                 // places: 20 gives 20/120 = 0.1667.
@@ -61,7 +61,7 @@ internal static class AmountMath
             case Mode.GrossSpecial:
                 // Tax is taken straight from gross with the rounded share: gross 120 at 20 gives
                 // tax 20.00 (120 × 0.1667 = 20.004) and net 100.00.
-                if ((amountType == Mode.GrossSpecial) && !isTvaSpecificcase)
+                if ((amountType == Mode.GrossSpecial) && !isTvaSpecificCase)
                 {
                     grossAmount = amount;
                     taxAmount = Math.Round(amount * rateFactor, roundingPrecision, MidpointRounding.AwayFromZero);
@@ -86,7 +86,7 @@ internal static class AmountMath
                 grossAmount = amount;
                 break;
         }
-        switch (outputTyp3)
+        switch (outputType)
         {
             case Mode.Net:
             // Exempt output returns net, which for exempt input equals gross.
