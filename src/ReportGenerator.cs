@@ -35,7 +35,7 @@ internal sealed partial class ReportGenerator
     private DateTime periodEnd;
     private decimal limit;
 
-    private PriceSchedule query;
+    private PriceSchedule schedule;
     private List<PeriodRecord> accounts;
     private string label;
 
@@ -48,9 +48,9 @@ internal sealed partial class ReportGenerator
         return this.session;
     }
 
-    public void SetSession( AppContext a )
+    public void SetSession( AppContext value )
     {
-        this.session = a;
+        this.session = value;
     }
 
     public DataTable GetReportTable()
@@ -58,9 +58,9 @@ internal sealed partial class ReportGenerator
         return this.reportTable;
     }
 
-    public void SetReportTable( DataTable a )
+    public void SetReportTable( DataTable value )
     {
-        this.reportTable = a;
+        this.reportTable = value;
     }
 
     public bool GetResultsReady()
@@ -68,9 +68,9 @@ internal sealed partial class ReportGenerator
         return this.resultsReady;
     }
 
-    public void SetResultsReady( bool a )
+    public void SetResultsReady( bool value )
     {
-        this.resultsReady = a;
+        this.resultsReady = value;
     }
 
     public DateTime GetStartDate()
@@ -78,9 +78,9 @@ internal sealed partial class ReportGenerator
         return this.startDate;
     }
 
-    public void SetStartDate( DateTime a )
+    public void SetStartDate( DateTime value )
     {
-        this.startDate = a;
+        this.startDate = value;
     }
 
     public DateTime GetEndDate()
@@ -88,9 +88,9 @@ internal sealed partial class ReportGenerator
         return this.endDate;
     }
 
-    public void SetEndDate( DateTime a )
+    public void SetEndDate( DateTime value )
     {
-        this.endDate = a;
+        this.endDate = value;
     }
 
     public bool GetFirstPass()
@@ -98,9 +98,9 @@ internal sealed partial class ReportGenerator
         return this.firstPass;
     }
 
-    public void SetFirstPass( bool a )
+    public void SetFirstPass( bool value )
     {
-        this.firstPass = a;
+        this.firstPass = value;
     }
 
     public bool GetSecondPass()
@@ -108,9 +108,9 @@ internal sealed partial class ReportGenerator
         return this.secondPass;
     }
 
-    public void SetSecondPass( bool a )
+    public void SetSecondPass( bool value )
     {
-        this.secondPass = a;
+        this.secondPass = value;
     }
 
     public DataTable GetAdjustmentTable()
@@ -118,9 +118,9 @@ internal sealed partial class ReportGenerator
         return this.adjustmentTable;
     }
 
-    public void SetAdjustmentTable( DataTable a )
+    public void SetAdjustmentTable( DataTable value )
     {
-        this.adjustmentTable = a;
+        this.adjustmentTable = value;
     }
 
     public bool GetAdjustmentsReady()
@@ -128,9 +128,9 @@ internal sealed partial class ReportGenerator
         return this.adjustmentsReady;
     }
 
-    public void SetAdjustmentsReady( bool a )
+    public void SetAdjustmentsReady( bool value )
     {
-        this.adjustmentsReady = a;
+        this.adjustmentsReady = value;
     }
 
     public bool GetHasPostings()
@@ -138,9 +138,9 @@ internal sealed partial class ReportGenerator
         return this.hasPostings;
     }
 
-    public void SetHasPostings( bool a )
+    public void SetHasPostings( bool value )
     {
-        this.hasPostings = a;
+        this.hasPostings = value;
     }
 
     public DateTime GetPeriodStart()
@@ -148,9 +148,9 @@ internal sealed partial class ReportGenerator
         return this.periodStart;
     }
 
-    public void SetPeriodStart( DateTime a )
+    public void SetPeriodStart( DateTime value )
     {
-        this.periodStart = a;
+        this.periodStart = value;
     }
 
     public decimal GetThreshold()
@@ -158,9 +158,9 @@ internal sealed partial class ReportGenerator
         return this.threshold;
     }
 
-    public void SetThreshold( decimal a )
+    public void SetThreshold( decimal value )
     {
-        this.threshold = a;
+        this.threshold = value;
     }
 
     public DataTable GetDetailTable()
@@ -168,9 +168,9 @@ internal sealed partial class ReportGenerator
         return this.detailTable;
     }
 
-    public void SetDetailTable( DataTable a )
+    public void SetDetailTable( DataTable value )
     {
-        this.detailTable = a;
+        this.detailTable = value;
     }
 
     public bool GetIsDetailed()
@@ -178,9 +178,9 @@ internal sealed partial class ReportGenerator
         return this.isDetailed;
     }
 
-    public void SetIsDetailed( bool a )
+    public void SetIsDetailed( bool value )
     {
-        this.isDetailed = a;
+        this.isDetailed = value;
     }
 
     public bool GetIncludeZero()
@@ -188,9 +188,9 @@ internal sealed partial class ReportGenerator
         return this.includeZero;
     }
 
-    public void SetIncludeZero( bool a )
+    public void SetIncludeZero( bool value )
     {
-        this.includeZero = a;
+        this.includeZero = value;
     }
 
     public DateTime GetPeriodEnd()
@@ -198,9 +198,9 @@ internal sealed partial class ReportGenerator
         return this.periodEnd;
     }
 
-    public void SetPeriodEnd( DateTime a )
+    public void SetPeriodEnd( DateTime value )
     {
-        this.periodEnd = a;
+        this.periodEnd = value;
     }
 
     public decimal GetLimit()
@@ -208,19 +208,19 @@ internal sealed partial class ReportGenerator
         return this.limit;
     }
 
-    public void SetLimit( decimal a )
+    public void SetLimit( decimal value )
     {
-        this.limit = a;
+        this.limit = value;
     }
 
-    public PriceSchedule GetQuery()
+    public PriceSchedule GetSchedule()
     {
-        return this.query;
+        return this.schedule;
     }
 
-    public void SetQuery( PriceSchedule a )
+    public void SetSchedule( PriceSchedule value )
     {
-        this.query = a;
+        this.schedule = value;
     }
 
     public List<PeriodRecord> GetAccounts()
@@ -228,9 +228,9 @@ internal sealed partial class ReportGenerator
         return this.accounts;
     }
 
-    public void SetAccounts( List<PeriodRecord> a )
+    public void SetAccounts( List<PeriodRecord> value )
     {
-        this.accounts = a;
+        this.accounts = value;
     }
 
     public string GetLabel()
@@ -238,18 +238,18 @@ internal sealed partial class ReportGenerator
         return this.label;
     }
 
-    private void SetLabel( string a )
+    private void SetLabel( string value )
     {
-        this.label = a;
+        this.label = value;
     }
 
     #endregion
 
     #region コンストラクタ
 
-    public ReportGenerator( AppContext a )
+    public ReportGenerator( AppContext session )
     {
-        this.SetSession( a );
+        this.SetSession( session );
 
         this.InitializeTables();
     }
@@ -263,14 +263,14 @@ internal sealed partial class ReportGenerator
     /// only when their flag is set. Returns false if the schedule fails to load or any pass is
     /// interrupted, and in that case the ready flag stays false.
     /// </summary>
-    public bool BuildFirstReport( DateTime _from, DateTime _to, bool _cancel, bool _select )
+    public bool BuildFirstReport( DateTime _startDate, DateTime _endDate, bool _firstPass, bool _secondPass )
     {
         bool r_bool = false;
 
-        this.SetStartDate( _from );
-        this.SetEndDate( _to );
-        this.SetFirstPass( _cancel );
-        this.SetSecondPass( _select );
+        this.SetStartDate( _startDate );
+        this.SetEndDate( _endDate );
+        this.SetFirstPass( _firstPass );
+        this.SetSecondPass( _secondPass );
 
         // Clearing the rows and then accepting changes leaves no pending deletions behind from the
         // previous run.
@@ -279,11 +279,11 @@ internal sealed partial class ReportGenerator
 
         this.SetResultsReady( false );
 
-        this.SetQuery( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
+        this.SetSchedule( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
         // If the schedule fails to load, the label is set and the method returns before any
         // accounts are read.
-        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter( this.GetQuery() ); }
+        if ( this.GetSchedule().TryLoad() ) { this.writer = new RecordWriter( this.GetSchedule() ); }
         else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), true, this.GetStartDate() ) );
@@ -304,23 +304,23 @@ internal sealed partial class ReportGenerator
     /// Builds the adjustment table from four passes in a fixed order: First, Third, Fourth, Fifth.
     /// Each pass reconfigures the columns, and the first failing pass stops the rest.
     /// </summary>
-    public bool BuildSecondReport( bool _enable, DateTime _from, decimal _day )
+    public bool BuildSecondReport( bool _hasPostings, DateTime _periodStart, decimal _threshold )
     {
         bool r_bool = false;
 
         // 引数処理
-        this.SetHasPostings( _enable );
-        this.SetPeriodStart( _from );
-        this.SetThreshold( _day );
+        this.SetHasPostings( _hasPostings );
+        this.SetPeriodStart( _periodStart );
+        this.SetThreshold( _threshold );
 
         this.GetAdjustmentTable().Rows.Clear();
         this.GetAdjustmentTable().AcceptChanges();
 
         this.SetAdjustmentsReady( false );
 
-        this.SetQuery( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
+        this.SetSchedule( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
-        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter( this.GetQuery() ); }
+        if ( this.GetSchedule().TryLoad() ) { this.writer = new RecordWriter( this.GetSchedule() ); }
         else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), this.GetHasPostings(), this.GetPeriodStart() ) );
@@ -344,23 +344,23 @@ internal sealed partial class ReportGenerator
     /// Builds the detail table with the same four-pass order as BuildSecondReport, using the
     /// include-zero flag, period end and limit.
     /// </summary>
-    public bool BuildThirdReport( bool _enable, DateTime _from, decimal _day )
+    public bool BuildThirdReport( bool _includeZero, DateTime _periodEnd, decimal _limit )
     {
         bool r_bool = false;
 
         // 引数処理
-        this.SetIncludeZero( _enable );
-        this.SetPeriodEnd( _from );
-        this.SetLimit( _day );
+        this.SetIncludeZero( _includeZero );
+        this.SetPeriodEnd( _periodEnd );
+        this.SetLimit( _limit );
 
         this.GetDetailTable().Rows.Clear();
         this.GetDetailTable().AcceptChanges();
 
         this.SetIsDetailed( false );
 
-        this.SetQuery( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
+        this.SetSchedule( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
-        if ( this.GetQuery().TryLoad() ) { this.writer = new RecordWriter( this.GetQuery() ); }
+        if ( this.GetSchedule().TryLoad() ) { this.writer = new RecordWriter( this.GetSchedule() ); }
         else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), this.GetIncludeZero(), this.GetPeriodEnd() ) );
