@@ -265,7 +265,7 @@ internal sealed partial class ReportGenerator
     /// </summary>
     public bool BuildFirstReport( DateTime _startDate, DateTime _endDate, bool _firstPass, bool _secondPass )
     {
-        bool r_bool = false;
+        bool _succeeded = false;
 
         this.SetStartDate( _startDate );
         this.SetEndDate( _endDate );
@@ -284,20 +284,20 @@ internal sealed partial class ReportGenerator
         // If the schedule fails to load, the label is set and the method returns before any
         // accounts are read.
         if ( this.GetSchedule().TryLoad() ) { this.writer = new RecordWriter( this.GetSchedule() ); }
-        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
+        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return _succeeded; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), true, this.GetStartDate() ) );
 
         // When no account matches, a single fallback record is added so the loops still run once.
         if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().GetDatabase().GetCurrentPeriod() ); }
 
-        if ( this.GetFirstPass() && ! this.LoadReport( ReportKind.First ) ) { return r_bool; }
+        if ( this.GetFirstPass() && ! this.LoadReport( ReportKind.First ) ) { return _succeeded; }
 
-        if ( this.GetSecondPass() && ! this.LoadReport( ReportKind.Second ) ) { return r_bool; }
+        if ( this.GetSecondPass() && ! this.LoadReport( ReportKind.Second ) ) { return _succeeded; }
 
         this.SetResultsReady( true );
-        r_bool = true;
-        return r_bool;
+        _succeeded = true;
+        return _succeeded;
     }
 
     /// <summary>
@@ -306,7 +306,7 @@ internal sealed partial class ReportGenerator
     /// </summary>
     public bool BuildSecondReport( bool _hasPostings, DateTime _periodStart, decimal _threshold )
     {
-        bool r_bool = false;
+        bool _succeeded = false;
 
         // 引数処理
         this.SetHasPostings( _hasPostings );
@@ -321,23 +321,23 @@ internal sealed partial class ReportGenerator
         this.SetSchedule( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
         if ( this.GetSchedule().TryLoad() ) { this.writer = new RecordWriter( this.GetSchedule() ); }
-        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
+        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return _succeeded; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), this.GetHasPostings(), this.GetPeriodStart() ) );
 
         if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().GetDatabase().GetCurrentPeriod() ); }
 
-        if ( !this.LoadAdjustments( ReportKind.First ) ) { return r_bool; }
+        if ( !this.LoadAdjustments( ReportKind.First ) ) { return _succeeded; }
 
-        if ( !this.LoadAdjustments( ReportKind.Third ) ) { return r_bool; }
+        if ( !this.LoadAdjustments( ReportKind.Third ) ) { return _succeeded; }
 
-        if ( !this.LoadAdjustments( ReportKind.Fourth ) ) { return r_bool; }
+        if ( !this.LoadAdjustments( ReportKind.Fourth ) ) { return _succeeded; }
 
-        if ( !this.LoadAdjustments( ReportKind.Fifth ) ) { return r_bool; }
+        if ( !this.LoadAdjustments( ReportKind.Fifth ) ) { return _succeeded; }
 
         this.SetAdjustmentsReady( true );
-        r_bool = true;
-        return r_bool;
+        _succeeded = true;
+        return _succeeded;
     }
 
     /// <summary>
@@ -346,7 +346,7 @@ internal sealed partial class ReportGenerator
     /// </summary>
     public bool BuildThirdReport( bool _includeZero, DateTime _periodEnd, decimal _limit )
     {
-        bool r_bool = false;
+        bool _succeeded = false;
 
         // 引数処理
         this.SetIncludeZero( _includeZero );
@@ -361,51 +361,51 @@ internal sealed partial class ReportGenerator
         this.SetSchedule( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
         if ( this.GetSchedule().TryLoad() ) { this.writer = new RecordWriter( this.GetSchedule() ); }
-        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return r_bool; }
+        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return _succeeded; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), this.GetIncludeZero(), this.GetPeriodEnd() ) );
 
         if ( this.GetAccounts().Count < 1 ) { this.GetAccounts().Add( this.GetSession().GetDatabase().GetCurrentPeriod() ); }
 
-        if ( !this.LoadDetails( ReportKind.First ) ) { return r_bool; }
+        if ( !this.LoadDetails( ReportKind.First ) ) { return _succeeded; }
 
-        if ( !this.LoadDetails( ReportKind.Third ) ) { return r_bool; }
+        if ( !this.LoadDetails( ReportKind.Third ) ) { return _succeeded; }
 
-        if ( !this.LoadDetails( ReportKind.Fourth ) ) { return r_bool; }
+        if ( !this.LoadDetails( ReportKind.Fourth ) ) { return _succeeded; }
 
-        if ( !this.LoadDetails( ReportKind.Fifth ) ) { return r_bool; }
+        if ( !this.LoadDetails( ReportKind.Fifth ) ) { return _succeeded; }
 
         this.SetIsDetailed( true );
-        r_bool = true;
-        return r_bool;
+        _succeeded = true;
+        return _succeeded;
     }
 
     private bool LoadAdjustments( ReportKind _type )
     {
-        PeriodRecord _store = null;
+        PeriodRecord _account = null;
         ConditionList _condition;
         QueryResult _row;
         int _offset;
         string[] _conditions, _searchs, _inquirys;
-        bool r_bool = false;
+        bool _succeeded = false;
 
         // 取得種別によって変化する設定をまとめて行う
         this.ConfigureColumns( _type );
 
         // Rows are fetched in pages of 10000. The offset moves forward one page per pass, and
         // fetching stops when a page comes back empty.
-        int _loop_s = 10000;
+        int _pageSize = 10000;
 
         foreach ( PeriodRecord s in this.GetAccounts() )
         {
-            _store = s;
-            this.currentAccount = _store;
-            _loop_s = 10000;
+            _account = s;
+            this.currentAccount = _account;
+            _pageSize = 10000;
             _offset = 0;
 
             // 基本の検索条件
             _conditions = new string[ 2 ];
-            _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _store.Number );
+            _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _account.Number );
             _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.GetCodeColumn() );
 
             // コンディションリスト作成
@@ -462,7 +462,7 @@ internal sealed partial class ReportGenerator
                                 _condition,
                                 null, null,
                                 _offset,
-                                _loop_s );
+                                _pageSize );
 
                 if ( _row == null )
                 {
@@ -483,15 +483,15 @@ internal sealed partial class ReportGenerator
 
                 } while ( _row.Read() );
 
-                _offset += _loop_s;
+                _offset += _pageSize;
             }
         }
 
         // The method returns false when the session reports an interrupt, so the caller stops
         // building and leaves the ready flag false.
-        if ( !this.GetSession().IsCancelled() ) { r_bool = true; }
+        if ( !this.GetSession().IsCancelled() ) { _succeeded = true; }
 
-        return r_bool;
+        return _succeeded;
     }
 
     //格納
@@ -517,36 +517,36 @@ internal sealed partial class ReportGenerator
 
         // Values are rounded to 2 places with Math.Round's default banker's rounding. For example,
         // 2.345 becomes 2.34 and 2.355 becomes 2.36.
-        decimal _goods_price = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
-        decimal _goods_exting = 0;
-        decimal _goods_not = 0;
+        decimal _price = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
+        decimal _amount = 0;
+        decimal _quantity = 0;
         if ( _is_base )
         {
-            _goods_exting = Math.Round( _sourceRow.Field( this.columns.GetBaseAmountColumn() ).AsDecimal(), 2 );
-            _goods_not = Math.Round( _sourceRow.Field( this.columns.GetBaseQuantityColumn() ).AsDecimal(), 2 );
+            _amount = Math.Round( _sourceRow.Field( this.columns.GetBaseAmountColumn() ).AsDecimal(), 2 );
+            _quantity = Math.Round( _sourceRow.Field( this.columns.GetBaseQuantityColumn() ).AsDecimal(), 2 );
         }
         else
         {
-            _goods_exting = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
-            _goods_not = Math.Round( _sourceRow.Field( this.columns.GetQuantityColumn() ).AsDecimal(), 2 );
+            _amount = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
+            _quantity = Math.Round( _sourceRow.Field( this.columns.GetQuantityColumn() ).AsDecimal(), 2 );
         }
 
         bool _addition = _sourceRow.Field( this.columns.GetSignColumn() ).AsBoolean();
 
         // Rows with a zero quantity carry nothing to report and are skipped before any sign
         // handling.
-        if ( _goods_not == 0 ) { return; }
+        if ( _quantity == 0 ) { return; }
 
         // First and Fourth keep only rows whose quantity is positive. For an addition row, the
         // amount and price are negated so the line counts against the total.
         if ( _type == ReportKind.First || _type == ReportKind.Fourth )
         {
-            if ( _goods_not < 0 ) { return; }
+            if ( _quantity < 0 ) { return; }
             if ( _addition )
             {
                 // 加算の場合は行自体をマイナスにする必要がある
-                _goods_exting = _goods_exting * -1;
-                _goods_price = _goods_price * -1;
+                _amount = _amount * -1;
+                _price = _price * -1;
             }
         }
         else
@@ -555,43 +555,43 @@ internal sealed partial class ReportGenerator
             // made positive. Amount and price are negated only when the row is not an addition.
             // For example, quantity −3, amount 5, price 2 on a non-addition row become 3, −5 and
             // −2, and the row is then dropped because the amount is no longer positive.
-            if ( _goods_not > 0 ) { return; }
+            if ( _quantity > 0 ) { return; }
             if ( _addition )
             {
-                _goods_not = _goods_not * -1;
+                _quantity = _quantity * -1;
             }
             else
             {
-                _goods_not = _goods_not * -1;
-                _goods_exting = _goods_exting * -1;
-                _goods_price = _goods_price * -1;
+                _quantity = _quantity * -1;
+                _amount = _amount * -1;
+                _price = _price * -1;
             }
         }
 
-        bool _no_ship = _goods_exting <= 0;
+        bool _no_ship = _amount <= 0;
 
         // The posting lookup runs only for shipped rows when a positive threshold is set and the
         // price is below it. A threshold of 0 or less turns the check off.
-        if ( !_no_ship && this.GetThreshold() > 0 && _goods_price < this.GetThreshold() )
+        if ( !_no_ship && this.GetThreshold() > 0 && _price < this.GetThreshold() )
         {
-            bool _continue;
-            DateTime _token = this.FindPostingDate( this.columns.GetLookupColumn(), _sourceRow.Field( this.columns.GetKeyColumn() ).AsInt32(), this.currentAccount.Number, out _continue );
+            bool _skip;
+            DateTime _postingDate = this.FindPostingDate( this.columns.GetLookupColumn(), _sourceRow.Field( this.columns.GetKeyColumn() ).AsInt32(), this.currentAccount.Number, out _skip );
 
             // When the lookup reports that the row should be skipped, it is dropped before any
             // further handling.
-            if ( _continue ) { return; }
+            if ( _skip ) { return; }
 
             // A found posting date marks the row as not shipped and zeroes its amounts, so it is
             // discarded at the not-shipped return below.
-            if ( _token != DateTime.MinValue )
+            if ( _postingDate != DateTime.MinValue )
             {
                 _no_ship = true;
-                _goods_exting = 0;
-                _goods_price = 0;
+                _amount = 0;
+                _price = 0;
             }
         }
 
-        int _cp_day = 0;
+        int _days = 0;
 
         if ( !_no_ship )
         {
@@ -599,11 +599,11 @@ internal sealed partial class ReportGenerator
             // Day count is the whole-day difference between today and the add date, using the
             // integer parts of their OLE Automation dates. For example, today at 45000.7 and an
             // add date of 44990.3 give 45000 − 44990 = 10 days.
-            _cp_day = (int) _now.Date.ToOADate() - (int) _add_date.ToOADate();
+            _days = (int) _now.Date.ToOADate() - (int) _add_date.ToOADate();
         }
 
         // An add date later than today would give a negative count, so it is clamped to 0.
-        if ( _cp_day < 0 ) { _cp_day = 0; }
+        if ( _days < 0 ) { _days = 0; }
         // Rows marked as not shipped are never added. This covers non-positive amounts and rows
         // zeroed by the posting lookup, so the age above is only ever stored for rows that are
         // kept.
@@ -616,10 +616,10 @@ internal sealed partial class ReportGenerator
         _row[ StringTable.iv( 1764301950)] = _sourceRow.Field( this.columns.GetNameColumn() ).AsString();
         _row[ StringTable.iv( 1764320117)] = _sourceRow.Field( this.columns.GetEntryDateColumn() ).AsDateTime();
         // The stored price already carries any sign flip or zeroing applied above.
-        _row[ StringTable.iv( 1764319792)] = _goods_price;
+        _row[ StringTable.iv( 1764319792)] = _price;
         _row[ StringTable.iv( 1764319911)] = _sourceRow.Field( this.columns.GetNumberColumn() ).AsInt32();
-        _row[ StringTable.iv( 1764320099)] = _cp_day;
-        bool _cancel_type = false;
+        _row[ StringTable.iv( 1764320099)] = _days;
+        bool _cancelFlag = false;
         // The cancel flag can only be true for First and Third, because the other kinds set an
         // empty status column.
         if ( _type == ReportKind.First || _type == ReportKind.Third )
@@ -627,45 +627,45 @@ internal sealed partial class ReportGenerator
             if ( _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() == StringTable.iv( 1764326678 )
                     || _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() == StringTable.iv( 1764326670 ) )
             {
-                _cancel_type = true;
+                _cancelFlag = true;
             }
         }
-        _row[ StringTable.iv( 1764319886)] = _cancel_type;
-        bool _ex = false;
+        _row[ StringTable.iv( 1764319886)] = _cancelFlag;
+        bool _extraFlag = false;
         // The extra flag is read only for Fifth. For every other kind it stays false.
         if ( _type == ReportKind.Fifth )
         {
-            _ex = !( _sourceRow.Field( StringTable.iv( 1764336150)).AsInt32() == 0 );
+            _extraFlag = !( _sourceRow.Field( StringTable.iv( 1764336150)).AsInt32() == 0 );
         }
-        _row[ StringTable.iv( 1764319924)] = _ex;
+        _row[ StringTable.iv( 1764319924)] = _extraFlag;
 
         this.GetAdjustmentTable().Rows.Add( _row );
     }
 
     private bool LoadDetails( ReportKind _type )
     {
-        PeriodRecord _store = null;
+        PeriodRecord _account = null;
         ConditionList _condition;
         QueryResult _row;
         int _offset;
         string[] _conditions, _searchs, _inquirys;
-        bool r_bool = false;
+        bool _succeeded = false;
 
         // 取得種別によって変化する設定をまとめて行う
         this.ConfigureColumns( _type );
 
-        int _loop_s = 10000;
+        int _pageSize = 10000;
 
         foreach ( PeriodRecord s in this.GetAccounts() )
         {
-            _store = s;
-            this.currentAccount = _store;
-            _loop_s = 10000;
+            _account = s;
+            this.currentAccount = _account;
+            _pageSize = 10000;
             _offset = 0;
 
             // 基本の検索条件
             _conditions = new string[ 2 ];
-            _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _store.Number );
+            _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _account.Number );
             _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.GetCodeColumn() );
 
             // コンディションリスト作成
@@ -718,7 +718,7 @@ internal sealed partial class ReportGenerator
                                 _condition,
                                 null, null,
                                 _offset,
-                                _loop_s );
+                                _pageSize );
 
                 if ( _row == null )
                 {
@@ -739,13 +739,13 @@ internal sealed partial class ReportGenerator
 
                 } while ( _row.Read() );
 
-                _offset += _loop_s;
+                _offset += _pageSize;
             }
         }
 
-        if ( !this.GetSession().IsCancelled() ) { r_bool = true; }
+        if ( !this.GetSession().IsCancelled() ) { _succeeded = true; }
 
-        return r_bool;
+        return _succeeded;
     }
 
     //格納
@@ -765,23 +765,23 @@ internal sealed partial class ReportGenerator
         DateTime _add_date = _sourceRow.Field( this.columns.GetEntryDateColumn() ).AsDateTime();
         DateTime _add_time = _sourceRow.Field( this.columns.GetTimeColumn() ).AsDateTime();
 
-        decimal _goods_price = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
-        decimal _goods_exting = 0;
-        decimal _goods_not = 0;
+        decimal _price = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
+        decimal _amount = 0;
+        decimal _quantity = 0;
         if ( _is_base )
         {
-            _goods_exting = Math.Round( _sourceRow.Field( this.columns.GetBaseAmountColumn() ).AsDecimal(), 2 );
-            _goods_not = Math.Round( _sourceRow.Field( this.columns.GetBaseQuantityColumn() ).AsDecimal(), 2 );
+            _amount = Math.Round( _sourceRow.Field( this.columns.GetBaseAmountColumn() ).AsDecimal(), 2 );
+            _quantity = Math.Round( _sourceRow.Field( this.columns.GetBaseQuantityColumn() ).AsDecimal(), 2 );
         }
         else
         {
-            _goods_exting = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
-            _goods_not = Math.Round( _sourceRow.Field( this.columns.GetQuantityColumn() ).AsDecimal(), 2 );
+            _amount = Math.Round( _sourceRow.Field( this.columns.GetAmountColumn() ).AsDecimal(), 2 );
+            _quantity = Math.Round( _sourceRow.Field( this.columns.GetQuantityColumn() ).AsDecimal(), 2 );
         }
 
         bool _addition = _sourceRow.Field( this.columns.GetSignColumn() ).AsBoolean();
 
-        if ( _goods_not == 0 )
+        if ( _quantity == 0 )
         {
             return;
         }
@@ -790,56 +790,56 @@ internal sealed partial class ReportGenerator
         // keeps only negative ones.
         if ( _type == ReportKind.Third || _type == ReportKind.Fifth )
         {
-            if ( _goods_not < 0 ) { return; }
+            if ( _quantity < 0 ) { return; }
             if ( _addition )
             {
                 // 加算の場合は行自体をマイナスにする必要がある
-                _goods_exting = _goods_exting * -1;
-                _goods_price = _goods_price * -1;
+                _amount = _amount * -1;
+                _price = _price * -1;
             }
         }
         else
         {
-            if ( _goods_not > 0 ) { return; }
+            if ( _quantity > 0 ) { return; }
             if ( _addition )
             {
-                _goods_not = _goods_not * -1;
+                _quantity = _quantity * -1;
             }
             else
             {
-                _goods_not = _goods_not * -1;
-                _goods_exting = _goods_exting * -1;
-                _goods_price = _goods_price * -1;
+                _quantity = _quantity * -1;
+                _amount = _amount * -1;
+                _price = _price * -1;
             }
         }
 
-        bool _no_ship = _goods_exting <= 0;
+        bool _no_ship = _amount <= 0;
 
         // Same posting rule as in AddAdjustmentRow, driven by the limit instead of the threshold.
-        if ( !_no_ship && this.GetLimit() > 0 && _goods_price < this.GetLimit() )
+        if ( !_no_ship && this.GetLimit() > 0 && _price < this.GetLimit() )
         {
-            bool _continue;
-            DateTime _token = this.FindPostingDate( this.columns.GetLookupColumn(), _sourceRow.Field( this.columns.GetKeyColumn() ).AsInt32(), this.currentAccount.Number, out _continue );
+            bool _skip;
+            DateTime _postingDate = this.FindPostingDate( this.columns.GetLookupColumn(), _sourceRow.Field( this.columns.GetKeyColumn() ).AsInt32(), this.currentAccount.Number, out _skip );
 
-            if ( _continue ) { return; }
+            if ( _skip ) { return; }
 
-            if ( _token != DateTime.MinValue )
+            if ( _postingDate != DateTime.MinValue )
             {
                 _no_ship = true;
-                _goods_exting = 0;
-                _goods_price = 0;
+                _amount = 0;
+                _price = 0;
             }
         }
 
-        int _cp_day = 0;
+        int _days = 0;
 
         if ( !_no_ship )
         {
             DateTime _now = DateTime.Now;
-            _cp_day = (int) _now.Date.ToOADate() - (int) _add_date.ToOADate();
+            _days = (int) _now.Date.ToOADate() - (int) _add_date.ToOADate();
         }
 
-        if ( _cp_day < 0 ) { _cp_day = 0; }
+        if ( _days < 0 ) { _days = 0; }
         if ( _no_ship ) { return; }
 
         // 行生成
@@ -848,28 +848,28 @@ internal sealed partial class ReportGenerator
         _row[ StringTable.iv( 1764294756)] = _sourceRow.Field( this.columns.GetCodeColumn() ).AsString();
         _row[ StringTable.iv( 1764301950)] = _sourceRow.Field( this.columns.GetNameColumn() ).AsString();
         _row[ StringTable.iv( 1764320117)] = _sourceRow.Field( this.columns.GetEntryDateColumn() ).AsDateTime();
-        _row[ StringTable.iv( 1764319792)] = _goods_price;
+        _row[ StringTable.iv( 1764319792)] = _price;
         _row[ StringTable.iv( 1764319911)] = _sourceRow.Field( this.columns.GetNumberColumn() ).AsInt32();
-        _row[ StringTable.iv( 1764320099)] = _cp_day;
-        bool _cancel_type = false;
+        _row[ StringTable.iv( 1764320099)] = _days;
+        bool _cancelFlag = false;
         if ( _type == ReportKind.First || _type == ReportKind.Third )
         {
             if ( _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() == StringTable.iv( 1764326678 )
                     || _sourceRow.Field( this.columns.GetStatusColumn() ).AsString() == StringTable.iv( 1764326670 ) )
             {
-                _cancel_type = true;
+                _cancelFlag = true;
             }
         }
-        _row[ StringTable.iv( 1764319886)] = _cancel_type;
-        bool _ex = false;
+        _row[ StringTable.iv( 1764319886)] = _cancelFlag;
+        bool _extraFlag = false;
         if ( _type == ReportKind.Fifth )
         {
-            _ex = !( _sourceRow.Field( StringTable.iv( 1764336150)).AsInt32() == 0 );
+            _extraFlag = !( _sourceRow.Field( StringTable.iv( 1764336150)).AsInt32() == 0 );
         }
-        _row[ StringTable.iv( 1764319924)] = _ex;
+        _row[ StringTable.iv( 1764319924)] = _extraFlag;
 
         // The stored amount may have been negated by the sign rules above.
-        _row[ StringTable.iv( 1764315750)] = _goods_exting;
+        _row[ StringTable.iv( 1764315750)] = _amount;
         _row[ StringTable.iv( 1764308003)] = _sourceRow.Field( this.columns.GetTypeColumn() ).AsString();
         _row[ StringTable.iv( 1764315570)] = _sourceRow.Field( this.columns.GetNoteColumn() ).AsString();
 
@@ -902,18 +902,18 @@ internal sealed partial class ReportGenerator
     /// Returns an empty string for 0 or when no record is found. Otherwise it returns the first
     /// value, with the second appended in a formatted form when that second value is not empty.
     /// </summary>
-    private string FormatReference( int _format )
+    private string FormatReference( int _referenceId )
     {
-        string r_str = string.Empty;
+        string _reference = string.Empty;
 
-        if ( _format != 0 )
+        if ( _referenceId != 0 )
         {
             QueryResult _row = RecordQueries.FetchFirstRecord( this.GetSession().GetDatabase().GetConnection(),
                               StringTable.iv( 1764336130 ),
                               RecordQueries.HashUtil.BuildConditions(
                                 new string[]
                                 {
-                                    string.Format( StringTable.iv( 1764336176 ), _format )
+                                    string.Format( StringTable.iv( 1764336176 ), _referenceId )
                                 } ),
                               null,
                               null,
@@ -923,46 +923,46 @@ internal sealed partial class ReportGenerator
 
             if ( _row != null )
             {
-                r_str = _row.Field( StringTable.iv( 1764296629)).AsString();
+                _reference = _row.Field( StringTable.iv( 1764296629)).AsString();
 
                 if ( !string.IsNullOrEmpty( _row.Field( StringTable.iv( 1764336162)).AsString() ) )
                 {
-                    r_str = r_str + string.Format( StringTable.iv( 1764326054 ),
+                    _reference = _reference + string.Format( StringTable.iv( 1764326054 ),
                                                    _row.Field( StringTable.iv( 1764336162)).AsString()
                                                    );
                 }
             }
         }
 
-        return r_str;
+        return _reference;
 
     }
 
     private bool LoadReport( ReportKind _type )
     {
-        PeriodRecord _store = null;
+        PeriodRecord _account = null;
         ConditionList _condition;
         QueryResult _row;
         int _offset;
         string[] _conditions, _searchs;
 
-        bool r_bool = false;
+        bool _succeeded = false;
 
         // 取得種別によって変化する設定をまとめて行う
         this.ConfigureColumns( _type );
 
-        int _loop_s = 10000;
+        int _pageSize = 10000;
 
         foreach ( PeriodRecord s in this.GetAccounts() )
         {
-            _store = s;
-            this.currentAccount = _store;
-            _loop_s = 10000;
+            _account = s;
+            this.currentAccount = _account;
+            _pageSize = 10000;
             _offset = 0;
 
             // 基本の検索条件
             _conditions = new string[ 2 ];
-            _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _store.Number );
+            _conditions[ 0 ] = string.Format( StringTable.iv( 1764294863 ), _account.Number );
             _conditions[ 1 ] = string.Format( StringTable.iv( 1764336301 ), this.columns.GetCodeColumn() );
 
             // コンディションリスト作成
@@ -1020,7 +1020,7 @@ internal sealed partial class ReportGenerator
                                 _condition,
                                 null, null,
                                 _offset,
-                                _loop_s );
+                                _pageSize );
 
                 if ( _row == null )
                 {
@@ -1041,13 +1041,13 @@ internal sealed partial class ReportGenerator
 
                 } while ( _row.Read() );
 
-                _offset += _loop_s;
+                _offset += _pageSize;
             }
         }
 
-        if ( !this.GetSession().IsCancelled() ) { r_bool = true; }
+        if ( !this.GetSession().IsCancelled() ) { _succeeded = true; }
 
-        return r_bool;
+        return _succeeded;
     }
 
     //格納
@@ -1055,8 +1055,8 @@ internal sealed partial class ReportGenerator
     {
         DataRow dr = this.GetReportTable().NewRow();
         DateTime _date = DateTime.MinValue;
-        DateTime _date2 = DateTime.MinValue;
-        bool _flag = _sourceRow.Field( StringTable.iv( 1764309905 ) ).AsInt32() == 1;
+        DateTime _time = DateTime.MinValue;
+        bool _special = _sourceRow.Field( StringTable.iv( 1764309905 ) ).AsInt32() == 1;
 
         dr[ StringTable.iv( 1764310478)] = Guid.NewGuid();
         dr[ StringTable.iv( 1764294756)] = _sourceRow.Field( this.columns.GetCodeColumn() ).AsString();
@@ -1068,8 +1068,8 @@ internal sealed partial class ReportGenerator
         // is not MinValue.
         if ( !string.IsNullOrEmpty( this.columns.GetTimeColumn() ) )
         {
-            _date2 = _sourceRow.Field( this.columns.GetTimeColumn() ).AsDateTime();
-            dr[ StringTable.iv( 1764336057)] = _date2 != DateTime.MinValue;
+            _time = _sourceRow.Field( this.columns.GetTimeColumn() ).AsDateTime();
+            dr[ StringTable.iv( 1764336057)] = _time != DateTime.MinValue;
         }
 
         dr[ StringTable.iv( 1764319911)] = _sourceRow.Field( this.columns.GetNumberColumn() ).AsInt32();
@@ -1089,7 +1089,7 @@ internal sealed partial class ReportGenerator
         {
             // Adjustments are applied only for the First kind. Other kinds keep the zeros set just
             // above.
-            this.ApplyAdjustments( _sourceRow.Field( this.columns.GetKeyColumn() ).AsInt32(), dr, _flag );
+            this.ApplyAdjustments( _sourceRow.Field( this.columns.GetKeyColumn() ).AsInt32(), dr, _special );
         }
 
         this.GetReportTable().Rows.Add( dr );
@@ -1100,7 +1100,7 @@ internal sealed partial class ReportGenerator
     /// first, so −100 is computed as 100. The first column receives the tax total and the second
     /// receives tax plus net.
     /// </summary>
-    private void ApplyAdjustments( int _key, DataRow _row, bool _flag )
+    private void ApplyAdjustments( int _key, DataRow _row, bool _special )
     {
         QueryResult _result;
         decimal _tax = 0;
@@ -1130,12 +1130,12 @@ internal sealed partial class ReportGenerator
                                                    (Mode) _result.Field( StringTable.iv( 1764326516 ) ).AsInt32(),
                                                    _result.Field( StringTable.iv( 1764335934 ) ).AsDecimal(),
                                                    Mode.Tax,
-                                                   _flag );
+                                                   _special );
                 _net += AmountMath.ComputeRounded( _amount,
                                                    (Mode) _result.Field( StringTable.iv( 1764326516 ) ).AsInt32(),
                                                    _result.Field( StringTable.iv( 1764335934 ) ).AsDecimal(),
                                                    Mode.Net,
-                                                   _flag );
+                                                   _special );
             } while ( _result.Read() );
         }
 
@@ -1166,38 +1166,38 @@ internal sealed partial class ReportGenerator
     /// DateTime.MinValue when none is found. The descending sort makes the first fetched row the
     /// newest.
     /// </summary>
-    private DateTime FindPostingDate( string _ctrK1, int _store, int _distK1, out bool _disable_bl )
+    private DateTime FindPostingDate( string _lookupColumn, int _key, int _accountNumber, out bool _skip )
     {
         string[] _search;
-        DateTime r_token = DateTime.MinValue;
-        _disable_bl = false;
+        DateTime _postingDate = DateTime.MinValue;
+        _skip = false;
 
         _search = new string[ 4 ];
-        _search[ 0 ] = string.Format( StringTable.iv(1764335917), _ctrK1 );
-        _search[ 1 ] = string.Format( StringTable.iv(1764335957), _store );
-        _search[ 2 ] = string.Format( StringTable.iv(1764335996), _distK1 );
+        _search[ 0 ] = string.Format( StringTable.iv(1764335917), _lookupColumn );
+        _search[ 1 ] = string.Format( StringTable.iv(1764335957), _key );
+        _search[ 2 ] = string.Format( StringTable.iv(1764335996), _accountNumber );
         _search[ 3 ] = StringTable.iv(1764335981);
 
-        ConditionList param = RecordQueries.HashUtil.BuildConditions( _search );
+        ConditionList _conditions = RecordQueries.HashUtil.BuildConditions( _search );
 
-        ColumnSpec _option = new ColumnSpec();
-        _option.Add( StringTable.iv(1764335763), FilterOperator.Descending );
+        ColumnSpec _order = new ColumnSpec();
+        _order.Add( StringTable.iv(1764335763), FilterOperator.Descending );
 
         QueryResult _row = RecordQueries.FetchFirstRecord( this.GetSession().GetDatabase().GetConnection(),
                             StringTable.iv(1764335747),
-                            param,
+                            _conditions,
                             null,
-                            _option,
+                            _order,
                             0,
                             -1
                             );
 
         if ( _row == null )
         {
-            return r_token;
+            return _postingDate;
         }
 
-        string _settingType = string.Empty;
+        string _tableName = string.Empty;
         string _columnName = string.Empty;
 
         // The kind value decides which table and date column are read next. Any unrecognised kind
@@ -1206,26 +1206,26 @@ internal sealed partial class ReportGenerator
 
         if ( _kind == StringTable.iv(1764335776) )
         {
-            _settingType = StringTable.iv(1764294773);
+            _tableName = StringTable.iv(1764294773);
             _columnName = StringTable.iv(1764296593);
         }
         else if ( _kind == StringTable.iv(1764294885) )
         {
-            _settingType = StringTable.iv(1764294726);
+            _tableName = StringTable.iv(1764294726);
             _columnName = StringTable.iv(1764296593);
         }
         else if ( _kind == StringTable.iv(1764335832) )
         {
-            _settingType = StringTable.iv(1764335824);
+            _tableName = StringTable.iv(1764335824);
             _columnName = StringTable.iv(1764335822);
         }
         else
         {
-            return r_token;
+            return _postingDate;
         }
 
-        QueryResult _row2 = RecordQueries.FetchFirstRecord( this.GetSession().GetDatabase().GetConnection(),
-                            _settingType,
+        QueryResult _dateRow = RecordQueries.FetchFirstRecord( this.GetSession().GetDatabase().GetConnection(),
+                            _tableName,
                             RecordQueries.HashUtil.BuildConditions(
                                 new string[]
                                 {
@@ -1241,12 +1241,12 @@ internal sealed partial class ReportGenerator
                             );
 
         // When no setting row is found, MinValue is returned, which callers treat as "no posting".
-        if ( _row2 != null )
+        if ( _dateRow != null )
         {
-            r_token = _row2.Field( _columnName ).AsDateTime();
+            _postingDate = _dateRow.Field( _columnName ).AsDateTime();
         }
 
-        return r_token;
+        return _postingDate;
     }
 
     /// <summary>
