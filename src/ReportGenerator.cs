@@ -448,10 +448,10 @@ internal sealed partial class ReportGenerator
 
             _condition.AddAnd();
             _inquirys = new string[ 1 ];
-            // This compares the time column against DateTime(1, 1, 1), the default DateTime value.
+            // This compares the time column against DateTime.MinValue, the default DateTime value.
             _inquirys[ 0 ] = string.Format( StringTable.iv( 1764326852 ),
                                               this.columns.GetTimeColumn(),
-                                              RecordQueries.HashUtil.ToDateLiteral( new DateTime( 1, 1, 1 ) )
+                                              RecordQueries.HashUtil.ToDateLiteral( DateTime.MinValue )
                                               );
             RecordQueries.HashUtil.AppendConditions( ref _condition, _inquirys );
 
@@ -707,7 +707,7 @@ internal sealed partial class ReportGenerator
             _inquirys = new string[ 1 ];
             _inquirys[ 0 ] = string.Format( StringTable.iv( 1764326852 ),
                                               this.columns.GetTimeColumn(),
-                                              RecordQueries.HashUtil.ToDateLiteral( new DateTime( 1, 1, 1 ) )
+                                              RecordQueries.HashUtil.ToDateLiteral( DateTime.MinValue )
                                               );
             RecordQueries.HashUtil.AppendConditions( ref _condition, _inquirys );
 
