@@ -248,7 +248,7 @@ internal sealed class OptionsForm : System.Windows.Forms.Form
         tabControl.ItemSize = new System.Drawing.Size(65, 1);
         tabControl.Location = new System.Drawing.Point(0, 25);
         tabControl.Name = StringTable.Get(1764296489);
-        tabControl.SetSelectedTab(0);
+        tabControl.SetSelectedIndex(0);
         tabControl.SetShowToolTips(false);
         tabControl.Size = new System.Drawing.Size(750, 268);
         tabControl.TabIndex = 3;

@@ -13,8 +13,6 @@ internal sealed class PageTabs : TabControl
     }
 
     public void SetSelectedIndex(int index) { SelectedIndex = index; }
-    public void SetSelectedPage(int index) => SetSelectedIndex(index);
-    public void SetSelectedTab(int index) => SetSelectedIndex(index);
 
     public void SetTabsVisible(bool visible)
     {
@@ -23,7 +21,6 @@ internal sealed class PageTabs : TabControl
         ItemSize = visible ? Size.Empty : new Size(0, 1);
     }
 
-    public void SetShowTabs(bool visible) => SetTabsVisible(visible);
     public void SetTabStop(bool value) { TabStop = value; }
     public void SetShowToolTips(bool value) { ShowToolTips = value; }
 }

@@ -103,7 +103,7 @@ sealed partial class SettingsDialog : System.Windows.Forms.Form {
 		this.tab.ItemSize = new System.Drawing.Size(65, 1);
 		this.tab.Location = new System.Drawing.Point(0, 25);
 		this.tab.Name = "tab";
-		this.tab.SetSelectedPage(0);
+		this.tab.SetSelectedIndex(0);
 		this.tab.SetTabsVisible(false);
 		this.tab.Size = new System.Drawing.Size(537, 299);
 		this.tab.TabIndex = 6;

@@ -293,7 +293,7 @@ internal sealed class SettingsForm4 : Form
 	  tabs.Location = new System.Drawing.Point(0, 25);
 	  tabs.Name = StringTable.Get(1764296489);
 	  tabs.SetSelectedIndex(0);
-	  tabs.SetShowTabs(false);
+	  tabs.SetTabsVisible(false);
 	  tabs.Size = new System.Drawing.Size(472, 376);
 	  tabs.TabIndex = 5;
 	  // 
