@@ -226,7 +226,7 @@ internal sealed class AgingReport
 	public string GetReportDateText()
 	{
 		string result = string.Empty;
-		string text = StringTable.iv(1764302261);
+		string dateText = StringTable.iv(1764302261);
 		ColumnSpec sortSpec = new ColumnSpec();
 		sortSpec.Add(StringTable.iv(1764296593), FilterOperator.Descending);
 		string[] conditions = new string[3]
@@ -238,9 +238,9 @@ internal sealed class AgingReport
 		QueryResult query = RecordQueries.FetchFirstRecord(GetSession().GetDatabase().GetConnection(), StringTable.iv(1764294773), RecordQueries.HashUtil.BuildConditions(conditions), null, sortSpec, 0, 1);
 		if (query != null)
 		{
-			text = query.Field(StringTable.iv(1764296593)).AsDateTime().ToString(StringTable.iv(1764302129));
+			dateText = query.Field(StringTable.iv(1764296593)).AsDateTime().ToString(StringTable.iv(1764302129));
 		}
-		result = string.Format(StringTable.iv(1764302112), text);
+		result = string.Format(StringTable.iv(1764302112), dateText);
 		return result;
 	}
 
@@ -252,51 +252,51 @@ internal sealed class AgingReport
 		bool result = false;
 		groups = new List<DocumentGroup>();
 		sections = new List<ReportSection>();
-		DataTable dataTable = new DataTable(StringTable.iv(1764301917));
-		dataTable.Columns.Add(StringTable.iv(1764301889), typeof(string));
-		dataTable.Columns.Add(StringTable.iv(1764301950), typeof(string));
-		dataTable.Columns.Add(StringTable.iv(1764301935), typeof(decimal));
-		dataTable.Columns.Add(StringTable.iv(1764320139), typeof(int));
-		dataTable.Columns.Add(StringTable.iv(1764320191), typeof(int));
-		DataColumn[] primaryKey = new DataColumn[1]
+		DataTable partnerTable = new DataTable(StringTable.iv(1764301917));
+		partnerTable.Columns.Add(StringTable.iv(1764301889), typeof(string));
+		partnerTable.Columns.Add(StringTable.iv(1764301950), typeof(string));
+		partnerTable.Columns.Add(StringTable.iv(1764301935), typeof(decimal));
+		partnerTable.Columns.Add(StringTable.iv(1764320139), typeof(int));
+		partnerTable.Columns.Add(StringTable.iv(1764320191), typeof(int));
+		DataColumn[] partnerPrimaryKey = new DataColumn[1]
 		{
-			dataTable.Columns[StringTable.iv(1764301889)]
+			partnerTable.Columns[StringTable.iv(1764301889)]
 		};
-		dataTable.PrimaryKey = primaryKey;
-		DataTable dataTable2 = new DataTable(StringTable.iv(1764320162));
-		dataTable2.Columns.Add(StringTable.iv(1764320206), typeof(int));
-		dataTable2.Columns.Add(StringTable.iv(1764299397), typeof(string));
-		dataTable2.Columns.Add(StringTable.iv(1764301935), typeof(decimal));
-		dataTable2.Columns.Add(StringTable.iv(1764320191), typeof(int));
-		DataColumn[] primaryKey2 = new DataColumn[1]
+		partnerTable.PrimaryKey = partnerPrimaryKey;
+		DataTable bandTable = new DataTable(StringTable.iv(1764320162));
+		bandTable.Columns.Add(StringTable.iv(1764320206), typeof(int));
+		bandTable.Columns.Add(StringTable.iv(1764299397), typeof(string));
+		bandTable.Columns.Add(StringTable.iv(1764301935), typeof(decimal));
+		bandTable.Columns.Add(StringTable.iv(1764320191), typeof(int));
+		DataColumn[] bandPrimaryKey = new DataColumn[1]
 		{
-			dataTable2.Columns[StringTable.iv(1764320206)]
+			bandTable.Columns[StringTable.iv(1764320206)]
 		};
-		dataTable2.PrimaryKey = primaryKey2;
+		bandTable.PrimaryKey = bandPrimaryKey;
 		// Band rows 1 to 3 are created up front, so the band lookup below always finds a row.
-		DataRow dataRow = dataTable2.NewRow();
-		dataRow[StringTable.iv(1764320206)] = 1;
-		dataRow[StringTable.iv(1764299397)] = StringTable.iv(1764320243);
-		dataRow[StringTable.iv(1764301935)] = 0m;
-		dataRow[StringTable.iv(1764320191)] = 0;
-		dataTable2.Rows.Add(dataRow);
-		dataRow = dataTable2.NewRow();
-		dataRow[StringTable.iv(1764320206)] = 2;
-		dataRow[StringTable.iv(1764299397)] = StringTable.iv(1764320000);
-		dataRow[StringTable.iv(1764301935)] = 0m;
-		dataRow[StringTable.iv(1764320191)] = 0;
-		dataTable2.Rows.Add(dataRow);
-		dataRow = dataTable2.NewRow();
-		dataRow[StringTable.iv(1764320206)] = 3;
-		dataRow[StringTable.iv(1764299397)] = StringTable.iv(1764320094);
-		dataRow[StringTable.iv(1764301935)] = 0m;
-		dataRow[StringTable.iv(1764320191)] = 0;
-		dataTable2.Rows.Add(dataRow);
-		DataRow[] array = null;
-		DataRow dataRow2 = null;
-		DataRow dataRow3 = null;
-		int num = 0;
-		decimal d = 0m;
+		DataRow bandRow = bandTable.NewRow();
+		bandRow[StringTable.iv(1764320206)] = 1;
+		bandRow[StringTable.iv(1764299397)] = StringTable.iv(1764320243);
+		bandRow[StringTable.iv(1764301935)] = 0m;
+		bandRow[StringTable.iv(1764320191)] = 0;
+		bandTable.Rows.Add(bandRow);
+		bandRow = bandTable.NewRow();
+		bandRow[StringTable.iv(1764320206)] = 2;
+		bandRow[StringTable.iv(1764299397)] = StringTable.iv(1764320000);
+		bandRow[StringTable.iv(1764301935)] = 0m;
+		bandRow[StringTable.iv(1764320191)] = 0;
+		bandTable.Rows.Add(bandRow);
+		bandRow = bandTable.NewRow();
+		bandRow[StringTable.iv(1764320206)] = 3;
+		bandRow[StringTable.iv(1764299397)] = StringTable.iv(1764320094);
+		bandRow[StringTable.iv(1764301935)] = 0m;
+		bandRow[StringTable.iv(1764320191)] = 0;
+		bandTable.Rows.Add(bandRow);
+		DataRow[] matches = null;
+		DataRow partnerRow = null;
+		DataRow documentBandRow = null;
+		int band = 0;
+		decimal countedTotal = 0m;
 		foreach (DataRow row in report.GetDetailTable().Rows)
 		{
 			if (GetSession().IsCancelled())
@@ -314,43 +314,43 @@ internal sealed class AgingReport
 			{
 				continue;
 			}
-			string text = row[StringTable.iv(1764319911)].ToString();
-			array = dataTable.Select(string.Format(StringTable.iv(1764319944), text));
-			if (array.Length == 0)
+			string partnerKey = row[StringTable.iv(1764319911)].ToString();
+			matches = partnerTable.Select(string.Format(StringTable.iv(1764319944), partnerKey));
+			if (matches.Length == 0)
 			{
-				dataRow2 = dataTable.NewRow();
-				dataRow2[StringTable.iv(1764301889)] = text;
+				partnerRow = partnerTable.NewRow();
+				partnerRow[StringTable.iv(1764301889)] = partnerKey;
 				// A partner key of 0 is given a fixed name in place of the document's own name.
-				dataRow2[StringTable.iv(1764301950)] = (((int)row[StringTable.iv(1764319911)] == 0) ? StringTable.iv(1764319997) : row[StringTable.iv(1764301950)]);
-				dataRow2[StringTable.iv(1764301935)] = 0m;
-				dataRow2[StringTable.iv(1764320139)] = 0;
-				dataRow2[StringTable.iv(1764320191)] = 0;
-				dataTable.Rows.Add(dataRow2);
+				partnerRow[StringTable.iv(1764301950)] = (((int)row[StringTable.iv(1764319911)] == 0) ? StringTable.iv(1764319997) : row[StringTable.iv(1764301950)]);
+				partnerRow[StringTable.iv(1764301935)] = 0m;
+				partnerRow[StringTable.iv(1764320139)] = 0;
+				partnerRow[StringTable.iv(1764320191)] = 0;
+				partnerTable.Rows.Add(partnerRow);
 			}
 			else
 			{
-				dataRow2 = array[0];
+				partnerRow = matches[0];
 			}
-			dataRow2.BeginEdit();
-			dataRow2[StringTable.iv(1764301935)] = (decimal)dataRow2[StringTable.iv(1764301935)] + (decimal)row[StringTable.iv(1764319792)];
-			if ((int)row[StringTable.iv(1764320099)] > (int)dataRow2[StringTable.iv(1764320139)])
+			partnerRow.BeginEdit();
+			partnerRow[StringTable.iv(1764301935)] = (decimal)partnerRow[StringTable.iv(1764301935)] + (decimal)row[StringTable.iv(1764319792)];
+			if ((int)row[StringTable.iv(1764320099)] > (int)partnerRow[StringTable.iv(1764320139)])
 			{
-				dataRow2[StringTable.iv(1764320139)] = row[StringTable.iv(1764320099)];
+				partnerRow[StringTable.iv(1764320139)] = row[StringTable.iv(1764320099)];
 			}
-			dataRow2[StringTable.iv(1764320191)] = (int)dataRow2[StringTable.iv(1764320191)] + 1;
-			dataRow2.AcceptChanges();
+			partnerRow[StringTable.iv(1764320191)] = (int)partnerRow[StringTable.iv(1764320191)] + 1;
+			partnerRow.AcceptChanges();
 			// Bands: more than 90 days is 3, more than 30 is 2, otherwise 1; for example 45 days
 			// falls in band 2 and 0 or negative days fall in band 1.
-			num = ((!((int)row[StringTable.iv(1764320099)] > 90)) ? ((!((int)row[StringTable.iv(1764320099)] > 30)) ? 1 : 2) : 3);
-			array = dataTable2.Select(string.Format(StringTable.iv(1764319781), num));
-			dataRow3 = array[0];
-			dataRow3.BeginEdit();
-			dataRow3[StringTable.iv(1764301935)] = (decimal)dataRow3[StringTable.iv(1764301935)] + (decimal)row[StringTable.iv(1764319792)];
-			dataRow3[StringTable.iv(1764320191)] = (int)dataRow3[StringTable.iv(1764320191)] + 1;
-			dataRow3.AcceptChanges();
+			band = ((!((int)row[StringTable.iv(1764320099)] > 90)) ? ((!((int)row[StringTable.iv(1764320099)] > 30)) ? 1 : 2) : 3);
+			matches = bandTable.Select(string.Format(StringTable.iv(1764319781), band));
+			documentBandRow = matches[0];
+			documentBandRow.BeginEdit();
+			documentBandRow[StringTable.iv(1764301935)] = (decimal)documentBandRow[StringTable.iv(1764301935)] + (decimal)row[StringTable.iv(1764319792)];
+			documentBandRow[StringTable.iv(1764320191)] = (int)documentBandRow[StringTable.iv(1764320191)] + 1;
+			documentBandRow.AcceptChanges();
 			// Running total of every counted document, which later becomes the top-partner section
 			// total even when that list is cut short.
-			d += (decimal)row[StringTable.iv(1764319792)];
+			countedTotal += (decimal)row[StringTable.iv(1764319792)];
 		}
 		ReportSection section = new ReportSection();
 		section.TypSestavyID = 1;
@@ -359,21 +359,21 @@ internal sealed class AgingReport
 		section.Nazev = StringTable.iv(1764319808);
 		section.ZbyvaUhraditCelkem_DM = 0m;
 		section.NejvyssiCastkaZbyvaUhraditCelkem_DM = 0m;
-		foreach (DataRow row2 in dataTable2.Select(string.Empty, StringTable.iv(1764319649)))
+		foreach (DataRow sortedBand in bandTable.Select(string.Empty, StringTable.iv(1764319649)))
 		{
-			DocumentGroup group = new DocumentGroup();
-			group.ParentID = section.ID;
-			group.Nazev = row2[StringTable.iv(1764299397)].ToString();
-			group.Poradi = (int)row2[StringTable.iv(1764320206)];
-			group.DnuPoSplatMax = 0;
-			group.PocetDokladu = (int)row2[StringTable.iv(1764320191)];
-			group.ZbyvaUhraditCelkem_DM = (decimal)row2[StringTable.iv(1764301935)];
-			section.ZbyvaUhraditCelkem_DM += group.ZbyvaUhraditCelkem_DM;
-			if (group.ZbyvaUhraditCelkem_DM > section.NejvyssiCastkaZbyvaUhraditCelkem_DM)
+			DocumentGroup bandGroup = new DocumentGroup();
+			bandGroup.ParentID = section.ID;
+			bandGroup.Nazev = sortedBand[StringTable.iv(1764299397)].ToString();
+			bandGroup.Poradi = (int)sortedBand[StringTable.iv(1764320206)];
+			bandGroup.DnuPoSplatMax = 0;
+			bandGroup.PocetDokladu = (int)sortedBand[StringTable.iv(1764320191)];
+			bandGroup.ZbyvaUhraditCelkem_DM = (decimal)sortedBand[StringTable.iv(1764301935)];
+			section.ZbyvaUhraditCelkem_DM += bandGroup.ZbyvaUhraditCelkem_DM;
+			if (bandGroup.ZbyvaUhraditCelkem_DM > section.NejvyssiCastkaZbyvaUhraditCelkem_DM)
 			{
-				section.NejvyssiCastkaZbyvaUhraditCelkem_DM = group.ZbyvaUhraditCelkem_DM;
+				section.NejvyssiCastkaZbyvaUhraditCelkem_DM = bandGroup.ZbyvaUhraditCelkem_DM;
 			}
-			groups.Add(group);
+			groups.Add(bandGroup);
 		}
 		sections.Add(section);
 		section = new ReportSection();
@@ -383,36 +383,36 @@ internal sealed class AgingReport
 		section.Nazev = string.Format(StringTable.iv(1764319690), GetTopItemCount());
 		section.ZbyvaUhraditCelkem_DM = 0m;
 		section.NejvyssiCastkaZbyvaUhraditCelkem_DM = 0m;
-		int num2 = 0;
+		int listedCount = 0;
 		// Only the first top-count partners in the sort order are listed; the check follows the
 		// add, so a count of 0 or less still lists one partner.
-		foreach (DataRow row3 in dataTable.Select(string.Empty, StringTable.iv(1764319713)))
+		foreach (DataRow sortedPartner in partnerTable.Select(string.Empty, StringTable.iv(1764319713)))
 		{
-			num2++;
-			DocumentGroup group2 = new DocumentGroup();
-			group2.ParentID = section.ID;
-			group2.Poradi = num2;
-			group2.Nazev = row3[StringTable.iv(1764301950)].ToString();
-			group2.DnuPoSplatMax = (int)row3[StringTable.iv(1764320139)];
-			group2.PocetDokladu = (int)row3[StringTable.iv(1764320191)];
-			group2.ZbyvaUhraditCelkem_DM = (decimal)row3[StringTable.iv(1764301935)];
-			if (group2.ZbyvaUhraditCelkem_DM > section.NejvyssiCastkaZbyvaUhraditCelkem_DM)
+			listedCount++;
+			DocumentGroup partnerGroup = new DocumentGroup();
+			partnerGroup.ParentID = section.ID;
+			partnerGroup.Poradi = listedCount;
+			partnerGroup.Nazev = sortedPartner[StringTable.iv(1764301950)].ToString();
+			partnerGroup.DnuPoSplatMax = (int)sortedPartner[StringTable.iv(1764320139)];
+			partnerGroup.PocetDokladu = (int)sortedPartner[StringTable.iv(1764320191)];
+			partnerGroup.ZbyvaUhraditCelkem_DM = (decimal)sortedPartner[StringTable.iv(1764301935)];
+			if (partnerGroup.ZbyvaUhraditCelkem_DM > section.NejvyssiCastkaZbyvaUhraditCelkem_DM)
 			{
-				section.NejvyssiCastkaZbyvaUhraditCelkem_DM = group2.ZbyvaUhraditCelkem_DM;
+				section.NejvyssiCastkaZbyvaUhraditCelkem_DM = partnerGroup.ZbyvaUhraditCelkem_DM;
 			}
-			groups.Add(group2);
-			if (num2 >= GetTopItemCount())
+			groups.Add(partnerGroup);
+			if (listedCount >= GetTopItemCount())
 			{
 				break;
 			}
 		}
-		section.ZbyvaUhraditCelkem_DM = d;
+		section.ZbyvaUhraditCelkem_DM = countedTotal;
 		// The end note states how many partners were left out; counts of 1, 2 to 4, and 5 or more
 		// use separate texts, for example 23 partners with a top count of 20 leave 3.
-		if (dataTable.Rows.Count > num2)
+		if (partnerTable.Rows.Count > listedCount)
 		{
-			int num3 = dataTable.Rows.Count - num2;
-			switch (num3)
+			int leftOutCount = partnerTable.Rows.Count - listedCount;
+			switch (leftOutCount)
 			{
 			case 1:
 				section.PoznamkaNaKonci = StringTable.iv(1764319490);
@@ -420,10 +420,10 @@ internal sealed class AgingReport
 			case 2:
 			case 3:
 			case 4:
-				section.PoznamkaNaKonci = string.Format(StringTable.iv(1764319565), num3);
+				section.PoznamkaNaKonci = string.Format(StringTable.iv(1764319565), leftOutCount);
 				break;
 			default:
-				section.PoznamkaNaKonci = string.Format(StringTable.iv(1764319382), num3);
+				section.PoznamkaNaKonci = string.Format(StringTable.iv(1764319382), leftOutCount);
 				break;
 			}
 		}
