@@ -225,7 +225,6 @@ internal sealed class AgingReport
 	/// </summary>
 	public string GetReportDateText()
 	{
-		string result = string.Empty;
 		string dateText = StringTable.iv(1764302261);
 		ColumnSpec sortSpec = new ColumnSpec();
 		sortSpec.Add(StringTable.iv(1764296593), FilterOperator.Descending);
@@ -240,8 +239,7 @@ internal sealed class AgingReport
 		{
 			dateText = query.Field(StringTable.iv(1764296593)).AsDateTime().ToString(StringTable.iv(1764302129));
 		}
-		result = string.Format(StringTable.iv(1764302112), dateText);
-		return result;
+		return string.Format(StringTable.iv(1764302112), dateText);
 	}
 
 	/// <summary>
