@@ -12,7 +12,7 @@ internal sealed class AgingReport2
 
     private string reportTitle;
 
-    private RecordArchive dataSource;
+    private RecordArchive archive;
 
     private string footerText;
 
@@ -35,11 +35,11 @@ internal sealed class AgingReport2
     /// <summary>
     /// The defaults here match the fallback values used in LoadSettings.
     /// </summary>
-    public AgingReport2(AppContext session, string reportTitle, RecordArchive dataSource)
+    public AgingReport2(AppContext session, string reportTitle, RecordArchive archive)
     {
         this.SetSession(session);
         this.SetReportTitle(reportTitle);
-        this.SetDataSource(dataSource);
+        this.SetArchive(archive);
         this.SetIncludeCurrent(false);
         this.SetMaxDays(0);
         this.SetMinimumBalance(0.0M);
@@ -56,9 +56,9 @@ internal sealed class AgingReport2
 
     public void SetReportTitle(string value) => this.reportTitle = value;
 
-    public RecordArchive GetDataSource() => this.dataSource;
+    public RecordArchive GetArchive() => this.archive;
 
-    public void SetDataSource(RecordArchive value) => this.dataSource = value;
+    public void SetArchive(RecordArchive value) => this.archive = value;
 
     public string GetFooterText() => this.footerText;
 
@@ -102,7 +102,7 @@ internal sealed class AgingReport2
     /// </summary>
     public bool EditSettings()
     {
-        bool boo = false;
+        bool result = false;
 
         if (this.LoadSettings())
         {
@@ -112,7 +112,7 @@ internal sealed class AgingReport2
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     bool flag2 = this.SaveSettings();
-                    boo = flag2;
+                    result = flag2;
                 }
             }
         }
@@ -121,7 +121,7 @@ internal sealed class AgingReport2
             // Only reached if LoadSettings returns false, which the shown LoadSettings never does.
             this.GetSession().ShowMessage(this.GetFooterText(), false);
         }
-        return boo;
+        return result;
     }
 
     public bool LoadSettings()
@@ -135,10 +135,10 @@ internal sealed class AgingReport2
         this.SetSkipFlagged(store.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764302451), true));
         this.SetExcludeOnHold(store.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764302236), false));
         this.SetBucketCount(store.ReadInt(StringTable.iv(1764295116), StringTable.iv(1764302211), 20));
-        // The export flag and report date are kept on the data source, not in the settings store.
+        // The export flag and report date are kept on the archive, not in the settings store.
         // They are copied here and written back in SaveSettings.
-        this.SetExportFlag(this.GetDataSource().GetUseFilter());
-        this.SetReportDate(this.GetDataSource().GetLastRun());
+        this.SetExportFlag(this.GetArchive().GetUseFilter());
+        this.SetReportDate(this.GetArchive().GetLastRun());
 
         store.Release();
         store = null;
@@ -155,8 +155,8 @@ internal sealed class AgingReport2
         store.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764302451), this.GetSkipFlagged(), false);
         store.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764302236), this.GetExcludeOnHold(), false);
         store.WriteInt(StringTable.iv(1764295116), StringTable.iv(1764302211), this.GetBucketCount(), false);
-        this.GetDataSource().SetUseFilter(this.GetExportFlag());
-        this.GetDataSource().SetLastRun(this.GetReportDate());
+        this.GetArchive().SetUseFilter(this.GetExportFlag());
+        this.GetArchive().SetLastRun(this.GetReportDate());
 
         store.Save();
         // After saving, reportTitle is replaced by the store content, and LoadSettings later
@@ -172,23 +172,23 @@ internal sealed class AgingReport2
         AppContext context = this.GetSession();
         ReportGenerator generator = context.GetDatabase();
         string str = string.Empty;
-        string format = StringTable.iv(1764302261);
+        string dateText = StringTable.iv(1764302261);
 
         ColumnSpec columnSpec = new ColumnSpec();
         columnSpec.Add(StringTable.iv(1764296593), FilterOperator.Max);
 
         // Asks for a single record, the Max of the column given in columnSpec. When no record
-        // comes back, the default format text is used in place of a date.
-        QueryResult evObj = RecordQueries.FetchFirstRecord(
+        // comes back, the default text is used in place of a date.
+        QueryResult query = RecordQueries.FetchFirstRecord(
             (DbConnection)generator.GetConnection(),
             StringTable.iv(1764294773),
             RecordQueries.HashUtil.BuildConditions(string.Format(StringTable.iv(1764294863), this.GetSession().GetDatabase().GetCurrentPeriod().Number), StringTable.iv(1764294740), StringTable.iv(1764302094)),
             null, columnSpec, 0, 1);
-        if (evObj != null)
+        if (query != null)
         {
-            format = evObj.Field(StringTable.iv(1764296593)).AsDateTime().ToString(StringTable.iv(1764302129));
+            dateText = query.Field(StringTable.iv(1764296593)).AsDateTime().ToString(StringTable.iv(1764302129));
         }
-        str = string.Format(StringTable.iv(1764320258), format);
+        str = string.Format(StringTable.iv(1764320258), dateText);
         return str;
     }
 
@@ -198,58 +198,58 @@ internal sealed class AgingReport2
         sections = new List<AgingSection>();
         AgingSection section;
 
-        DataTable querTable = new DataTable(StringTable.iv(1764322103));
-        querTable.Columns.Add(StringTable.iv(1764301889), typeof(string));
-        querTable.Columns.Add(StringTable.iv(1764301950), typeof(string));
-        querTable.Columns.Add(StringTable.iv(1764301935), typeof(decimal));
-        querTable.Columns.Add(StringTable.iv(1764320139), typeof(int));
-        querTable.Columns.Add(StringTable.iv(1764320191), typeof(int));
-        DataColumn[] cols1 = new DataColumn[1];
-        cols1[0] = querTable.Columns[StringTable.iv(1764301889)];
-        querTable.PrimaryKey = cols1;
+        DataTable counterpartyTable = new DataTable(StringTable.iv(1764322103));
+        counterpartyTable.Columns.Add(StringTable.iv(1764301889), typeof(string));
+        counterpartyTable.Columns.Add(StringTable.iv(1764301950), typeof(string));
+        counterpartyTable.Columns.Add(StringTable.iv(1764301935), typeof(decimal));
+        counterpartyTable.Columns.Add(StringTable.iv(1764320139), typeof(int));
+        counterpartyTable.Columns.Add(StringTable.iv(1764320191), typeof(int));
+        DataColumn[] counterpartyPrimaryKey = new DataColumn[1];
+        counterpartyPrimaryKey[0] = counterpartyTable.Columns[StringTable.iv(1764301889)];
+        counterpartyTable.PrimaryKey = counterpartyPrimaryKey;
 
-        DataTable intTable = new DataTable(StringTable.iv(1764320162));
-        intTable.Columns.Add(StringTable.iv(1764320206), typeof(int));
-        intTable.Columns.Add(StringTable.iv(1764299397), typeof(string));
-        intTable.Columns.Add(StringTable.iv(1764301935), typeof(decimal));
-        intTable.Columns.Add(StringTable.iv(1764320191), typeof(int));
+        DataTable bandTable = new DataTable(StringTable.iv(1764320162));
+        bandTable.Columns.Add(StringTable.iv(1764320206), typeof(int));
+        bandTable.Columns.Add(StringTable.iv(1764299397), typeof(string));
+        bandTable.Columns.Add(StringTable.iv(1764301935), typeof(decimal));
+        bandTable.Columns.Add(StringTable.iv(1764320191), typeof(int));
 
-        DataColumn[] cols2 = new DataColumn[1];
-        cols2[0] = intTable.Columns[StringTable.iv(1764320206)];
-        intTable.PrimaryKey = cols2;
+        DataColumn[] bandPrimaryKey = new DataColumn[1];
+        bandPrimaryKey[0] = bandTable.Columns[StringTable.iv(1764320206)];
+        bandTable.PrimaryKey = bandPrimaryKey;
 
-        DataRow dataRow1;
-        AgingDetailLine dataRow3;
-        dataRow1 = intTable.NewRow();
+        DataRow bandRow;
+        AgingDetailLine line;
+        bandRow = bandTable.NewRow();
 
-        dataRow1[StringTable.iv(1764320206)] = 1;
-        dataRow1[StringTable.iv(1764299397)] = StringTable.iv(1764320243);
-        dataRow1[StringTable.iv(1764301935)] = 0M;
-        dataRow1[StringTable.iv(1764320191)] = 0;
-        intTable.Rows.Add(dataRow1);
+        bandRow[StringTable.iv(1764320206)] = 1;
+        bandRow[StringTable.iv(1764299397)] = StringTable.iv(1764320243);
+        bandRow[StringTable.iv(1764301935)] = 0M;
+        bandRow[StringTable.iv(1764320191)] = 0;
+        bandTable.Rows.Add(bandRow);
 
-        dataRow1 = intTable.NewRow();
-        dataRow1[StringTable.iv(1764320206)] = 2;
-        dataRow1[StringTable.iv(1764299397)] = StringTable.iv(1764320000);
-        dataRow1[StringTable.iv(1764301935)] = 0M;
-        dataRow1[StringTable.iv(1764320191)] = 0;
-        intTable.Rows.Add(dataRow1);
+        bandRow = bandTable.NewRow();
+        bandRow[StringTable.iv(1764320206)] = 2;
+        bandRow[StringTable.iv(1764299397)] = StringTable.iv(1764320000);
+        bandRow[StringTable.iv(1764301935)] = 0M;
+        bandRow[StringTable.iv(1764320191)] = 0;
+        bandTable.Rows.Add(bandRow);
 
-        dataRow1 = intTable.NewRow();
-        dataRow1[StringTable.iv(1764320206)] = 3;
-        dataRow1[StringTable.iv(1764299397)] = StringTable.iv(1764320094);
-        dataRow1[StringTable.iv(1764301935)] = 0M;
-        dataRow1[StringTable.iv(1764320191)] = 0;
-        intTable.Rows.Add(dataRow1);
+        bandRow = bandTable.NewRow();
+        bandRow[StringTable.iv(1764320206)] = 3;
+        bandRow[StringTable.iv(1764299397)] = StringTable.iv(1764320094);
+        bandRow[StringTable.iv(1764301935)] = 0M;
+        bandRow[StringTable.iv(1764320191)] = 0;
+        bandTable.Rows.Add(bandRow);
 
-        DataRow dataRow1a = null, dataRow1b;
-        DataRow[] dataRows = null;
-        int intervalIdx1 = 0, zbouIntervalIdx = 0;
+        DataRow counterpartyRow = null, documentBandRow;
+        DataRow[] matches = null;
+        int band = 0, listedCount = 0;
 
         decimal zbyvaUhraditVIntervalechCelkem = 0;
 
         // Each adjustment row passes four filters, then adds its amount to its counterparty row in
-        // querTable and to one of the three band rows in intTable. Every amount that passes is
+        // counterpartyTable and to one of the three band rows in bandTable. Every amount that passes is
         // also added to zbyvaUhraditVIntervalechCelkem.
         foreach (DataRow row in generator.GetAdjustmentTable().Rows)
         {
@@ -257,8 +257,8 @@ internal sealed class AgingReport2
             // comparison uses only the date part of the local clock.
             if (!this.GetIncludeCurrent())
             {
-                DateTime l3 = (DateTime)row[StringTable.iv(1764320117)];
-                if (l3.Date >= DateTime.Now.Date)
+                DateTime dueDate = (DateTime)row[StringTable.iv(1764320117)];
+                if (dueDate.Date >= DateTime.Now.Date)
                     continue;
             }
 
@@ -274,63 +274,63 @@ internal sealed class AgingReport2
             if (this.GetExcludeOnHold() && (bool)row[StringTable.iv(1764319924)]) continue;
 
 
-            string s = row[StringTable.iv(1764319911)].ToString();
-            dataRows = querTable.Select(string.Format(StringTable.iv(1764319944), s));
+            string counterpartyKey = row[StringTable.iv(1764319911)].ToString();
+            matches = counterpartyTable.Select(string.Format(StringTable.iv(1764319944), counterpartyKey));
             
-            // querTable is keyed on the counterparty string, so each counterparty gets one row. It
+            // counterpartyTable is keyed on the counterparty string, so each counterparty gets one row. It
             // is created at zero on first sight and then accumulated.
-            if (dataRows.Length == 0)
+            if (matches.Length == 0)
             {
-                dataRow1a = querTable.NewRow();
-                dataRow1a[StringTable.iv(1764301889)] = s;
+                counterpartyRow = counterpartyTable.NewRow();
+                counterpartyRow[StringTable.iv(1764301889)] = counterpartyKey;
                 // A counterparty id of 0 gets a fixed name from the table instead of the row's own
                 // name.
-                dataRow1a[StringTable.iv(1764301950)] = (int)row[StringTable.iv(1764319911)] == 0 ? StringTable.iv(1764319997) : row[StringTable.iv(1764301950)];
-                dataRow1a[StringTable.iv(1764301935)] = 0M;
-                dataRow1a[StringTable.iv(1764320139)] = 0;
-                dataRow1a[StringTable.iv(1764320191)] = 0;
+                counterpartyRow[StringTable.iv(1764301950)] = (int)row[StringTable.iv(1764319911)] == 0 ? StringTable.iv(1764319997) : row[StringTable.iv(1764301950)];
+                counterpartyRow[StringTable.iv(1764301935)] = 0M;
+                counterpartyRow[StringTable.iv(1764320139)] = 0;
+                counterpartyRow[StringTable.iv(1764320191)] = 0;
 
-                querTable.Rows.Add(dataRow1a);
+                counterpartyTable.Rows.Add(counterpartyRow);
             }
             else
             {
-                dataRow1a = dataRows[0];
+                counterpartyRow = matches[0];
             }
 
-            dataRow1a.BeginEdit();
+            counterpartyRow.BeginEdit();
             // The amount adds to the running sum, the days column keeps the largest days overdue
             // seen, and the count goes up by one.
-            dataRow1a[StringTable.iv(1764301935)] = (decimal)dataRow1a[StringTable.iv(1764301935)] + (decimal)row[StringTable.iv(1764319792)];
-            if ((int)row[StringTable.iv(1764320099)] > (int)dataRow1a[StringTable.iv(1764320139)])
+            counterpartyRow[StringTable.iv(1764301935)] = (decimal)counterpartyRow[StringTable.iv(1764301935)] + (decimal)row[StringTable.iv(1764319792)];
+            if ((int)row[StringTable.iv(1764320099)] > (int)counterpartyRow[StringTable.iv(1764320139)])
             {
-                dataRow1a[StringTable.iv(1764320139)] = row[StringTable.iv(1764320099)];
+                counterpartyRow[StringTable.iv(1764320139)] = row[StringTable.iv(1764320099)];
             }
-            dataRow1a[StringTable.iv(1764320191)] = (int)dataRow1a[StringTable.iv(1764320191)] + 1;
-            dataRow1a.AcceptChanges();
+            counterpartyRow[StringTable.iv(1764320191)] = (int)counterpartyRow[StringTable.iv(1764320191)] + 1;
+            counterpartyRow.AcceptChanges();
 
             // Bands split on days overdue: 91 and more goes to band 3, 31 to 90 to band 2, and 30
             // or less, including zero or negative, to band 1.
             if ((int)row[StringTable.iv(1764320099)] > 90)
             {
-                intervalIdx1 = 3;
+                band = 3;
             }
             else if ((int)row[StringTable.iv(1764320099)] > 30)
             {
-                intervalIdx1 = 2;
+                band = 2;
             }
             else
             {
-                intervalIdx1 = 1;
+                band = 1;
             }
 
-            dataRows = intTable.Select(string.Format(StringTable.iv(1764319781), intervalIdx1));
+            matches = bandTable.Select(string.Format(StringTable.iv(1764319781), band));
             // This takes the first match without a check. It relies on rows 1, 2 and 3 having been
-            // added to intTable above, since the index is always 1, 2 or 3.
-            dataRow1b = dataRows[0];
-            dataRow1b.BeginEdit();
-            dataRow1b[StringTable.iv(1764301935)] = (decimal)dataRow1b[StringTable.iv(1764301935)] + (decimal)row[StringTable.iv(1764319792)];
-            dataRow1b[StringTable.iv(1764320191)] = (int)dataRow1b[StringTable.iv(1764320191)] + 1;
-            dataRow1b.AcceptChanges();
+            // added to bandTable above, since the index is always 1, 2 or 3.
+            documentBandRow = matches[0];
+            documentBandRow.BeginEdit();
+            documentBandRow[StringTable.iv(1764301935)] = (decimal)documentBandRow[StringTable.iv(1764301935)] + (decimal)row[StringTable.iv(1764319792)];
+            documentBandRow[StringTable.iv(1764320191)] = (int)documentBandRow[StringTable.iv(1764320191)] + 1;
+            documentBandRow.AcceptChanges();
 
             zbyvaUhraditVIntervalechCelkem += (decimal)row[StringTable.iv(1764319792)];
 
@@ -348,24 +348,24 @@ internal sealed class AgingReport2
 
         // Every band row is emitted, including empty ones, so section 1 always has exactly three
         // lines.
-        foreach (DataRow dataRow2a in intTable.Select(string.Empty, StringTable.iv(1764319649)))
+        foreach (DataRow sortedBand in bandTable.Select(string.Empty, StringTable.iv(1764319649)))
         {
-            dataRow3 = new AgingDetailLine();
-            dataRow3.ParentID = section.ID;
-            dataRow3.Nazev = dataRow2a[StringTable.iv(1764299397)].ToString();
-            dataRow3.Poradi = (int)dataRow2a[StringTable.iv(1764320206)];
+            line = new AgingDetailLine();
+            line.ParentID = section.ID;
+            line.Nazev = sortedBand[StringTable.iv(1764299397)].ToString();
+            line.Poradi = (int)sortedBand[StringTable.iv(1764320206)];
             // Band lines carry no days-overdue value; only counterparty lines fill it in.
-            dataRow3.DnuPoSplatMax = 0;
-            dataRow3.PocetDokladu = (int)dataRow2a[StringTable.iv(1764320191)];
-            dataRow3.ZbyvaUhraditCelkem_DM = (decimal)dataRow2a[StringTable.iv(1764301935)];
+            line.DnuPoSplatMax = 0;
+            line.PocetDokladu = (int)sortedBand[StringTable.iv(1764320191)];
+            line.ZbyvaUhraditCelkem_DM = (decimal)sortedBand[StringTable.iv(1764301935)];
 
-            section.ZbyvaUhraditCelkem_DM += dataRow3.ZbyvaUhraditCelkem_DM;
-            if (dataRow3.ZbyvaUhraditCelkem_DM > section.NejvyssiCastkaZbyvaUhraditCelkem_DM)
+            section.ZbyvaUhraditCelkem_DM += line.ZbyvaUhraditCelkem_DM;
+            if (line.ZbyvaUhraditCelkem_DM > section.NejvyssiCastkaZbyvaUhraditCelkem_DM)
             {
-                section.NejvyssiCastkaZbyvaUhraditCelkem_DM = dataRow3.ZbyvaUhraditCelkem_DM;
+                section.NejvyssiCastkaZbyvaUhraditCelkem_DM = line.ZbyvaUhraditCelkem_DM;
             }
 
-            lines.Add(dataRow3);
+            lines.Add(line);
         }
         sections.Add(section);
 
@@ -379,28 +379,28 @@ internal sealed class AgingReport2
         section.ZbyvaUhraditCelkem_DM = new decimal(0);
         section.NejvyssiCastkaZbyvaUhraditCelkem_DM = new decimal(0);
 
-        zbouIntervalIdx = 0;
-        foreach (DataRow dataRow2c in querTable.Select(string.Empty, StringTable.iv(1764319713)))
+        listedCount = 0;
+        foreach (DataRow sortedCounterparty in counterpartyTable.Select(string.Empty, StringTable.iv(1764319713)))
         {
-            zbouIntervalIdx++;
-            dataRow3 = new AgingDetailLine();
-            dataRow3.ParentID = section.ID;
-            dataRow3.Poradi = zbouIntervalIdx;
-            dataRow3.Nazev = dataRow2c[StringTable.iv(1764301950)].ToString();
-            dataRow3.DnuPoSplatMax = (int)dataRow2c[StringTable.iv(1764320139)];
-            dataRow3.PocetDokladu = (int)dataRow2c[StringTable.iv(1764320191)];
-            dataRow3.ZbyvaUhraditCelkem_DM = (decimal)dataRow2c[StringTable.iv(1764301935)];
+            listedCount++;
+            line = new AgingDetailLine();
+            line.ParentID = section.ID;
+            line.Poradi = listedCount;
+            line.Nazev = sortedCounterparty[StringTable.iv(1764301950)].ToString();
+            line.DnuPoSplatMax = (int)sortedCounterparty[StringTable.iv(1764320139)];
+            line.PocetDokladu = (int)sortedCounterparty[StringTable.iv(1764320191)];
+            line.ZbyvaUhraditCelkem_DM = (decimal)sortedCounterparty[StringTable.iv(1764301935)];
 
-            if (dataRow3.ZbyvaUhraditCelkem_DM > section.NejvyssiCastkaZbyvaUhraditCelkem_DM)
+            if (line.ZbyvaUhraditCelkem_DM > section.NejvyssiCastkaZbyvaUhraditCelkem_DM)
             {
-                section.NejvyssiCastkaZbyvaUhraditCelkem_DM = dataRow3.ZbyvaUhraditCelkem_DM;
+                section.NejvyssiCastkaZbyvaUhraditCelkem_DM = line.ZbyvaUhraditCelkem_DM;
             }
 
-            lines.Add(dataRow3);
+            lines.Add(line);
             // The break comes after the line is added, so a bucket count of 20 lists at most 20
             // counterparties. A count of 0 or less still lists the first one, because the index is
             // already 1 when it is compared.
-            if (zbouIntervalIdx >= this.GetBucketCount())
+            if (listedCount >= this.GetBucketCount())
                 break;
         }
 
@@ -413,11 +413,11 @@ internal sealed class AgingReport2
         // counterparties with a bucket count of 20 leave 7 out, which takes the default message. A
         // count of 1 gets its own text and 2 to 4 share another, so the wording can follow a
         // grammatical plural.
-        if (querTable.Rows.Count > zbouIntervalIdx)
+        if (counterpartyTable.Rows.Count > listedCount)
         {
             int pocetKPreplneni;
 
-            pocetKPreplneni = querTable.Rows.Count - zbouIntervalIdx;
+            pocetKPreplneni = counterpartyTable.Rows.Count - listedCount;
             switch (pocetKPreplneni)
             {
                 case 1:
