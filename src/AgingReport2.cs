@@ -111,8 +111,7 @@ internal sealed class AgingReport2
                 dialog.SetSettings(this);
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    bool flag2 = this.SaveSettings();
-                    result = flag2;
+                    result = this.SaveSettings();
                 }
             }
         }
@@ -171,7 +170,6 @@ internal sealed class AgingReport2
     {
         AppContext context = this.GetSession();
         ReportGenerator generator = context.GetDatabase();
-        string str = string.Empty;
         string dateText = StringTable.iv(1764302261);
 
         ColumnSpec columnSpec = new ColumnSpec();
@@ -180,7 +178,7 @@ internal sealed class AgingReport2
         // Asks for a single record, the Max of the column given in columnSpec. When no record
         // comes back, the default text is used in place of a date.
         QueryResult query = RecordQueries.FetchFirstRecord(
-            (DbConnection)generator.GetConnection(),
+            generator.GetConnection(),
             StringTable.iv(1764294773),
             RecordQueries.HashUtil.BuildConditions(string.Format(StringTable.iv(1764294863), this.GetSession().GetDatabase().GetCurrentPeriod().Number), StringTable.iv(1764294740), StringTable.iv(1764302094)),
             null, columnSpec, 0, 1);
@@ -188,8 +186,7 @@ internal sealed class AgingReport2
         {
             dateText = query.Field(StringTable.iv(1764296593)).AsDateTime().ToString(StringTable.iv(1764302129));
         }
-        str = string.Format(StringTable.iv(1764320258), dateText);
-        return str;
+        return string.Format(StringTable.iv(1764320258), dateText);
     }
 
     public bool BuildAgingBuckets(ReportGenerator generator, out List<AgingDetailLine> lines, out List<AgingSection> sections)
