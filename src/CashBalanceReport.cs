@@ -169,28 +169,28 @@ internal sealed class CashBalanceReport
 		records = new List<CashBankRecord>();
 		totals = new List<CurrencyAmounts>();
 		CashBankRecord record = null;
-		DataTable dataTable = LoadBalances(bankAccounts: true, date);
-		if (dataTable == null)
+		DataTable bankBalances = LoadBalances(bankAccounts: true, date);
+		if (bankBalances == null)
 		{
 			return result;
 		}
-		DataTable dataTable2 = LoadBalances(bankAccounts: false, date);
-		if (dataTable2 == null)
+		DataTable cashBalances = LoadBalances(bankAccounts: false, date);
+		if (cashBalances == null)
 		{
 			return result;
 		}
-		DataTable dataTable3 = new DataTable(StringTable.iv(1764294951));
-		dataTable3.Columns.Add(StringTable.iv(1764308003), typeof(string));
-		dataTable3.Columns.Add(StringTable.iv(1764294996), typeof(decimal));
-		dataTable3.Columns.Add(StringTable.iv(1764294981), typeof(decimal));
-		dataTable3.Columns.Add(StringTable.iv(1764295018), typeof(decimal));
-		DataRow[] array2 = null;
-		DataRow dataRow = null;
+		DataTable currencyTable = new DataTable(StringTable.iv(1764294951));
+		currencyTable.Columns.Add(StringTable.iv(1764308003), typeof(string));
+		currencyTable.Columns.Add(StringTable.iv(1764294996), typeof(decimal));
+		currencyTable.Columns.Add(StringTable.iv(1764294981), typeof(decimal));
+		currencyTable.Columns.Add(StringTable.iv(1764295018), typeof(decimal));
+		DataRow[] matches = null;
+		DataRow currencyRow = null;
 		// Pass 1 reads bank balances and pass 2 cash balances; the pass number decides which
 		// currency column is increased, while the total column always grows.
 		for (int i = 1; i <= 2; i++)
 		{
-			foreach (DataRow row in (i == 1) ? dataTable.Rows : dataTable2.Rows)
+			foreach (DataRow row in (i == 1) ? bankBalances.Rows : cashBalances.Rows)
 			{
 				record = new CashBankRecord();
 				record.Zkratka = row[StringTable.iv(1764294813)].ToString();
@@ -200,42 +200,42 @@ internal sealed class CashBalanceReport
 				record.Mena = (string.IsNullOrEmpty(row[StringTable.iv(1764308003)].ToString()) ? GetSession().GetDatabase().GetCurrency() : row[StringTable.iv(1764308003)].ToString());
 				records.Add(record);
 				// Grouping uses the shown currency, so an empty currency joins the default one.
-				array2 = dataTable3.Select(string.Format(StringTable.iv(1764294836), record.Mena));
-				if (array2.Length == 0)
+				matches = currencyTable.Select(string.Format(StringTable.iv(1764294836), record.Mena));
+				if (matches.Length == 0)
 				{
-					dataRow = dataTable3.NewRow();
-					dataRow[StringTable.iv(1764308003)] = record.Mena;
-					dataRow[StringTable.iv(1764294996)] = 0m;
-					dataRow[StringTable.iv(1764294981)] = 0m;
-					dataRow[StringTable.iv(1764295018)] = 0m;
-					dataTable3.Rows.Add(dataRow);
+					currencyRow = currencyTable.NewRow();
+					currencyRow[StringTable.iv(1764308003)] = record.Mena;
+					currencyRow[StringTable.iv(1764294996)] = 0m;
+					currencyRow[StringTable.iv(1764294981)] = 0m;
+					currencyRow[StringTable.iv(1764295018)] = 0m;
+					currencyTable.Rows.Add(currencyRow);
 				}
 				else
 				{
-					dataRow = array2[0];
+					currencyRow = matches[0];
 				}
-				dataRow.BeginEdit();
+				currencyRow.BeginEdit();
 				if (i == 1)
 				{
-					dataRow[StringTable.iv(1764294996)] = (decimal)dataRow[StringTable.iv(1764294996)] + (decimal)row[StringTable.iv(1764294791)];
+					currencyRow[StringTable.iv(1764294996)] = (decimal)currencyRow[StringTable.iv(1764294996)] + (decimal)row[StringTable.iv(1764294791)];
 				}
 				else
 				{
-					dataRow[StringTable.iv(1764294981)] = (decimal)dataRow[StringTable.iv(1764294981)] + (decimal)row[StringTable.iv(1764294791)];
+					currencyRow[StringTable.iv(1764294981)] = (decimal)currencyRow[StringTable.iv(1764294981)] + (decimal)row[StringTable.iv(1764294791)];
 				}
-				dataRow[StringTable.iv(1764295018)] = (decimal)dataRow[StringTable.iv(1764295018)] + (decimal)row[StringTable.iv(1764294791)];
-				dataRow.AcceptChanges();
+				currencyRow[StringTable.iv(1764295018)] = (decimal)currencyRow[StringTable.iv(1764295018)] + (decimal)row[StringTable.iv(1764294791)];
+				currencyRow.AcceptChanges();
 			}
 		}
 		// Each currency group becomes one totals entry; the total equals the bank plus cash
 		// amounts, e.g. 1200 + 300 = 1500.
-		foreach (DataRow row2 in dataTable3.Rows)
+		foreach (DataRow totalRow in currencyTable.Rows)
 		{
 			CurrencyAmounts amounts = new CurrencyAmounts();
-			amounts.Mena = (string.IsNullOrEmpty(row2[StringTable.iv(1764308003)].ToString()) ? GetSession().GetDatabase().GetCurrency() : row2[StringTable.iv(1764308003)].ToString());
-			amounts.CastkaUcet = (decimal)row2[StringTable.iv(1764294996)];
-			amounts.CastkaHotovost = (decimal)row2[StringTable.iv(1764294981)];
-			amounts.CastkaCelkem = (decimal)row2[StringTable.iv(1764295018)];
+			amounts.Mena = (string.IsNullOrEmpty(totalRow[StringTable.iv(1764308003)].ToString()) ? GetSession().GetDatabase().GetCurrency() : totalRow[StringTable.iv(1764308003)].ToString());
+			amounts.CastkaUcet = (decimal)totalRow[StringTable.iv(1764294996)];
+			amounts.CastkaHotovost = (decimal)totalRow[StringTable.iv(1764294981)];
+			amounts.CastkaCelkem = (decimal)totalRow[StringTable.iv(1764295018)];
 			totals.Add(amounts);
 		}
 		result = true;
@@ -256,23 +256,23 @@ internal sealed class CashBalanceReport
 		// The filter is wrapped with the same format as each code and upper-cased, so the Contains
 		// test below matches whole wrapped codes, case-insensitively.
 		filter = string.Format(StringTable.iv(1764294823), filter).ToUpper();
-		DataTable dataTable = new DataTable(StringTable.iv(1764294867));
-		dataTable.Columns.Add(StringTable.iv(1764294813), typeof(string));
-		dataTable.Columns.Add(StringTable.iv(1764294795), typeof(string));
-		dataTable.Columns.Add(StringTable.iv(1764294791), typeof(decimal));
-		dataTable.Columns.Add(StringTable.iv(1764308003), typeof(string));
+		DataTable balances = new DataTable(StringTable.iv(1764294867));
+		balances.Columns.Add(StringTable.iv(1764294813), typeof(string));
+		balances.Columns.Add(StringTable.iv(1764294795), typeof(string));
+		balances.Columns.Add(StringTable.iv(1764294791), typeof(decimal));
+		balances.Columns.Add(StringTable.iv(1764308003), typeof(string));
 		DataColumn[] primaryKey = new DataColumn[1]
 		{
-			dataTable.Columns[StringTable.iv(1764294813)]
+			balances.Columns[StringTable.iv(1764294813)]
 		};
-		dataTable.PrimaryKey = primaryKey;
-		string[] array = new string[2]
+		balances.PrimaryKey = primaryKey;
+		string[] conditionTexts = new string[2]
 		{
 			string.Format(StringTable.iv(1764294863), GetSession().GetDatabase().GetCurrentPeriod().Number),
 			null
 		};
-		array[1] = string.Format(StringTable.iv(1764294896), bankAccounts ? StringTable.iv(1764294685) : StringTable.iv(1764294885));
-		ConditionList conditions = RecordQueries.HashUtil.BuildConditions(array);
+		conditionTexts[1] = string.Format(StringTable.iv(1764294896), bankAccounts ? StringTable.iv(1764294685) : StringTable.iv(1764294885));
+		ConditionList conditions = RecordQueries.HashUtil.BuildConditions(conditionTexts);
 		QueryResult query = RecordQueries.FetchFirstRecord(GetSession().GetDatabase().GetConnection(), StringTable.iv(1764294677), conditions, null, null, 0, -1);
 		if (query != null)
 		{
@@ -281,36 +281,36 @@ internal sealed class CashBalanceReport
 				string code = query.Field(StringTable.iv(1764294660)).AsString().ToUpper();
 				// Codes outside the filter are skipped unless include-all is set, and a repeated
 				// code keeps only its first record, consistent with the primary key.
-				if ((!includeAll && !filter.Contains(string.Format(StringTable.iv(1764294823), code))) || dataTable.Select(string.Format(StringTable.iv(1764294704), code)).Length > 0)
+				if ((!includeAll && !filter.Contains(string.Format(StringTable.iv(1764294823), code))) || balances.Select(string.Format(StringTable.iv(1764294704), code)).Length > 0)
 				{
 					continue;
 				}
-				DataRow dataRow = dataTable.NewRow();
-				dataRow[StringTable.iv(1764294813)] = code;
-				dataRow[StringTable.iv(1764294795)] = query.Field(StringTable.iv(1764294795)).AsString();
-				dataRow[StringTable.iv(1764294791)] = query.Field(StringTable.iv(1764294694)).AsDecimal();
-				dataRow[StringTable.iv(1764308003)] = query.Field(StringTable.iv(1764308003)).AsString();
-				dataTable.Rows.Add(dataRow);
+				DataRow balanceRow = balances.NewRow();
+				balanceRow[StringTable.iv(1764294813)] = code;
+				balanceRow[StringTable.iv(1764294795)] = query.Field(StringTable.iv(1764294795)).AsString();
+				balanceRow[StringTable.iv(1764294791)] = query.Field(StringTable.iv(1764294694)).AsDecimal();
+				balanceRow[StringTable.iv(1764308003)] = query.Field(StringTable.iv(1764308003)).AsString();
+				balances.Rows.Add(balanceRow);
 			}
 			while (query.Read());
 		}
-		if (dataTable.Rows.Count > 0)
+		if (balances.Rows.Count > 0)
 		{
-			string[] array2 = new string[2]
+			string[] movementConditionTexts = new string[2]
 			{
 				string.Format(StringTable.iv(1764294863), GetSession().GetDatabase().GetCurrentPeriod().Number),
 				StringTable.iv(1764294740)
 			};
-			ConditionList conditions2 = RecordQueries.HashUtil.BuildConditions(array2);
-			DataRow[] array3 = null;
-			decimal d = 0m;
+			ConditionList movementConditions = RecordQueries.HashUtil.BuildConditions(movementConditionTexts);
+			DataRow[] matches = null;
+			decimal amount = 0m;
 			// Movements are read in pages of 10000 until a fetch returns null; a cancel only
 			// leaves the current page, and the check after the loop then discards the result.
 			int pageSize = 10000;
 			int offset = 0;
 			while (true)
 			{
-				QueryResult page = RecordQueries.FetchFirstRecord(GetSession().GetDatabase().GetConnection(), bankAccounts ? StringTable.iv(1764294773) : StringTable.iv(1764294726), conditions2, null, null, offset, pageSize);
+				QueryResult page = RecordQueries.FetchFirstRecord(GetSession().GetDatabase().GetConnection(), bankAccounts ? StringTable.iv(1764294773) : StringTable.iv(1764294726), movementConditions, null, null, offset, pageSize);
 				if (page == null)
 				{
 					break;
@@ -327,23 +327,23 @@ internal sealed class CashBalanceReport
 					{
 						continue;
 					}
-					array3 = dataTable.Select(string.Format(StringTable.iv(1764294704), page.Field(bankAccounts ? StringTable.iv(1764296629) : StringTable.iv(1764296634)).AsString()));
-					if (array3.Length != 0)
+					matches = balances.Select(string.Format(StringTable.iv(1764294704), page.Field(bankAccounts ? StringTable.iv(1764296629) : StringTable.iv(1764296634)).AsString()));
+					if (matches.Length != 0)
 					{
-						array3[0].BeginEdit();
+						matches[0].BeginEdit();
 						// Movements with a currency take the foreign-currency amount; those
 						// without take the domestic amount. When the flag is set the amount is
 						// subtracted.
-						d = ((!string.IsNullOrEmpty(page.Field(StringTable.iv(1764308003)).AsString())) ? page.Field(StringTable.iv(1764296608)).AsDecimal() : page.Field(StringTable.iv(1764296657)).AsDecimal());
+						amount = ((!string.IsNullOrEmpty(page.Field(StringTable.iv(1764308003)).AsString())) ? page.Field(StringTable.iv(1764296608)).AsDecimal() : page.Field(StringTable.iv(1764296657)).AsDecimal());
 						if (page.Field(StringTable.iv(1764296654)).AsBoolean())
 						{
-							array3[0][StringTable.iv(1764294791)] = (decimal)array3[0][StringTable.iv(1764294791)] - d;
+							matches[0][StringTable.iv(1764294791)] = (decimal)matches[0][StringTable.iv(1764294791)] - amount;
 						}
 						else
 						{
-							array3[0][StringTable.iv(1764294791)] = (decimal)array3[0][StringTable.iv(1764294791)] + d;
+							matches[0][StringTable.iv(1764294791)] = (decimal)matches[0][StringTable.iv(1764294791)] + amount;
 						}
-						array3[0].AcceptChanges();
+						matches[0].AcceptChanges();
 					}
 				}
 				while (page.Read());
@@ -354,7 +354,7 @@ internal sealed class CashBalanceReport
 		{
 			return result;
 		}
-		result = dataTable;
+		result = balances;
 		return result;
 	}
 }
