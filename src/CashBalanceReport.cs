@@ -323,7 +323,7 @@ internal sealed class CashBalanceReport
 					}
 					// Movements with no account code, an unset date, a currency equal to the
 					// excluded marker, or a date after the report day are not counted.
-					if (string.IsNullOrEmpty(page.Field(StringTable.iv(1764294756)).AsString()) || page.Field(StringTable.iv(1764296593)).AsDateTime() == new System.DateTime(1, 1, 1) || page.Field(StringTable.iv(1764308003)).AsString() == StringTable.iv(1764296591) || page.Field(StringTable.iv(1764296593)).AsDateTime() > date.Date)
+					if (string.IsNullOrEmpty(page.Field(StringTable.iv(1764294756)).AsString()) || page.Field(StringTable.iv(1764296593)).AsDateTime() == System.DateTime.MinValue || page.Field(StringTable.iv(1764308003)).AsString() == StringTable.iv(1764296591) || page.Field(StringTable.iv(1764296593)).AsDateTime() > date.Date)
 					{
 						continue;
 					}
