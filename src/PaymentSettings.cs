@@ -83,8 +83,8 @@ internal sealed class PaymentSettings
 {
     private AppContext company;
     private string settingsPath;
-    private RecordArchive account;
-    private string prompt;
+    private RecordArchive archive;
+    private string errorText;
     private bool ignoreUnpaid;
     private bool ignoreCredited;
     private bool showSymbols;
@@ -98,11 +98,11 @@ internal sealed class PaymentSettings
     /// The defaults here match the fallbacks LoadSettings passes to the store, so a missing entry
     /// yields the same state as a new instance. 0x16d is 365 days.
     /// </summary>
-    public PaymentSettings(AppContext company, string settingsPath, RecordArchive account)
+    public PaymentSettings(AppContext company, string settingsPath, RecordArchive archive)
     {
         this.SetCompany(company);
         this.SetSettingsPath(settingsPath);
-        this.SetAccount(account);
+        this.SetArchive(archive);
         this.SetIgnoreUnpaid(true);
         this.SetIgnoreCredited(false);
         this.SetShowSymbols(false);
@@ -125,21 +125,21 @@ internal sealed class PaymentSettings
     {
         this.settingsPath = value;
     }
-    public RecordArchive GetAccount()
+    public RecordArchive GetArchive()
     {
-        return this.account;
+        return this.archive;
     }
-    public void SetAccount(RecordArchive value)
+    public void SetArchive(RecordArchive value)
     {
-        this.account = value;
+        this.archive = value;
     }
-    public string GetPrompt()
+    public string GetErrorText()
     {
-        return this.prompt;
+        return this.errorText;
     }
-    private void SetPrompt(string value)
+    private void SetErrorText(string value)
     {
-        this.prompt = value;
+        this.errorText = value;
     }
     public bool GetIgnoreUnpaid()
     {
@@ -211,7 +211,7 @@ internal sealed class PaymentSettings
         // LoadSettings always returns true, so in practice the dialog is always shown.
         if (!this.LoadSettings())
         {
-            this.GetCompany().ShowMessage(this.GetPrompt(), false);
+            this.GetCompany().ShowMessage(this.GetErrorText(), false);
             return result;
         }
         using (SettingsForm2 settingsForm = new SettingsForm2())
@@ -228,7 +228,7 @@ internal sealed class PaymentSettings
     }
 
     /// <summary>
-    /// The last three values come from the account record rather than the settings file, so they
+    /// The last three values come from the archive record rather than the settings file, so they
     /// are kept in sync with it on every load.
     /// </summary>
     public bool LoadSettings()
@@ -239,9 +239,9 @@ internal sealed class PaymentSettings
         this.SetShowSymbols(store.ReadBool(StringTable.Get(1764295116), StringTable.Get(1764314439), false));
         this.SetFilterByDate(store.ReadBool(StringTable.Get(1764295116), StringTable.Get(1764314477), true));
         this.SetDueDays(store.ReadInt(StringTable.Get(1764295116), StringTable.Get(1764314242), 0x16d));
-        this.SetMarkAsPaid(this.GetAccount().GetUseFilter());
-        this.SetPaymentDate(this.GetAccount().GetLastRun());
-        this.SetPaymentAmount(this.GetAccount().GetThreshold());
+        this.SetMarkAsPaid(this.GetArchive().GetUseFilter());
+        this.SetPaymentDate(this.GetArchive().GetLastRun());
+        this.SetPaymentAmount(this.GetArchive().GetThreshold());
         store.Release();
         store = null;
         return true;
@@ -258,9 +258,9 @@ internal sealed class PaymentSettings
         store.WriteBool(StringTable.Get(1764295116), StringTable.Get(1764314439), this.GetShowSymbols(), false);
         store.WriteBool(StringTable.Get(1764295116), StringTable.Get(1764314477), this.GetFilterByDate(), false);
         store.WriteInt(StringTable.Get(1764295116), StringTable.Get(1764314242), this.GetDueDays(), false);
-        this.GetAccount().SetUseFilter(this.GetMarkAsPaid());
-        this.GetAccount().SetLastRun(this.GetPaymentDate());
-        this.GetAccount().SetThreshold(this.GetPaymentAmount());
+        this.GetArchive().SetUseFilter(this.GetMarkAsPaid());
+        this.GetArchive().SetLastRun(this.GetPaymentDate());
+        this.GetArchive().SetThreshold(this.GetPaymentAmount());
         store.Save();
         // This must run after Save so the captured content includes the values just written.
         this.SetSettingsPath(store.Content());
@@ -303,10 +303,10 @@ internal sealed class PaymentSettings
             columns.Add(StringTable.Get(1764299574), FilterOperator.Descending);
             Connection symbolsConnection = this.GetCompany().GetDatabase().GetConnection();
             string symbolsQuery = StringTable.Get(1764316105);
-            string[] array = new string[2];
-            array[0] = string.Format(StringTable.Get(1764294863), this.GetCompany().GetDatabase().GetCurrentPeriod().Number);
-            array[1] = StringTable.Get(1764316102);
-            QueryResult symbolsRecord = RecordQueries.FetchFirstRecord(symbolsConnection, symbolsQuery, RecordQueries.HashUtil.BuildConditions(array), null, columns, 0, 1);
+            string[] symbolsConditions = new string[2];
+            symbolsConditions[0] = string.Format(StringTable.Get(1764294863), this.GetCompany().GetDatabase().GetCurrentPeriod().Number);
+            symbolsConditions[1] = StringTable.Get(1764316102);
+            QueryResult symbolsRecord = RecordQueries.FetchFirstRecord(symbolsConnection, symbolsQuery, RecordQueries.HashUtil.BuildConditions(symbolsConditions), null, columns, 0, 1);
             if (symbolsRecord != null)
             {
                 symbolsDate = symbolsRecord.Field(StringTable.Get(1764299574)).AsDateTime().ToString(StringTable.Get(1764302129));
@@ -320,7 +320,7 @@ internal sealed class PaymentSettings
     {
         bool result = false;
         items = new List<PaymentItem>();
-        string text = string.Empty;
+        string dateFilter = string.Empty;
         if (this.GetFilterByDate())
         {
             string filterFormat = StringTable.Get(1764315725);
@@ -331,14 +331,14 @@ internal sealed class PaymentSettings
             // the invariant culture so DataTable.Select can parse it whatever the user's locale
             // is.
             string filter = string.Format(filterFormat, Convert.ToString(today.AddDays((double)(this.GetDueDays() * -1)), CultureInfo.InvariantCulture));
-            text = filter;
+            dateFilter = filter;
         }
         int order = 0;
         int maxItems = 0x32;
         int dueCount = 0;
         // An empty filter string makes Select return every row, which is what happens when date
         // filtering is off.
-        DataRow[] rows = report.GetDetailTable().Select(text, StringTable.Get(1764315764));
+        DataRow[] rows = report.GetDetailTable().Select(dateFilter, StringTable.Get(1764315764));
         foreach (DataRow dataRow in rows)
         {
             // Cancellation returns false with whatever items were already added, and the footer
