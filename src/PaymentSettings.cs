@@ -270,7 +270,6 @@ internal sealed class PaymentSettings
     }
     public string BuildFooter()
     {
-        string result = string.Empty;
         string lastDate = StringTable.Get(1764302261);
         ColumnSpec columns = new ColumnSpec();
         columns.Add(StringTable.Get(1764296593), FilterOperator.Descending);
@@ -313,8 +312,7 @@ internal sealed class PaymentSettings
             }
         }
         string format = StringTable.Get(1764316138);
-        result = string.Format(format, symbolsLabel, lastDate, symbolsPrefix, symbolsDate);
-        return result;
+        return string.Format(format, symbolsLabel, lastDate, symbolsPrefix, symbolsDate);
     }
     public bool CollectDueItems(ReportGenerator report, out List<PaymentItem> items, DashboardSettings dashboard)
     {
@@ -330,8 +328,7 @@ internal sealed class PaymentSettings
             // March, the cutoff is 10 March of the previous year. The date text is formatted with
             // the invariant culture so DataTable.Select can parse it whatever the user's locale
             // is.
-            string filter = string.Format(filterFormat, Convert.ToString(today.AddDays((double)(this.GetDueDays() * -1)), CultureInfo.InvariantCulture));
-            dateFilter = filter;
+            dateFilter = string.Format(filterFormat, Convert.ToString(today.AddDays(this.GetDueDays() * -1), CultureInfo.InvariantCulture));
         }
         int order = 0;
         int maxItems = 0x32;
