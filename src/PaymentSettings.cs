@@ -96,7 +96,7 @@ internal sealed class PaymentSettings
 
     /// <summary>
     /// The defaults here match the fallbacks LoadSettings passes to the store, so a missing entry
-    /// yields the same state as a new instance. 0x16d is 365 days.
+    /// yields the same state as a new instance.
     /// </summary>
     public PaymentSettings(AppContext company, string settingsPath, RecordArchive archive)
     {
@@ -106,7 +106,7 @@ internal sealed class PaymentSettings
         this.SetIgnoreUnpaid(true);
         this.SetIgnoreCredited(false);
         this.SetShowSymbols(false);
-        this.SetDueDays(0x16d);
+        this.SetDueDays(365);
         this.SetFilterByDate(true);
     }
     public AppContext GetCompany()
@@ -238,7 +238,7 @@ internal sealed class PaymentSettings
         this.SetIgnoreCredited(store.ReadBool(StringTable.Get(1764295116), StringTable.Get(1764302236), false));
         this.SetShowSymbols(store.ReadBool(StringTable.Get(1764295116), StringTable.Get(1764314439), false));
         this.SetFilterByDate(store.ReadBool(StringTable.Get(1764295116), StringTable.Get(1764314477), true));
-        this.SetDueDays(store.ReadInt(StringTable.Get(1764295116), StringTable.Get(1764314242), 0x16d));
+        this.SetDueDays(store.ReadInt(StringTable.Get(1764295116), StringTable.Get(1764314242), 365));
         this.SetMarkAsPaid(this.GetArchive().GetUseFilter());
         this.SetPaymentDate(this.GetArchive().GetLastRun());
         this.SetPaymentAmount(this.GetArchive().GetThreshold());
@@ -331,7 +331,7 @@ internal sealed class PaymentSettings
             dateFilter = string.Format(filterFormat, Convert.ToString(today.AddDays(this.GetDueDays() * -1), CultureInfo.InvariantCulture));
         }
         int order = 0;
-        int maxItems = 0x32;
+        int maxItems = 50;
         int dueCount = 0;
         // An empty filter string makes Select return every row, which is what happens when date
         // filtering is off.
