@@ -19,74 +19,74 @@ internal sealed class PaymentRecord
     public PaymentRecord(decimal _CastkaUhrada, decimal _Naklad, decimal _SkupinaCastka, string _Mena, Int32 _Dnu, string _SskpZkratka)
     {
         // Order of these calls does not matter since each setter only assigns its own field.
-        this.SetFirstAmount(_CastkaUhrada);
-        this.SetSecondAmount(_Naklad);
-        this.SetThirdAmount(_SkupinaCastka);
-        this.SetLabel(_Mena);
+        this.SetPaymentAmount(_CastkaUhrada);
+        this.SetCost(_Naklad);
+        this.SetGroupAmount(_SkupinaCastka);
+        this.SetCurrency(_Mena);
         // Any Int32 is accepted, including negative day counts.
-        this.SetCount(_Dnu);
-        this.SetNote(_SskpZkratka);
+        this.SetDays(_Dnu);
+        this.SetSskpCode(_SskpZkratka);
     }
 
     /// <summary>
     /// Returns the first constructor argument as given, with no rounding or currency conversion.
     /// </summary>
-    public decimal GetFirstAmount()
+    public decimal GetPaymentAmount()
     {
         return this.ficCastkaUhrada;
     }
 
-    public void SetFirstAmount(decimal value)
+    public void SetPaymentAmount(decimal value)
     {
         ficCastkaUhrada = value;
     }
 
-    public decimal GetSecondAmount()
+    public decimal GetCost()
     {
         return this.fccNaklad;
     }
 
-    public void SetSecondAmount(decimal value)
+    public void SetCost(decimal value)
     {
         fccNaklad = value;
     }
 
-    public decimal GetThirdAmount()
+    public decimal GetGroupAmount()
     {
         return this.fccSkupinaCastka;
     }
 
-    public void SetThirdAmount(decimal value)
+    public void SetGroupAmount(decimal value)
     {
         fccSkupinaCastka = value;
     }
 
-    public string GetLabel()
+    public string GetCurrency()
     {
         return this.fccMena;
     }
 
-    public void SetLabel(string value)
+    public void SetCurrency(string value)
     {
         fccMena = value;
     }
 
-    public Int32 GetCount()
+    public Int32 GetDays()
     {
         return this.fccDnu;
     }
 
-    public void SetCount(Int32 value)
+    public void SetDays(Int32 value)
     {
         this.fccDnu = value;
     }
 
-    public string GetNote()
+    public string GetSskpCode()
     {
         return this.fccSskpZkratka;
     }
 
-    public void SetNote(string value)
+    public void SetSskpCode(string value)
     {
         fccSskpZkratka = value;
     }
