@@ -10,11 +10,11 @@ internal sealed class AgingReport2
 {
     private AppContext session;
 
-    private string reportTitle;
+    private string configPath;
 
     private RecordArchive archive;
 
-    private string footerText;
+    private string errorText;
 
     private bool includeCurrent;
 
@@ -30,39 +30,39 @@ internal sealed class AgingReport2
 
     private DateTime reportDate;
 
-    private int bucketCount;
+    private int topItemCount;
 
     /// <summary>
     /// The defaults here match the fallback values used in LoadSettings.
     /// </summary>
-    public AgingReport2(AppContext session, string reportTitle, RecordArchive archive)
+    public AgingReport2(AppContext session, string configPath, RecordArchive archive)
     {
         this.SetSession(session);
-        this.SetReportTitle(reportTitle);
+        this.SetConfigPath(configPath);
         this.SetArchive(archive);
         this.SetIncludeCurrent(false);
         this.SetMaxDays(0);
         this.SetMinimumBalance(0.0M);
         this.SetSkipFlagged(true);
         this.SetExcludeOnHold(false);
-        this.SetBucketCount(20);
+        this.SetTopItemCount(20);
     }
 
     public AppContext GetSession() => this.session;
 
     public void SetSession(AppContext value) => this.session = value;
 
-    public string GetReportTitle() => this.reportTitle;
+    public string GetConfigPath() => this.configPath;
 
-    public void SetReportTitle(string value) => this.reportTitle = value;
+    public void SetConfigPath(string value) => this.configPath = value;
 
     public RecordArchive GetArchive() => this.archive;
 
     public void SetArchive(RecordArchive value) => this.archive = value;
 
-    public string GetFooterText() => this.footerText;
+    public string GetErrorText() => this.errorText;
 
-    private void SetFooterText(string value) => this.footerText = value;
+    private void SetErrorText(string value) => this.errorText = value;
 
     public bool GetIncludeCurrent() => this.includeCurrent;
 
@@ -92,9 +92,9 @@ internal sealed class AgingReport2
 
     public void SetReportDate(DateTime value) => this.reportDate = value;
 
-    public int GetBucketCount() => this.bucketCount;
+    public int GetTopItemCount() => this.topItemCount;
 
-    public void SetBucketCount(int value) => this.bucketCount = value;
+    public void SetTopItemCount(int value) => this.topItemCount = value;
 
     /// <summary>
     /// This returns true only when the settings load, the dialog closes with OK, and the save
@@ -118,14 +118,14 @@ internal sealed class AgingReport2
         else
         {
             // Only reached if LoadSettings returns false, which the shown LoadSettings never does.
-            this.GetSession().ShowMessage(this.GetFooterText(), false);
+            this.GetSession().ShowMessage(this.GetErrorText(), false);
         }
         return result;
     }
 
     public bool LoadSettings()
     {
-        SettingsStore store = new SettingsStore(this.GetReportTitle(), false);
+        SettingsStore store = new SettingsStore(this.GetConfigPath(), false);
         this.SetIncludeCurrent(store.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764302385), false));
         this.SetMaxDays(store.ReadInt(StringTable.iv(1764295116), StringTable.iv(1764302408), 0));
         // The minimum balance is stored as text and parsed with the invariant culture, so
@@ -133,7 +133,7 @@ internal sealed class AgingReport2
         this.SetMinimumBalance(Convert.ToDecimal(store.ReadString(StringTable.iv(1764295116), StringTable.iv(1764320484), StringTable.iv(1764303845)), CultureInfo.InvariantCulture));
         this.SetSkipFlagged(store.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764302451), true));
         this.SetExcludeOnHold(store.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764302236), false));
-        this.SetBucketCount(store.ReadInt(StringTable.iv(1764295116), StringTable.iv(1764302211), 20));
+        this.SetTopItemCount(store.ReadInt(StringTable.iv(1764295116), StringTable.iv(1764302211), 20));
         // The export flag and report date are kept on the archive, not in the settings store.
         // They are copied here and written back in SaveSettings.
         this.SetExportFlag(this.GetArchive().GetUseFilter());
@@ -153,14 +153,14 @@ internal sealed class AgingReport2
         store.WriteString(StringTable.iv(1764295116), StringTable.iv(1764320484), Convert.ToString(this.GetMinimumBalance(), CultureInfo.InvariantCulture), false);
         store.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764302451), this.GetSkipFlagged(), false);
         store.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764302236), this.GetExcludeOnHold(), false);
-        store.WriteInt(StringTable.iv(1764295116), StringTable.iv(1764302211), this.GetBucketCount(), false);
+        store.WriteInt(StringTable.iv(1764295116), StringTable.iv(1764302211), this.GetTopItemCount(), false);
         this.GetArchive().SetUseFilter(this.GetExportFlag());
         this.GetArchive().SetLastRun(this.GetReportDate());
 
         store.Save();
-        // After saving, reportTitle is replaced by the store content, and LoadSettings later
+        // After saving, configPath is replaced by the store content, and LoadSettings later
         // passes this value to the SettingsStore constructor.
-        this.SetReportTitle(store.Content());
+        this.SetConfigPath(store.Content());
         store.Release();
         store = null;
         return true;
@@ -372,7 +372,7 @@ internal sealed class AgingReport2
         section.TypSestavyID = 0;
         section.ID = 2;
         section.Poradi = 2;
-        section.Nazev = string.Format(StringTable.iv(1764321980), this.GetBucketCount());
+        section.Nazev = string.Format(StringTable.iv(1764321980), this.GetTopItemCount());
         section.ZbyvaUhraditCelkem_DM = new decimal(0);
         section.NejvyssiCastkaZbyvaUhraditCelkem_DM = new decimal(0);
 
@@ -397,7 +397,7 @@ internal sealed class AgingReport2
             // The break comes after the line is added, so a bucket count of 20 lists at most 20
             // counterparties. A count of 0 or less still lists the first one, because the index is
             // already 1 when it is compared.
-            if (listedCount >= this.GetBucketCount())
+            if (listedCount >= this.GetTopItemCount())
                 break;
         }
 

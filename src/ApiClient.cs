@@ -557,7 +557,7 @@ internal sealed class ApiClient
     /// </summary>
     /// <param name="value">Původní hodnota.</param>
     /// <returns>Zašifrovaná hodnota.</returns>
-    public string ComputeSignature(string value)
+    public string EncodeValue(string value)
     {
         var sourceString = string.Format(
             StringTable.iv(1764300246),

@@ -85,7 +85,7 @@ internal static class Program
                 List<InvoiceItem> invoices;
                 List<CustomerItem> customers;
                 if (!context.GetDatabase().BuildFirstReport(from, to, turnover.GetIncludeDetails(), turnover.GetShowSummary()) || !turnover.BuildReport(context.GetDatabase(), out invoices, out customers))
-                    return Failed(lines, context.GetDatabase().GetLabel());
+                    return Failed(lines, context.GetDatabase().GetErrorText());
                 lines.Add(turnover.BuildHeaderText());
                 foreach (CustomerItem item in customers)
                     lines.Add(Row(item.ID, item.Nazev, item.DatumOd, item.DatumDo, item.Celkem_DM, item.NejvyssiCastka_DM, item.PoznamkaNaKonci));
@@ -99,14 +99,14 @@ internal static class Program
                 if (command.EndsWith("-options"))
                 {
                     if (debtors.EditSettings())
-                        SaveText(context, "debtors", debtors.GetReportTitle(), debtorsArchive);
+                        SaveText(context, "debtors", debtors.GetConfigPath(), debtorsArchive);
                     break;
                 }
                 debtors.LoadSettings();
                 List<DocumentGroup> debtorLines;
                 List<ReportSection> debtorSections;
                 if (!context.GetDatabase().BuildSecondReport(debtors.GetExportFlag(), debtors.GetReportDate(), debtors.GetMinimumBalance()) || !debtors.BuildAgingBuckets(context.GetDatabase(), out debtorLines, out debtorSections))
-                    return Failed(lines, context.GetDatabase().GetLabel());
+                    return Failed(lines, context.GetDatabase().GetErrorText());
                 lines.Add(debtors.BuildSummaryText());
                 AddAging(lines, debtorLines, debtorSections);
                 break;
@@ -124,7 +124,7 @@ internal static class Program
                 List<DocumentGroup> creditorLines;
                 List<ReportSection> creditorSections;
                 if (!context.GetDatabase().BuildThirdReport(creditors.GetIncludeTotals(), creditors.GetReportDate(), creditors.GetThreshold()) || !creditors.BuildAgingReport(context.GetDatabase(), out creditorLines, out creditorSections))
-                    return Failed(lines, context.GetDatabase().GetLabel());
+                    return Failed(lines, context.GetDatabase().GetErrorText());
                 lines.Add(creditors.GetReportDateText());
                 AddAging(lines, creditorLines, creditorSections);
                 break;
@@ -142,7 +142,7 @@ internal static class Program
                 List<PaymentItem> payments;
                 DashboardSettings dashboard = new DashboardSettings();
                 if (!context.GetDatabase().BuildThirdReport(due.GetMarkAsPaid(), due.GetPaymentDate(), due.GetPaymentAmount()) || !due.CollectDueItems(context.GetDatabase(), out payments, dashboard))
-                    return Failed(lines, context.GetDatabase().GetLabel());
+                    return Failed(lines, context.GetDatabase().GetErrorText());
                 foreach (PaymentItem item in payments)
                     lines.Add(Row(item.Poradi, item.NazevFirmy, item.PopisDokladu, item.Splatno, item.VS, item.CisloUctu, item.Castka, item.Mena));
                 lines.Add(dashboard.SplatnaFakturaPoznamkaNaKonci);
@@ -197,7 +197,7 @@ internal static class Program
                 new AppSettings(context).ShowSettingsDialog();
                 break;
             case "about":
-                new ReportPresenter(context).ShowReportDialog();
+                new ReportPresenter(context).ShowAboutDialog();
                 break;
             case "export-options":
                 ExportOptions export = new ExportOptions(context, context.GetProductName());

@@ -37,7 +37,7 @@ internal sealed partial class ReportGenerator
 
     private PriceSchedule schedule;
     private List<PeriodRecord> accounts;
-    private string label;
+    private string errorText;
 
     #endregion
 
@@ -233,14 +233,14 @@ internal sealed partial class ReportGenerator
         this.accounts = value;
     }
 
-    public string GetLabel()
+    public string GetErrorText()
     {
-        return this.label;
+        return this.errorText;
     }
 
-    private void SetLabel( string value )
+    private void SetErrorText( string value )
     {
-        this.label = value;
+        this.errorText = value;
     }
 
     #endregion
@@ -281,10 +281,10 @@ internal sealed partial class ReportGenerator
 
         this.SetSchedule( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
-        // If the schedule fails to load, the label is set and the method returns before any
+        // If the schedule fails to load, the error text is set and the method returns before any
         // accounts are read.
         if ( this.GetSchedule().TryLoad() ) { this.writer = new RecordWriter( this.GetSchedule() ); }
-        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return _succeeded; }
+        else { this.SetErrorText( StringTable.iv( 1764336462 ) ); return _succeeded; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), true, this.GetStartDate() ) );
 
@@ -321,7 +321,7 @@ internal sealed partial class ReportGenerator
         this.SetSchedule( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
         if ( this.GetSchedule().TryLoad() ) { this.writer = new RecordWriter( this.GetSchedule() ); }
-        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return _succeeded; }
+        else { this.SetErrorText( StringTable.iv( 1764336462 ) ); return _succeeded; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), this.GetHasPostings(), this.GetPeriodStart() ) );
 
@@ -361,7 +361,7 @@ internal sealed partial class ReportGenerator
         this.SetSchedule( new PriceSchedule( this.GetSession().GetDatabase().GetConnection(), string.Empty ) );
 
         if ( this.GetSchedule().TryLoad() ) { this.writer = new RecordWriter( this.GetSchedule() ); }
-        else { this.SetLabel( StringTable.iv( 1764336462 ) ); return _succeeded; }
+        else { this.SetErrorText( StringTable.iv( 1764336462 ) ); return _succeeded; }
 
         this.SetAccounts( RecordQueries.FilterByDate( this.GetSession().GetDatabase().GetConnection(), this.GetIncludeZero(), this.GetPeriodEnd() ) );
 

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Holds an application context and shows the report dialog with itself as the model.
+/// Holds an application context and shows the about dialog with itself as the model.
 /// </summary>
 internal sealed class ReportPresenter
 {
@@ -25,7 +25,7 @@ internal sealed class ReportPresenter
     /// <summary>
     /// Always returns true once the dialog closes, whatever the user chose in it.
     /// </summary>
-    public bool ShowReportDialog()
+    public bool ShowAboutDialog()
     {
         bool result = false;
         using (var dialog = new AboutDialog())

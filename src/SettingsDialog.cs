@@ -64,7 +64,7 @@ sealed partial class SettingsDialog : Form {
 		Label3.Text = GetSettings().GetSession().GetDatabase().GetCurrency();
 		chkUdalostzPoslVyhled.Checked = GetSettings().GetSkipFlagged();
 		chkUdalostiOdBasepack.Checked = GetSettings().GetExcludeOnHold();
-		udMaxPocetSkladoveUdalosti.SetValue(GetSettings().GetBucketCount());
+		udMaxPocetSkladoveUdalosti.SetValue(GetSettings().GetTopItemCount());
 		return true;
 	}
 
@@ -86,10 +86,10 @@ sealed partial class SettingsDialog : Form {
 		GetSettings().SetMinimumBalance(udOdDatumu.GetValue());
 		GetSettings().SetSkipFlagged(chkUdalostzPoslVyhled.Checked);
 		GetSettings().SetExcludeOnHold(chkUdalostiOdBasepack.Checked);
-		GetSettings().SetBucketCount((int)udMaxPocetSkladoveUdalosti.GetValue());
+		GetSettings().SetTopItemCount((int)udMaxPocetSkladoveUdalosti.GetValue());
 		// A failed save is reported with the footer text but still returns true, so the dialog
 		// closes anyway.
-		if (!GetSettings().SaveSettings()) GetSettings().GetSession().ShowMessage(GetSettings().GetFooterText(), false);
+		if (!GetSettings().SaveSettings()) GetSettings().GetSession().ShowMessage(GetSettings().GetErrorText(), false);
 		return true;
 	}
 }

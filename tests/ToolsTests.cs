@@ -33,9 +33,9 @@ public class ToolsTests
     {
         string value = "Příliš žluťoučký kůň {\"a\":1}";
         ApiClient client = new ApiClient(null, "novak", "heslo", "firma", "12345678");
-        string signature = client.ComputeSignature(value);
-        Assert.NotEqual(value, signature);
-        Assert.Equal(value, client.TryDecodeValue(signature));
+        string encoded = client.EncodeValue(value);
+        Assert.NotEqual(value, encoded);
+        Assert.Equal(value, client.TryDecodeValue(encoded));
         Assert.Throws<System.Security.Cryptography.CryptographicException>(() => Cipher.Decrypt(Cipher.Encrypt(value, "key one"), "key two"));
     }
 
