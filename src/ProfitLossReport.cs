@@ -22,8 +22,8 @@ internal sealed class ProfitLossReport
     private bool includePreviousYear;
     private DataTable resultTable;
 
-    public ProfitLossReport(AppContext tab, string filePath) {
-        SetContext(tab);
+    public ProfitLossReport(AppContext context, string filePath) {
+        SetContext(context);
         SetSettingsPath(filePath);
         SetIncludeCurrentYear(true);
         SetIncludePreviousYear(false);
@@ -107,92 +107,91 @@ internal sealed class ProfitLossReport
 
     public bool EditSettings()
     {
-        bool flag = false;
+        bool saved = false;
         // A load failure is reported through the context, and the dialog is not shown.
         if (!LoadSettings()) {
             GetContext().ShowMessage(GetReportName(), false);
-            return flag;
+            return saved;
         }
 
-        using (ReportOptionsDialog c = new ReportOptionsDialog())
+        using (ReportOptionsDialog dialog = new ReportOptionsDialog())
         {
-            c.SetReport(this);
-            if (c.ShowDialog() == DialogResult.OK) {
-                bool zuResult = SaveSettings();
-                flag = zuResult;
+            dialog.SetReport(this);
+            if (dialog.ShowDialog() == DialogResult.OK) {
+                saved = SaveSettings();
             }
         }
-        return flag;
+        return saved;
     }
 
     public bool LoadSettings() {
-        int num;
-        SettingsStore ajVarTemp = new SettingsStore(GetSettingsPath(), false);
-        SetIncludeCurrentYear(ajVarTemp.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764299554), true));
-        SetIncludePreviousYear(ajVarTemp.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764299592), false));
+        int index;
+        SettingsStore settings = new SettingsStore(GetSettingsPath(), false);
+        SetIncludeCurrentYear(settings.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764299554), true));
+        SetIncludePreviousYear(settings.ReadBool(StringTable.iv(1764295116), StringTable.iv(1764299592), false));
         // Clears the existing line items before reloading, so repeated calls do not append
         // duplicates.
         GetResultTable().Rows.Clear();
         GetResultTable().AcceptChanges();
-        SettingsStore ajVar;
+        SettingsStore itemSettings;
         DataRow dataRow;
-        string str = ajVarTemp.ReadString(StringTable.iv(1764295116), StringTable.iv(1764299647), string.Empty);
+        string storedItems = settings.ReadString(StringTable.iv(1764295116), StringTable.iv(1764299647), string.Empty);
         // If no nested item settings are stored, the four defaults are used. An explicitly stored
         // count of 0 gives an empty list instead.
-        if (!string.IsNullOrEmpty(str)) {
-            ajVar = new SettingsStore(str, false);
-            int num1 = ajVar.ReadInt(StringTable.iv(1764295116), StringTable.iv(1764299420), 0);
-            if (num1 > 0) {
-                for (num = 1; num <= num1; num++) {
+        if (!string.IsNullOrEmpty(storedItems)) {
+            itemSettings = new SettingsStore(storedItems, false);
+            int count = itemSettings.ReadInt(StringTable.iv(1764295116), StringTable.iv(1764299420), 0);
+            if (count > 0) {
+                for (index = 1; index <= count; index++) {
                     dataRow = GetResultTable().NewRow();
                     dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
-                    dataRow[StringTable.iv(1764299400)] = num;
-                    dataRow[StringTable.iv(1764299397)] = ajVar.ReadString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299441), num), string.Empty);
-                    dataRow[StringTable.iv(1764299424)] = ajVar.ReadString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299484), num), string.Empty);
+                    dataRow[StringTable.iv(1764299400)] = index;
+                    dataRow[StringTable.iv(1764299397)] = itemSettings.ReadString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299441), index), string.Empty);
+                    dataRow[StringTable.iv(1764299424)] = itemSettings.ReadString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299484), index), string.Empty);
                     GetResultTable().Rows.Add(dataRow);
                     GetResultTable().AcceptChanges();
                 }
             }
 
-            ajVar.Release();
-            ajVar = null;
+            itemSettings.Release();
+            itemSettings = null;
         }
         else {
             AddDefaultItems();
         }
-        ajVarTemp.Release();
-        ajVarTemp = null;
+        settings.Release();
+        settings = null;
         return true;
     }
 
     public bool SaveSettings()
     {
-        SettingsStore ajVar = new SettingsStore(string.Empty, false);
-        ajVar.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764299554), GetIncludeCurrentYear(), false);
-        ajVar.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764299592), GetIncludePreviousYear(), false);
-        SettingsStore ajVar1 = new SettingsStore(string.Empty, false);
-        ajVar1.WriteInt(StringTable.iv(1764295116), StringTable.iv(1764299420), GetResultTable().Rows.Count, false);
+        SettingsStore settings = new SettingsStore(string.Empty, false);
+        settings.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764299554), GetIncludeCurrentYear(), false);
+        settings.WriteBool(StringTable.iv(1764295116), StringTable.iv(1764299592), GetIncludePreviousYear(), false);
+        SettingsStore itemSettings = new SettingsStore(string.Empty, false);
+        itemSettings.WriteInt(StringTable.iv(1764295116), StringTable.iv(1764299420), GetResultTable().Rows.Count, false);
         if (GetResultTable().Rows.Count > 0) {
-            int num = 1;
+            int index = 1;
             // Rows are written sorted by the order column and renumbered from 1, so the stored
             // indices are always contiguous.
             foreach (DataRow dataRow in GetResultTable().Select(string.Empty, StringTable.iv(1764299467))) {
-                ajVar1.WriteString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299441), num), dataRow[StringTable.iv(1764299397)].ToString(), false);
-                ajVar1.WriteString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299484), num), dataRow[StringTable.iv(1764299424)].ToString(), false);
-                num++;
+                itemSettings.WriteString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299441), index), dataRow[StringTable.iv(1764299397)].ToString(), false);
+                itemSettings.WriteString(StringTable.iv(1764295116), string.Format(StringTable.iv(1764299484), index), dataRow[StringTable.iv(1764299424)].ToString(), false);
+                index++;
             }
         }
-        ajVar1.Save();
+        itemSettings.Save();
         // The item settings are serialised first and then embedded as a string inside the main
         // settings. The settings path is then replaced with the saved content itself, which
         // LoadSettings reads back.
-        ajVar.WriteString(StringTable.iv(1764295116), StringTable.iv(1764299647), ajVar1.Content(), false);
-        ajVar1.Release();
-        ajVar1 = null;
-        ajVar.Save();
-        SetSettingsPath(ajVar.Content());
-        ajVar.Release();
-        ajVar = null;
+        settings.WriteString(StringTable.iv(1764295116), StringTable.iv(1764299647), itemSettings.Content(), false);
+        itemSettings.Release();
+        itemSettings = null;
+        settings.Save();
+        SetSettingsPath(settings.Content());
+        settings.Release();
+        settings = null;
         return true;
     }
 
@@ -1153,31 +1152,31 @@ internal sealed class ProfitLossReport
     {
         for (int i = 1; i <= 4; i++)
         {
-            string str = string.Empty;
-            string str1 = string.Empty;
+            string name = string.Empty;
+            string formula = string.Empty;
             switch (i) {
                 case 1:
-                    str = StringTable.iv(1764299930);
-                    str1 = StringTable.iv(1764299997);
+                    name = StringTable.iv(1764299930);
+                    formula = StringTable.iv(1764299997);
                     break;
                 case 2:
-                    str = StringTable.iv(1764299991);
-                    str1 = StringTable.iv(1764300000);
+                    name = StringTable.iv(1764299991);
+                    formula = StringTable.iv(1764300000);
                     break;
                 case 3:
-                    str = StringTable.iv(1764299802);
-                    str1 = StringTable.iv(1764299859);
+                    name = StringTable.iv(1764299802);
+                    formula = StringTable.iv(1764299859);
                     break;
                 case 4:
-                    str = StringTable.iv(1764299853);
-                    str1 = StringTable.iv(1764301702);
+                    name = StringTable.iv(1764299853);
+                    formula = StringTable.iv(1764301702);
                     break;
             }
             DataRow dataRow = GetResultTable().NewRow();
             dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
             dataRow[StringTable.iv(1764299400)] = i;
-            dataRow[StringTable.iv(1764299397)] = str;
-            dataRow[StringTable.iv(1764299424)] = str1;
+            dataRow[StringTable.iv(1764299397)] = name;
+            dataRow[StringTable.iv(1764299424)] = formula;
             GetResultTable().Rows.Add(dataRow);
             GetResultTable().AcceptChanges();
         }
