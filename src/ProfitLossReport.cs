@@ -201,22 +201,22 @@ internal sealed class ProfitLossReport
 
     public bool BuildReport(out List<LineItem> vytahy, out List<ReportRow> vysledkyHospodareni, out List<CashBankItem> sestavy)
     {
-        CashBankItem dkVar;
-        ReportRow gmVar;
-        bool flag = false;
+        CashBankItem section;
+        ReportRow resultRow;
+        bool completed = false;
         vytahy = new List<LineItem>();
         vysledkyHospodareni = new List<ReportRow>();
         sestavy = new List<CashBankItem>();
-        int num = 0;
-        int num1 = 0;
-        int num2 = 0;
+        int sectionId = 0;
+        int rowId = 0;
+        int sectionOrder = 0;
         string graphData;
         int groupOrder = 0;
         // Iteration 1 is the current year and 2 the previous year. A disabled year is skipped with
         // continue, and the year number comes from the local clock.
         for (int i = 1; i <= 2; i++)
         {
-            int num3 = 0;
+            int year = 0;
             switch (i)
             {
                 case 1:
@@ -226,9 +226,7 @@ internal sealed class ProfitLossReport
                             continue;
                         }
 
-                        DateTime now = DateTime.Now;
-                        DateTime date = now.Date;
-                        num3 = date.Year;
+                        year = DateTime.Now.Date.Year;
                         break;
                     }
                 case 2:
@@ -238,17 +236,16 @@ internal sealed class ProfitLossReport
                             continue;
                         }
 
-                        DateTime now1 = DateTime.Now;
-                        num3 = now1.Date.Year - 1;
+                        year = DateTime.Now.Date.Year - 1;
                         break;
                     }
             }
             // Work tables are rebuilt for each year, so the second year's sums never include the
             // first year's rows.
             CreateWorkData();
-            LedgerSheet diVar = new LedgerSheet(GetContext(), workData.Tables[StringTable.iv(1764299241)], 0);
-            periodStart = new DateTime(num3, 1, 1);
-            periodEnd = new DateTime(num3, 12, 31);
+            LedgerSheet sheet = new LedgerSheet(GetContext(), workData.Tables[StringTable.iv(1764299241)], 0);
+            periodStart = new DateTime(year, 1, 1);
+            periodEnd = new DateTime(year, 12, 31);
             // Periods are processed newest first. LoadCategories keeps the first name seen for an
             // account, so the newest period's name wins.
             periods = GetPeriods().OrderByDescending<PeriodRecord, int>((PeriodRecord o) => o.Number).ToList<PeriodRecord>();
@@ -256,123 +253,123 @@ internal sealed class ProfitLossReport
             // partly filled and returns false.
             if (GetContext().IsCancelled())
             {
-                return flag;
+                return completed;
             }
 
             if (!LoadCategories())
             {
-                return flag;
+                return completed;
             }
 
             if (GetContext().IsCancelled())
             {
-                return flag;
+                return completed;
             }
 
             if (!LoadBalances())
             {
-                return flag;
+                return completed;
             }
 
             if (GetContext().IsCancelled())
             {
-                return flag;
+                return completed;
             }
 
             if (!ComputeResults())
             {
-                return flag;
+                return completed;
             }
 
             if (GetContext().IsCancelled())
             {
-                return flag;
+                return completed;
             }
 
-            num2++;
-            num++;
-            dkVar = new CashBankItem();
-            dkVar.ID = num;
-            dkVar.Poradi = num2;
-            dkVar.Nazev = StringTable.iv(1764299238);
-            dkVar.ZobrazitNazev = true;
-            dkVar.PridatObdobiDoNazvu = true;
-            dkVar.DatumOd = periodStart;
-            dkVar.DatumDo = periodEnd;
-            dkVar.NejvyssiAbsolutniZisk = new decimal(0);
-            dkVar.TypSestavyID = 0;
-            dkVar.VerticalGraphData = string.Empty;
-            sestavy.Add(dkVar);
-            num1++;
-            gmVar = new ReportRow();
-            gmVar.ID = num1;
-            gmVar.ParentID = dkVar.ID;
-            gmVar.Poradi = 1;
-            gmVar.Nazev = string.Empty;
-            gmVar.Naklady = totalCosts;
-            gmVar.Vynosy = totalRevenues;
-            gmVar.Zisk = totalProfit;
-            vysledkyHospodareni.Add(gmVar);
-            int num4 = 0;
+            sectionOrder++;
+            sectionId++;
+            section = new CashBankItem();
+            section.ID = sectionId;
+            section.Poradi = sectionOrder;
+            section.Nazev = StringTable.iv(1764299238);
+            section.ZobrazitNazev = true;
+            section.PridatObdobiDoNazvu = true;
+            section.DatumOd = periodStart;
+            section.DatumDo = periodEnd;
+            section.NejvyssiAbsolutniZisk = new decimal(0);
+            section.TypSestavyID = 0;
+            section.VerticalGraphData = string.Empty;
+            sestavy.Add(section);
+            rowId++;
+            resultRow = new ReportRow();
+            resultRow.ID = rowId;
+            resultRow.ParentID = section.ID;
+            resultRow.Poradi = 1;
+            resultRow.Nazev = string.Empty;
+            resultRow.Naklady = totalCosts;
+            resultRow.Vynosy = totalRevenues;
+            resultRow.Zisk = totalProfit;
+            vysledkyHospodareni.Add(resultRow);
+            int itemOrder = 0;
             foreach (DataRow dataRow in GetResultTable().Rows) {
-                num4++;
-                LineItem foVar = new LineItem();
-                foVar.ParentID = gmVar.ID;
-                foVar.Poradi = num4;
-                foVar.Nazev = dataRow[StringTable.iv(1764299397)].ToString();
-                foVar.Castka = SumItem(diVar, dataRow[StringTable.iv(1764299424)].ToString());
-                vytahy.Add(foVar);
+                itemOrder++;
+                LineItem lineItem = new LineItem();
+                lineItem.ParentID = resultRow.ID;
+                lineItem.Poradi = itemOrder;
+                lineItem.Nazev = dataRow[StringTable.iv(1764299397)].ToString();
+                lineItem.Castka = SumItem(sheet, dataRow[StringTable.iv(1764299424)].ToString());
+                vytahy.Add(lineItem);
             }
 
-            num2++;
-            num++;
-            dkVar = new CashBankItem();
-            dkVar.ID = num;
-            dkVar.Poradi = num2;
-            dkVar.Nazev = StringTable.iv(1764299031);
-            dkVar.ZobrazitNazev = true;
-            dkVar.PridatObdobiDoNazvu = false;
-            dkVar.DatumOd = periodStart;
-            dkVar.DatumDo = periodEnd;
-            dkVar.NejvyssiAbsolutniZisk = new decimal(0);
-            dkVar.TypSestavyID = 2;
-            dkVar.VerticalGraphData = string.Empty;
-            sestavy.Add(dkVar);
+            sectionOrder++;
+            sectionId++;
+            section = new CashBankItem();
+            section.ID = sectionId;
+            section.Poradi = sectionOrder;
+            section.Nazev = StringTable.iv(1764299031);
+            section.ZobrazitNazev = true;
+            section.PridatObdobiDoNazvu = false;
+            section.DatumOd = periodStart;
+            section.DatumDo = periodEnd;
+            section.NejvyssiAbsolutniZisk = new decimal(0);
+            section.TypSestavyID = 2;
+            section.VerticalGraphData = string.Empty;
+            sestavy.Add(section);
             {
                 decimal absoluteProfit;
-                char[] chrArray;
-                LineItem foVar1;
-                CashBankItem graphReport = dkVar;
-                num2++;
-                num++;
-                dkVar = new CashBankItem();
-                dkVar.ID = num;
-                dkVar.Poradi = num2;
-                dkVar.Nazev = StringTable.iv(1764299031);
-                dkVar.ZobrazitNazev = false;
-                dkVar.PridatObdobiDoNazvu = false;
-                dkVar.DatumOd = periodStart;
-                dkVar.DatumDo = periodEnd;
-                dkVar.NejvyssiAbsolutniZisk = new decimal(0);
-                dkVar.TypSestavyID = 1;
-                dkVar.VerticalGraphData = string.Empty;
-                sestavy.Add(dkVar);
+                char[] separator;
+                LineItem monthItem;
+                CashBankItem graphReport = section;
+                sectionOrder++;
+                sectionId++;
+                section = new CashBankItem();
+                section.ID = sectionId;
+                section.Poradi = sectionOrder;
+                section.Nazev = StringTable.iv(1764299031);
+                section.ZobrazitNazev = false;
+                section.PridatObdobiDoNazvu = false;
+                section.DatumOd = periodStart;
+                section.DatumDo = periodEnd;
+                section.NejvyssiAbsolutniZisk = new decimal(0);
+                section.TypSestavyID = 1;
+                section.VerticalGraphData = string.Empty;
+                sestavy.Add(section);
                 groupOrder = 0;
                 graphData = string.Empty;
                 foreach (DataRow row in workData.Tables[StringTable.iv(1764299096)].Select(string.Empty, StringTable.iv(1764299094)))
                 {
                     groupOrder++;
-                    num1++;
-                    gmVar = new ReportRow();
-                    gmVar.ID = num1;
-                    gmVar.ParentID = dkVar.ID;
-                    gmVar.Poradi = groupOrder;
-                    gmVar.Nazev = row[StringTable.iv(1764299397)].ToString();
-                    gmVar.Naklady = (decimal)row[StringTable.iv(1764299128)];
-                    gmVar.Vynosy = (decimal)row[StringTable.iv(1764299112)];
-                    gmVar.Zisk = (decimal)row[StringTable.iv(1764299111)];
-                    vysledkyHospodareni.Add(gmVar);
-                    absoluteProfit = gmVar.Zisk;
+                    rowId++;
+                    resultRow = new ReportRow();
+                    resultRow.ID = rowId;
+                    resultRow.ParentID = section.ID;
+                    resultRow.Poradi = groupOrder;
+                    resultRow.Nazev = row[StringTable.iv(1764299397)].ToString();
+                    resultRow.Naklady = (decimal)row[StringTable.iv(1764299128)];
+                    resultRow.Vynosy = (decimal)row[StringTable.iv(1764299112)];
+                    resultRow.Zisk = (decimal)row[StringTable.iv(1764299111)];
+                    vysledkyHospodareni.Add(resultRow);
+                    absoluteProfit = resultRow.Zisk;
                     // Taking the absolute value lets negative months set the chart scale too.
                     // Example: profits 40 and -90 give 90.
                     if (absoluteProfit < new decimal(0))
@@ -380,9 +377,9 @@ internal sealed class ProfitLossReport
                         absoluteProfit = decimal.Multiply(absoluteProfit, new decimal(-1));
                     }
 
-                    if (absoluteProfit > dkVar.NejvyssiAbsolutniZisk)
+                    if (absoluteProfit > section.NejvyssiAbsolutniZisk)
                     {
-                        dkVar.NejvyssiAbsolutniZisk = absoluteProfit;
+                        section.NejvyssiAbsolutniZisk = absoluteProfit;
                     }
 
                     if (!string.IsNullOrEmpty(graphData))
@@ -390,66 +387,62 @@ internal sealed class ProfitLossReport
                         graphData = string.Concat(graphData, StringTable.iv(1764297895));
                     }
 
-                    string str = graphData;
-                    string str1 = row[StringTable.iv(1764294813)].ToString();
-                    chrArray = new char[1];
-                    chrArray[0] = '/';
+                    string monthKey = row[StringTable.iv(1764294813)].ToString();
+                    separator = new char[1];
+                    separator[0] = '/';
                     // The month key is expected to be "year/month"; element [1] is the month
                     // number. A key without '/' throws here and at 558.
-                    graphData = string.Concat(str, FormatGraphPoint(Convert.ToInt32(str1.Split(chrArray)[1]), gmVar.Zisk, row.Table.Rows.Count));
-                    num4 = 0;
-                    foreach (DataRow dataRow1 in GetResultTable().Rows)
+                    graphData = string.Concat(graphData, FormatGraphPoint(Convert.ToInt32(monthKey.Split(separator)[1]), resultRow.Zisk, row.Table.Rows.Count));
+                    itemOrder = 0;
+                    foreach (DataRow itemRow in GetResultTable().Rows)
                     {
                         // Apply evaluates the line formula for a single month row. Only formulas
                         // that apply produce a LineItem, so Poradi numbering has gaps only
                         // relative to the settings, not within one month.
-                        if (!diVar.Apply(dataRow1[StringTable.iv(1764299424)].ToString(), (Guid)row[StringTable.iv(1764310478)]))
+                        if (!sheet.Apply(itemRow[StringTable.iv(1764299424)].ToString(), (Guid)row[StringTable.iv(1764310478)]))
                         {
                             continue;
                         }
 
-                        num4++;
-                        foVar1 = new LineItem();
-                        foVar1.ParentID = gmVar.ID;
-                        foVar1.Poradi = num4;
-                        foVar1.Nazev = dataRow1[StringTable.iv(1764299397)].ToString();
-                        foVar1.Castka = diVar.Quantities()[0];
-                        vytahy.Add(foVar1);
+                        itemOrder++;
+                        monthItem = new LineItem();
+                        monthItem.ParentID = resultRow.ID;
+                        monthItem.Poradi = itemOrder;
+                        monthItem.Nazev = itemRow[StringTable.iv(1764299397)].ToString();
+                        monthItem.Castka = sheet.Quantities()[0];
+                        vytahy.Add(monthItem);
                     }
                 }
 
                 // The graph data and the maximum absolute profit are computed on the detail report
-                // (dkVar) but copied back to the preceding chart report, which is the one that
+                // (section) but copied back to the preceding chart report, which is the one that
                 // displays them.
                 graphReport.VerticalGraphData = graphData;
-                graphReport.NejvyssiAbsolutniZisk = dkVar.NejvyssiAbsolutniZisk;
+                graphReport.NejvyssiAbsolutniZisk = section.NejvyssiAbsolutniZisk;
             }
         }
 
-        flag = true;
-        return flag;
+        completed = true;
+        return completed;
     }
 
-    private decimal SumItem(LedgerSheet param, string formula)
+    private decimal SumItem(LedgerSheet sheet, string formula)
     {
-        DataRow dataRow = null;
-        decimal num = new decimal(0);
-        foreach (DataRow dataRow1 in workData.Tables[StringTable.iv(1764299096)].Rows) {
-            dataRow = dataRow1;
-            if (!param.Apply(formula, (Guid)dataRow[StringTable.iv(1764310478)])) {
+        decimal total = new decimal(0);
+        foreach (DataRow monthRow in workData.Tables[StringTable.iv(1764299096)].Rows) {
+            if (!sheet.Apply(formula, (Guid)monthRow[StringTable.iv(1764310478)])) {
                 continue;
             }
 
             // Adds the formula's first quantity across all months; a formula that never applies
             // gives 0.
-            num = decimal.Add(num, param.Quantities()[0]);
+            total = decimal.Add(total, sheet.Quantities()[0]);
         }
-        return num;
+        return total;
     }
 
     private string FormatGraphPoint(int poradi, decimal vysledek, int pocetVytahu)
     {
-        string str = string.Empty;
         string obdobi = string.Empty;
         // The label style depends on how many months exist. Up to 5 use the period calculator's
         // label, 6 to 8 use fixed short labels by number, and more than 8 use the plain number. A
@@ -458,8 +451,7 @@ internal sealed class ProfitLossReport
             obdobi = DateUtilities.PeriodCalculator.GetMonthName(poradi);
         }
         else if (pocetVytahu <= 8) {
-            int num = poradi;
-            switch (num) {
+            switch (poradi) {
                 case 1:
                     obdobi = StringTable.iv(1764298902);
                     break;
@@ -492,8 +484,7 @@ internal sealed class ProfitLossReport
         }
 
         // Invariant culture keeps the decimal point as '.', whatever the user's locale.
-        str = string.Format(StringTable.iv(1764298994), new object[] { obdobi, Convert.ToString(vysledek, CultureInfo.InvariantCulture) });
-        return str;
+        return string.Format(StringTable.iv(1764298994), new object[] { obdobi, Convert.ToString(vysledek, CultureInfo.InvariantCulture) });
     }
 
     private bool ComputeResults()
