@@ -490,146 +490,141 @@ internal sealed class ProfitLossReport
     private bool ComputeResults()
     {
         decimal naklady;
-        decimal num;
-        bool flag = false;
+        decimal amount;
+        bool completed = false;
         naklady = new decimal(0);
-        num = new decimal(0);
+        amount = new decimal(0);
         totalCosts = new decimal(0);
         totalRevenues = new decimal(0);
         totalProfit = new decimal(0);
-        decimal num1 = new decimal(0);
-        decimal num2 = new decimal(0);
-        bool flag1;
-        DataTable item = workData.Tables[StringTable.iv(1764299096)];
-        DataTable dataTable = workData.Tables[StringTable.iv(1764299241)];
-        foreach (DataRow dataRow in item.Rows) {
+        decimal normalisedCosts = new decimal(0);
+        decimal normalisedRevenues = new decimal(0);
+        DataTable months = workData.Tables[StringTable.iv(1764299096)];
+        DataTable balances = workData.Tables[StringTable.iv(1764299241)];
+        foreach (DataRow monthRow in months.Rows) {
             if (GetContext().IsCancelled()) {
-                flag1 = flag;
-                return flag1;
+                return completed;
             }
 
-            dataRow.BeginEdit();
+            monthRow.BeginEdit();
             naklady = new decimal(0);
-            num = new decimal(0);
+            amount = new decimal(0);
             // The third format argument, 0, is also passed for revenues at 515, while the second
             // argument switches between 0 and 1 for the category. Only rows with a zero value in
             // that third field are summed. If AddToParents rows were counted here as well, totals
             // would multiply.
-            DataRow[] dataRowArray = dataTable.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)dataRow[StringTable.iv(1764310478)]).ToString(), 0, 0 }));
-            foreach (DataRow dataRow1 in dataRowArray) {
+            DataRow[] costRows = balances.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)monthRow[StringTable.iv(1764310478)]).ToString(), 0, 0 }));
+            foreach (DataRow costRow in costRows) {
                 if (GetContext().IsCancelled()) {
-                    flag1 = flag;
-                    return flag1;
+                    return completed;
                 }
 
-                dataRow1.BeginEdit();
+                costRow.BeginEdit();
                 // Cost-side leaves take one balance column minus the other, while revenue leaves
                 // (523) subtract in the opposite order, so both come out positive in their normal
                 // direction. The same column names are reused for both categories, so swapping the
                 // order flips the sign of every revenue or cost figure.
-                dataRow1[StringTable.iv(1764298791)] = decimal.Subtract((decimal)dataRow1[StringTable.iv(1764298838)], (decimal)dataRow1[StringTable.iv(1764298817)]);
-                dataRow1[StringTable.iv(1764298875)] = decimal.Subtract((decimal)dataRow1[StringTable.iv(1764298858)], (decimal)dataRow1[StringTable.iv(1764298853)]);
-                dataRow1[StringTable.iv(1764300703)] = decimal.Add((decimal)dataRow1[StringTable.iv(1764298791)], (decimal)dataRow1[StringTable.iv(1764298875)]);
-                dataRow1.AcceptChanges();
-                naklady = decimal.Add(naklady, (decimal)dataRow1[StringTable.iv(1764298791)]);
-                num = decimal.Add(num, (decimal)dataRow1[StringTable.iv(1764298875)]);
-                AddToParents(dataRow1);
+                costRow[StringTable.iv(1764298791)] = decimal.Subtract((decimal)costRow[StringTable.iv(1764298838)], (decimal)costRow[StringTable.iv(1764298817)]);
+                costRow[StringTable.iv(1764298875)] = decimal.Subtract((decimal)costRow[StringTable.iv(1764298858)], (decimal)costRow[StringTable.iv(1764298853)]);
+                costRow[StringTable.iv(1764300703)] = decimal.Add((decimal)costRow[StringTable.iv(1764298791)], (decimal)costRow[StringTable.iv(1764298875)]);
+                costRow.AcceptChanges();
+                naklady = decimal.Add(naklady, (decimal)costRow[StringTable.iv(1764298791)]);
+                amount = decimal.Add(amount, (decimal)costRow[StringTable.iv(1764298875)]);
+                AddToParents(costRow);
             }
-            dataRow[StringTable.iv(1764300686)] = naklady;
-            dataRow[StringTable.iv(1764299128)] = num;
-            dataRow[StringTable.iv(1764300734)] = decimal.Add((decimal)dataRow[StringTable.iv(1764300686)], (decimal)dataRow[StringTable.iv(1764299128)]);
+            monthRow[StringTable.iv(1764300686)] = naklady;
+            monthRow[StringTable.iv(1764299128)] = amount;
+            monthRow[StringTable.iv(1764300734)] = decimal.Add((decimal)monthRow[StringTable.iv(1764300686)], (decimal)monthRow[StringTable.iv(1764299128)]);
             naklady = new decimal(0);
-            num = new decimal(0);
-            DataRow[] dataRowArray1 = dataTable.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)dataRow[StringTable.iv(1764310478)]).ToString(), 1, 0 }));
-            foreach (DataRow dataRow2 in dataRowArray1) {
+            amount = new decimal(0);
+            DataRow[] revenueRows = balances.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)monthRow[StringTable.iv(1764310478)]).ToString(), 1, 0 }));
+            foreach (DataRow revenueRow in revenueRows) {
                 if (GetContext().IsCancelled()) {
-                    flag1 = flag;
-                    return flag1;
+                    return completed;
                 }
 
-                dataRow2.BeginEdit();
-                dataRow2[StringTable.iv(1764298791)] = decimal.Subtract((decimal)dataRow2[StringTable.iv(1764298817)], (decimal)dataRow2[StringTable.iv(1764298838)]);
-                dataRow2[StringTable.iv(1764298875)] = decimal.Subtract((decimal)dataRow2[StringTable.iv(1764298853)], (decimal)dataRow2[StringTable.iv(1764298858)]);
-                dataRow2[StringTable.iv(1764300703)] = decimal.Add((decimal)dataRow2[StringTable.iv(1764298791)], (decimal)dataRow2[StringTable.iv(1764298875)]);
-                dataRow2.AcceptChanges();
-                naklady = decimal.Add(naklady, (decimal)dataRow2[StringTable.iv(1764298791)]);
-                num = decimal.Add(num, (decimal)dataRow2[StringTable.iv(1764298875)]);
-                AddToParents(dataRow2);
+                revenueRow.BeginEdit();
+                revenueRow[StringTable.iv(1764298791)] = decimal.Subtract((decimal)revenueRow[StringTable.iv(1764298817)], (decimal)revenueRow[StringTable.iv(1764298838)]);
+                revenueRow[StringTable.iv(1764298875)] = decimal.Subtract((decimal)revenueRow[StringTable.iv(1764298853)], (decimal)revenueRow[StringTable.iv(1764298858)]);
+                revenueRow[StringTable.iv(1764300703)] = decimal.Add((decimal)revenueRow[StringTable.iv(1764298791)], (decimal)revenueRow[StringTable.iv(1764298875)]);
+                revenueRow.AcceptChanges();
+                naklady = decimal.Add(naklady, (decimal)revenueRow[StringTable.iv(1764298791)]);
+                amount = decimal.Add(amount, (decimal)revenueRow[StringTable.iv(1764298875)]);
+                AddToParents(revenueRow);
             }
-            dataRow[StringTable.iv(1764300718)] = naklady;
-            dataRow[StringTable.iv(1764299112)] = num;
-            dataRow[StringTable.iv(1764300765)] = decimal.Add((decimal)dataRow[StringTable.iv(1764300718)], (decimal)dataRow[StringTable.iv(1764299112)]);
+            monthRow[StringTable.iv(1764300718)] = naklady;
+            monthRow[StringTable.iv(1764299112)] = amount;
+            monthRow[StringTable.iv(1764300765)] = decimal.Add((decimal)monthRow[StringTable.iv(1764300718)], (decimal)monthRow[StringTable.iv(1764299112)]);
             // The difference columns are "revenue-side minus cost-side" for each of the three
             // pairs. Profit on the next line is revenues minus costs, with costs 300 and revenues
             // 500 giving 200.
-            dataRow[StringTable.iv(1764300748)] = decimal.Subtract((decimal)dataRow[StringTable.iv(1764300718)], (decimal)dataRow[StringTable.iv(1764300686)]);
-            dataRow[StringTable.iv(1764299111)] = decimal.Subtract((decimal)dataRow[StringTable.iv(1764299112)], (decimal)dataRow[StringTable.iv(1764299128)]);
-            dataRow[StringTable.iv(1764300797)] = decimal.Subtract((decimal)dataRow[StringTable.iv(1764300765)], (decimal)dataRow[StringTable.iv(1764300734)]);
-            num1 = (decimal)dataRow[StringTable.iv(1764299128)];
-            num2 = (decimal)dataRow[StringTable.iv(1764299112)];
+            monthRow[StringTable.iv(1764300748)] = decimal.Subtract((decimal)monthRow[StringTable.iv(1764300718)], (decimal)monthRow[StringTable.iv(1764300686)]);
+            monthRow[StringTable.iv(1764299111)] = decimal.Subtract((decimal)monthRow[StringTable.iv(1764299112)], (decimal)monthRow[StringTable.iv(1764299128)]);
+            monthRow[StringTable.iv(1764300797)] = decimal.Subtract((decimal)monthRow[StringTable.iv(1764300765)], (decimal)monthRow[StringTable.iv(1764300734)]);
+            normalisedCosts = (decimal)monthRow[StringTable.iv(1764299128)];
+            normalisedRevenues = (decimal)monthRow[StringTable.iv(1764299112)];
             // Normalises before the percentage. If both costs and revenues are negative, they are
             // swapped and negated. A negative cost alone moves to revenues and costs become zero;
             // a negative revenue alone moves to costs. Example: costs -100 and revenues 50 become
             // costs 0 and revenues 150.
-            if ((decimal)dataRow[StringTable.iv(1764299128)] < new decimal(0) && (decimal)dataRow[StringTable.iv(1764299112)] < new decimal(0))
+            if ((decimal)monthRow[StringTable.iv(1764299128)] < new decimal(0) && (decimal)monthRow[StringTable.iv(1764299112)] < new decimal(0))
             {
-                num1 = decimal.Multiply((decimal)dataRow[StringTable.iv(1764299112)], new decimal(-1));
-                num2 = decimal.Multiply((decimal)dataRow[StringTable.iv(1764299128)], new decimal(-1));
+                normalisedCosts = decimal.Multiply((decimal)monthRow[StringTable.iv(1764299112)], new decimal(-1));
+                normalisedRevenues = decimal.Multiply((decimal)monthRow[StringTable.iv(1764299128)], new decimal(-1));
             }
-            else if ((decimal)dataRow[StringTable.iv(1764299128)] < new decimal(0) && (decimal)dataRow[StringTable.iv(1764299112)] >= new decimal(0))
+            else if ((decimal)monthRow[StringTable.iv(1764299128)] < new decimal(0) && (decimal)monthRow[StringTable.iv(1764299112)] >= new decimal(0))
             {
-                num2 = decimal.Add(num2, decimal.Multiply((decimal)dataRow[StringTable.iv(1764299128)], new decimal(-1)));
-                num1 = new decimal(0);
+                normalisedRevenues = decimal.Add(normalisedRevenues, decimal.Multiply((decimal)monthRow[StringTable.iv(1764299128)], new decimal(-1)));
+                normalisedCosts = new decimal(0);
             }
-            else if ((decimal)dataRow[StringTable.iv(1764299112)] < new decimal(0) && (decimal)dataRow[StringTable.iv(1764299128)] >= new decimal(0))
+            else if ((decimal)monthRow[StringTable.iv(1764299112)] < new decimal(0) && (decimal)monthRow[StringTable.iv(1764299128)] >= new decimal(0))
             {
-                num1 = decimal.Add(num1, decimal.Multiply((decimal)dataRow[StringTable.iv(1764299112)], new decimal(-1)));
-                num2 = new decimal(0);
+                normalisedCosts = decimal.Add(normalisedCosts, decimal.Multiply((decimal)monthRow[StringTable.iv(1764299112)], new decimal(-1)));
+                normalisedRevenues = new decimal(0);
             }
-            dataRow[StringTable.iv(1764300782)] = CalculatePercent(num2, num1);
-            string str = dataRow[StringTable.iv(1764294813)].ToString();
-            char[] chrArray = new char[1];
-            chrArray[0] = '/';
-            string str1 = DateUtilities.PeriodCalculator.GetMonthName(Convert.ToInt32(str.Split(chrArray)[1]));
-            string str2 = string.Empty;
-            dataRow[StringTable.iv(1764299397)] = str1;
-            dataRow[StringTable.iv(1764300560)] = str2;
+            monthRow[StringTable.iv(1764300782)] = CalculatePercent(normalisedRevenues, normalisedCosts);
+            string monthKey = monthRow[StringTable.iv(1764294813)].ToString();
+            char[] separator = new char[1];
+            separator[0] = '/';
+            string monthName = DateUtilities.PeriodCalculator.GetMonthName(Convert.ToInt32(monthKey.Split(separator)[1]));
+            monthRow[StringTable.iv(1764299397)] = monthName;
+            monthRow[StringTable.iv(1764300560)] = string.Empty;
             // Year totals are taken from the unnormalised month values, so they can differ from
             // what the percentage used.
-            totalCosts = decimal.Add(totalCosts, (decimal)dataRow[StringTable.iv(1764299128)]);
-            totalRevenues = decimal.Add(totalRevenues, (decimal)dataRow[StringTable.iv(1764299112)]);
-            totalProfit = decimal.Add(totalProfit, (decimal)dataRow[StringTable.iv(1764299111)]);
-            dataRow.AcceptChanges();
+            totalCosts = decimal.Add(totalCosts, (decimal)monthRow[StringTable.iv(1764299128)]);
+            totalRevenues = decimal.Add(totalRevenues, (decimal)monthRow[StringTable.iv(1764299112)]);
+            totalProfit = decimal.Add(totalProfit, (decimal)monthRow[StringTable.iv(1764299111)]);
+            monthRow.AcceptChanges();
         }
-        flag1 = true;
-        return flag1;
+        completed = true;
+        return completed;
     }
 
     /// <summary>
-    /// The argument order is (revenues, costs), while the caller passes num2 first; keep that
-    /// pairing.
+    /// The argument order is (revenues, costs), while the caller passes normalisedRevenues first;
+    /// keep that pairing.
     /// </summary>
     private decimal CalculatePercent(decimal vynosy, decimal naklady) {
-        decimal num = new decimal(0);
+        decimal percent = new decimal(0);
         if (GetPercentBase() == PercentBase.Costs) {
             if (naklady == new decimal(0)) {
-                return num;
+                return percent;
             }
 
             // Margin is calculated against costs: (revenues - costs) / costs * 100, rounded to 2
             // places with midpoints away from zero. Example: revenues 150 and costs 120 give
             // 25.00. A zero base returns 0 instead of dividing.
-            num = Math.Round(decimal.Multiply(decimal.Divide(decimal.Subtract(vynosy, naklady), naklady), new decimal(100)), 2, MidpointRounding.AwayFromZero);
+            percent = Math.Round(decimal.Multiply(decimal.Divide(decimal.Subtract(vynosy, naklady), naklady), new decimal(100)), 2, MidpointRounding.AwayFromZero);
         }
         else
         {
             if (vynosy == new decimal(0)) {
-                return num;
+                return percent;
             }
 
-            num = Math.Round(decimal.Multiply(decimal.Divide(decimal.Subtract(vynosy, naklady), vynosy), new decimal(100)), 2, MidpointRounding.AwayFromZero);
+            percent = Math.Round(decimal.Multiply(decimal.Divide(decimal.Subtract(vynosy, naklady), vynosy), new decimal(100)), 2, MidpointRounding.AwayFromZero);
         }
-        return num;
+        return percent;
     }
 
     /// <summary>
@@ -639,10 +634,10 @@ internal sealed class ProfitLossReport
     /// value are presumably excluded from the leaf sums.
     /// </summary>
     private void AddToParents(DataRow row) {
-        Guid guid;
-        DataRow[] dataRowArray1 = null;
-        DataRow dataRow = null;
-        AllocationKind xVar = AllocationKind.Group;
+        Guid monthId;
+        DataRow[] parents = null;
+        DataRow parent = null;
+        AllocationKind kind = AllocationKind.Group;
         // Adds the row's amounts to four ancestor rows in the same table: the grand total (i = 1),
         // two group levels (i = 2 and 3), and the synthetic account (i = 4). Parents are looked up
         // by mask, month row and category, so cost and revenue never share a parent.
@@ -653,82 +648,81 @@ internal sealed class ProfitLossReport
             // three. Example: for "518100" the masks are "xxxxxx", "5xxxxx", "51xxxx" and
             // "518xxx". It assumes the account string has at least three characters; a shorter one
             // makes Substring throw.
-            string str = row[StringTable.iv(1764300559)].ToString().Substring(0, i - 1) + new string('x', row[StringTable.iv(1764300559)].ToString().Length - i + 1);
+            string mask = row[StringTable.iv(1764300559)].ToString().Substring(0, i - 1) + new string('x', row[StringTable.iv(1764300559)].ToString().Length - i + 1);
             if (i != 1)
             {
-                xVar = (i != 4 ? AllocationKind.Group : AllocationKind.Synthetic);
+                kind = (i != 4 ? AllocationKind.Group : AllocationKind.Synthetic);
             }
             else
             {
-                xVar = AllocationKind.Total;
+                kind = AllocationKind.Total;
             }
 
             DataTable table = row.Table;
-            string str1 = StringTable.iv(1764300605);
-            guid = (Guid)row[StringTable.iv(1764300659)];
-            dataRowArray1 = table.Select(string.Format(str1, new object[] { str, guid.ToString(), (int)row[StringTable.iv(1764300644)] }));
+            string parentFilter = StringTable.iv(1764300605);
+            monthId = (Guid)row[StringTable.iv(1764300659)];
+            parents = table.Select(string.Format(parentFilter, new object[] { mask, monthId.ToString(), (int)row[StringTable.iv(1764300644)] }));
             // The first leaf in a given month and category that reaches this mask creates the
             // parent with zero amounts. Later leaves only add to it, so parents exist only for
             // masks that actually occur.
-            if (dataRowArray1.Length == 0)
+            if (parents.Length == 0)
             {
-                dataRow = row.Table.NewRow();
-                dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
-                dataRow[StringTable.iv(1764300659)] = row[StringTable.iv(1764300659)];
-                dataRow[StringTable.iv(1764298858)] = new decimal(0);
-                dataRow[StringTable.iv(1764298853)] = new decimal(0);
-                dataRow[StringTable.iv(1764298875)] = new decimal(0);
-                dataRow[StringTable.iv(1764298838)] = new decimal(0);
-                dataRow[StringTable.iv(1764298817)] = new decimal(0);
-                dataRow[StringTable.iv(1764298791)] = new decimal(0);
-                dataRow[StringTable.iv(1764300703)] = new decimal(0);
-                dataRow[StringTable.iv(1764300435)] = default(Guid);
-                string str2 = string.Format(StringTable.iv(1764300417), str.Replace(StringTable.iv(1764300478), string.Empty));
-                if (xVar == AllocationKind.Total)
+                parent = row.Table.NewRow();
+                parent[StringTable.iv(1764310478)] = Guid.NewGuid();
+                parent[StringTable.iv(1764300659)] = row[StringTable.iv(1764300659)];
+                parent[StringTable.iv(1764298858)] = new decimal(0);
+                parent[StringTable.iv(1764298853)] = new decimal(0);
+                parent[StringTable.iv(1764298875)] = new decimal(0);
+                parent[StringTable.iv(1764298838)] = new decimal(0);
+                parent[StringTable.iv(1764298817)] = new decimal(0);
+                parent[StringTable.iv(1764298791)] = new decimal(0);
+                parent[StringTable.iv(1764300703)] = new decimal(0);
+                parent[StringTable.iv(1764300435)] = default(Guid);
+                string name = string.Format(StringTable.iv(1764300417), mask.Replace(StringTable.iv(1764300478), string.Empty));
+                if (kind == AllocationKind.Total)
                 {
-                    str2 = StringTable.iv(1764304298);
-                    string str3 = str2;
-                    object[] objArray = new object[] { (AccountingCategory)row[StringTable.iv(1764300644)] == AccountingCategory.Cost ? StringTable.iv(1764300501) : StringTable.iv(1764300449) };
-                    str2 = str3 + string.Format(StringTable.iv(1764300470), objArray);
+                    name = StringTable.iv(1764304298);
+                    object[] formatArgs = new object[] { (AccountingCategory)row[StringTable.iv(1764300644)] == AccountingCategory.Cost ? StringTable.iv(1764300501) : StringTable.iv(1764300449) };
+                    name = name + string.Format(StringTable.iv(1764300470), formatArgs);
                 }
-                else if (xVar == AllocationKind.Synthetic)
+                else if (kind == AllocationKind.Synthetic)
                 {
-                    str2 = string.Empty;
+                    name = string.Empty;
                     // The synthetic name is looked up by the first three characters of the mask,
                     // the part not replaced by 'x'. If no category matches, the row has only the
                     // suffix text.
-                    if (str.Length >= 3)
+                    if (mask.Length >= 3)
                     {
-                        DataRow[] dataRowArray2 = workData.Tables[StringTable.iv(1764300538)].Select(string.Format(StringTable.iv(1764300533), str.Substring(0, 3)));
-                        if (dataRowArray2.Length > 0)
+                        DataRow[] categoryRows = workData.Tables[StringTable.iv(1764300538)].Select(string.Format(StringTable.iv(1764300533), mask.Substring(0, 3)));
+                        if (categoryRows.Length > 0)
                         {
-                            str2 = string.Concat(str2, string.Format(StringTable.iv(1764310790), dataRowArray2[0][StringTable.iv(1764299397)].ToString()));
+                            name = string.Concat(name, string.Format(StringTable.iv(1764310790), categoryRows[0][StringTable.iv(1764299397)].ToString()));
                         }
                     }
-                    str2 = string.Concat(str2, StringTable.iv(1764300315));
+                    name = string.Concat(name, StringTable.iv(1764300315));
                 }
-                dataRow[StringTable.iv(1764299397)] = str2;
-                dataRow[StringTable.iv(1764300644)] = row[StringTable.iv(1764300644)];
-                dataRow[StringTable.iv(1764300559)] = str;
-                dataRow[StringTable.iv(1764300309)] = (int)xVar;
-                row.Table.Rows.Add(dataRow);
+                parent[StringTable.iv(1764299397)] = name;
+                parent[StringTable.iv(1764300644)] = row[StringTable.iv(1764300644)];
+                parent[StringTable.iv(1764300559)] = mask;
+                parent[StringTable.iv(1764300309)] = (int)kind;
+                row.Table.Rows.Add(parent);
             }
             else
             {
-                dataRow = dataRowArray1[0];
+                parent = parents[0];
             }
             // All seven amount columns are summed, including the derived ones. The caller must
             // therefore compute the leaf's differences before calling, or the parent gets stale
             // zeros.
-            dataRow.BeginEdit();
-            dataRow[StringTable.iv(1764298858)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298858)], (decimal)row[StringTable.iv(1764298858)]);
-            dataRow[StringTable.iv(1764298853)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298853)], (decimal)row[StringTable.iv(1764298853)]);
-            dataRow[StringTable.iv(1764298875)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298875)], (decimal)row[StringTable.iv(1764298875)]);
-            dataRow[StringTable.iv(1764298838)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298838)], (decimal)row[StringTable.iv(1764298838)]);
-            dataRow[StringTable.iv(1764298817)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298817)], (decimal)row[StringTable.iv(1764298817)]);
-            dataRow[StringTable.iv(1764298791)] = decimal.Add((decimal)dataRow[StringTable.iv(1764298791)], (decimal)row[StringTable.iv(1764298791)]);
-            dataRow[StringTable.iv(1764300703)] = decimal.Add((decimal)dataRow[StringTable.iv(1764300703)], (decimal)row[StringTable.iv(1764300703)]);
-            dataRow.AcceptChanges();
+            parent.BeginEdit();
+            parent[StringTable.iv(1764298858)] = decimal.Add((decimal)parent[StringTable.iv(1764298858)], (decimal)row[StringTable.iv(1764298858)]);
+            parent[StringTable.iv(1764298853)] = decimal.Add((decimal)parent[StringTable.iv(1764298853)], (decimal)row[StringTable.iv(1764298853)]);
+            parent[StringTable.iv(1764298875)] = decimal.Add((decimal)parent[StringTable.iv(1764298875)], (decimal)row[StringTable.iv(1764298875)]);
+            parent[StringTable.iv(1764298838)] = decimal.Add((decimal)parent[StringTable.iv(1764298838)], (decimal)row[StringTable.iv(1764298838)]);
+            parent[StringTable.iv(1764298817)] = decimal.Add((decimal)parent[StringTable.iv(1764298817)], (decimal)row[StringTable.iv(1764298817)]);
+            parent[StringTable.iv(1764298791)] = decimal.Add((decimal)parent[StringTable.iv(1764298791)], (decimal)row[StringTable.iv(1764298791)]);
+            parent[StringTable.iv(1764300703)] = decimal.Add((decimal)parent[StringTable.iv(1764300703)], (decimal)row[StringTable.iv(1764300703)]);
+            parent.AcceptChanges();
         }
     }
 
