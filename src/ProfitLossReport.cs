@@ -513,7 +513,7 @@ internal sealed class ProfitLossReport
             // argument switches between 0 and 1 for the category. Only rows with a zero value in
             // that third field are summed. If AddToParents rows were counted here as well, totals
             // would multiply.
-            DataRow[] costRows = balances.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)monthRow[StringTable.iv(1764310478)]).ToString(), 0, 0 }));
+            DataRow[] costRows = balances.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)monthRow[StringTable.iv(1764310478)]).ToString(), (int)AccountingCategory.Cost, 0 }));
             foreach (DataRow costRow in costRows) {
                 if (GetContext().IsCancelled()) {
                     return completed;
@@ -537,7 +537,7 @@ internal sealed class ProfitLossReport
             monthRow[StringTable.iv(1764300734)] = decimal.Add((decimal)monthRow[StringTable.iv(1764300686)], (decimal)monthRow[StringTable.iv(1764299128)]);
             naklady = new decimal(0);
             amount = new decimal(0);
-            DataRow[] revenueRows = balances.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)monthRow[StringTable.iv(1764310478)]).ToString(), 1, 0 }));
+            DataRow[] revenueRows = balances.Select(string.Format(StringTable.iv(1764298976), new object[] { ((Guid)monthRow[StringTable.iv(1764310478)]).ToString(), (int)AccountingCategory.Revenue, 0 }));
             foreach (DataRow revenueRow in revenueRows) {
                 if (GetContext().IsCancelled()) {
                     return completed;
