@@ -728,34 +728,29 @@ internal sealed class ProfitLossReport
 
     private bool LoadBalances()
     {
-        PeriodRecord bzVar = null;
-        QueryResult evVar;
-        DataRow dataRow;
-        string str;
-        bool flag = false;
-        bool flag2;
-        DataTable item = workData.Tables[StringTable.iv(1764300538)];
-        ConditionList queryy = null;
-        DateTime dateTime = new DateTime();
-        DataTable dataTable = workData.Tables[StringTable.iv(1764299096)];
-        DataTable item1 = workData.Tables[StringTable.iv(1764299241)];
-        queryy = null;
-        evVar = null;
-        bool flag1 = false;
-        foreach (var item2 in periods)
+        QueryResult record;
+        DataRow monthRow;
+        string side;
+        bool completed = false;
+        bool opening;
+        DataTable categories = workData.Tables[StringTable.iv(1764300538)];
+        ConditionList conditions = null;
+        DateTime recordDate = new DateTime();
+        DataTable months = workData.Tables[StringTable.iv(1764299096)];
+        DataTable balances = workData.Tables[StringTable.iv(1764299241)];
+        conditions = null;
+        record = null;
+        foreach (var period in periods)
         {
             if (GetContext().IsCancelled())
             {
-                flag1 = flag;
-                return flag1;
+                return completed;
             }
-            bzVar = item2;
-            foreach (DataRow row in item.Rows)
+            foreach (DataRow row in categories.Rows)
             {
                 if (GetContext().IsCancelled())
                 {
-                    flag1 = flag;
-                    return flag1;
+                    return completed;
                 }
 
                 // Pass 1 and pass 2 query the two ledger sides with different prefixes. The prefix
@@ -763,11 +758,11 @@ internal sealed class ProfitLossReport
                 // in step.
                 for (int i = 1; i <= 2; i++)
                 {
-                    str = (i == 1 ? StringTable.iv(1764300350) : StringTable.iv(1764300294));
-                    string[] strArrays = new string[] { string.Format(StringTable.iv(1764294863), bzVar.Number), string.Format(StringTable.iv(1764300343), str, row[StringTable.iv(1764296629)].ToString()) };
-                    queryy = RecordQueries.HashUtil.BuildConditions(strArrays);
-                    evVar = RecordQueries.FetchFirstRecord(GetContext().GetDatabase().GetConnection(), StringTable.iv(1764300379), queryy, null, null, 0, -1);
-                    if (evVar == null)
+                    side = (i == 1 ? StringTable.iv(1764300350) : StringTable.iv(1764300294));
+                    string[] filters = new string[] { string.Format(StringTable.iv(1764294863), period.Number), string.Format(StringTable.iv(1764300343), side, row[StringTable.iv(1764296629)].ToString()) };
+                    conditions = RecordQueries.HashUtil.BuildConditions(filters);
+                    record = RecordQueries.FetchFirstRecord(GetContext().GetDatabase().GetConnection(), StringTable.iv(1764300379), conditions, null, null, 0, -1);
+                    if (record == null)
                     {
                         continue;
                     }
@@ -776,97 +771,96 @@ internal sealed class ProfitLossReport
                     {
                         if (GetContext().IsCancelled())
                         {
-                            flag1 = flag;
-                            return flag1;
+                            return completed;
                         }
 
-                        if (!IsValidRecord(evVar))
+                        if (!IsValidRecord(record))
                         {
                             continue;
                         }
 
-                        dateTime = evVar.Field(dateColumn).AsDateTime();
-                        if (dateTime > periodEnd)
+                        recordDate = record.Field(dateColumn).AsDateTime();
+                        if (recordDate > periodEnd)
                         {
                             continue;
                         }
 
-                        dataRow = FindOrCreateMonthRow(evVar, dataTable);
-                        flag2 = false;
+                        monthRow = FindOrCreateMonthRow(record, months);
+                        opening = false;
                         // Records of this type count only when they belong to the period whose
                         // number equals the report year. Otherwise they are skipped entirely, to
                         // avoid counting the same opening entry once per period.
-                        if (evVar.Field(StringTable.iv(1764300361)).AsString() == StringTable.iv(1764300357))
+                        if (record.Field(StringTable.iv(1764300361)).AsString() == StringTable.iv(1764300357))
                         {
-                            if (bzVar.Number == periodEnd.Year)
+                            if (period.Number == periodEnd.Year)
                             {
-                                flag2 = true;
+                                opening = true;
                             }
-                            if (!flag2)
+                            if (!opening)
                             {
                                 continue;
                             }
                         }
                         else
                         {
-                            if (dateTime < periodStart)
+                            if (recordDate < periodStart)
                             {
-                                flag2 = true;
+                                opening = true;
                             }
                         }
-                        DataRow dataRow1 = FindOrCreateBalanceRow(evVar, str, dataRow, item1, item);
-                        if (dataRow1 == null)
+                        DataRow balanceRow = FindOrCreateBalanceRow(record, side, monthRow, balances, categories);
+                        if (balanceRow == null)
                         {
                             continue;
                         }
 
-                        dataRow1.BeginEdit();
-                        if (flag2)
+                        balanceRow.BeginEdit();
+                        if (opening)
                         {
                             // Opening amounts are routed separately: records dated before
                             // periodStart, or of the special type in the matching period, go to
                             // the first column pattern, and everything else goes to the second.
                             // Only the year-end bound is filtered earlier, so earlier records are
                             // kept as opening balances.
-                            dataRow1[string.Format(StringTable.iv(1764300414), str)] = decimal.Add((decimal)dataRow1[string.Format(StringTable.iv(1764300414), str)], evVar.Field(StringTable.iv(1764294791)).AsDecimal());
+                            balanceRow[string.Format(StringTable.iv(1764300414), side)] = decimal.Add((decimal)balanceRow[string.Format(StringTable.iv(1764300414), side)], record.Field(StringTable.iv(1764294791)).AsDecimal());
                         }
                         else
                         {
-                            dataRow1[string.Format(StringTable.iv(1764300394), str)] = decimal.Add((decimal)dataRow1[string.Format(StringTable.iv(1764300394), str)], evVar.Field(StringTable.iv(1764294791)).AsDecimal());
+                            balanceRow[string.Format(StringTable.iv(1764300394), side)] = decimal.Add((decimal)balanceRow[string.Format(StringTable.iv(1764300394), side)], record.Field(StringTable.iv(1764294791)).AsDecimal());
                         }
-                        dataRow1.AcceptChanges();
+                        balanceRow.AcceptChanges();
                     }
-                    while (evVar.Read());
+                    while (record.Read());
                 }
             }
         }
 
-        flag = true;
-        return flag;
+        completed = true;
+        return completed;
     }
 
-    private DataRow FindOrCreateBalanceRow(QueryResult record, string strana, DataRow r, DataTable s, DataTable k)
+    private DataRow FindOrCreateBalanceRow(QueryResult record, string strana, DataRow monthRow, DataTable balances, DataTable categories)
     {
-        DataRow dataRow = null;
+        DataRow balanceRow = null;
         // Returns null when the record's account for this side is not among the loaded categories;
         // the caller skips those.
-        DataRow[] dataRowArray = k.Select(string.Format(StringTable.iv(1764300390), record.Field(string.Format(StringTable.iv(1764300169), strana)).AsString()));
-        if (dataRowArray.Length == 0)
+        DataRow[] categoryRows = categories.Select(string.Format(StringTable.iv(1764300390), record.Field(string.Format(StringTable.iv(1764300169), strana)).AsString()));
+        if (categoryRows.Length == 0)
         {
-            return dataRow;
+            return balanceRow;
         }
 
-        DataRow dataRow1 = dataRowArray[0];
-        DataRow[] dataRowArray1 = s.Select(string.Format(StringTable.iv(1764300165), ((Guid)r[StringTable.iv(1764310478)]).ToString(), ((Guid)dataRow1[StringTable.iv(1764310478)]).ToString()));
-        if (dataRowArray1.Length == 0)
+        DataRow category = categoryRows[0];
+        DataRow[] balanceRows = balances.Select(string.Format(StringTable.iv(1764300165), ((Guid)monthRow[StringTable.iv(1764310478)]).ToString(), ((Guid)category[StringTable.iv(1764310478)]).ToString()));
+        if (balanceRows.Length == 0)
         {
-            dataRow = CreateBalanceRow((Guid)r[StringTable.iv(1764310478)], s, dataRow1);
+            balanceRow = CreateBalanceRow((Guid)monthRow[StringTable.iv(1764310478)], balances, category);
         }
         else
         {
-            dataRow = dataRowArray1[0];
+            balanceRow = balanceRows[0];
         }
-        return dataRow;
+        return balanceRow;
     }
 
     private DataRow CreateBalanceRow(Guid idPasma, DataTable table, DataRow kategorie)
@@ -890,43 +884,43 @@ internal sealed class ProfitLossReport
         return dataRow;
     }
 
-    private string FormatAccountNumber(string trimmedString) {
-        string splitterString = trimmedString;
+    private string FormatAccountNumber(string account) {
+        string formatted = account;
         // Only when account numbers are configured longer than 3 digits and the source is exactly
         // 6 characters. In that case zeros are inserted either between or after the two
         // 3-character halves, depending on the flag. Example: a length of 5 with the flag on gives
         // "518" + "00" + "100" in the format's layout.
         if (GetContext().GetDatabase().GetAccountLength() > 3) {
-            if (trimmedString.Length == 6) {
+            if (account.Length == 6) {
                 if (GetContext().GetDatabase().AreAccountZerosInside()) {
-                    splitterString = string.Format(StringTable.iv(1764300246), trimmedString.Substring(0, 3), new string('0', GetContext().GetDatabase().GetAccountLength() - 3), trimmedString.Substring(3, 3));
+                    formatted = string.Format(StringTable.iv(1764300246), account.Substring(0, 3), new string('0', GetContext().GetDatabase().GetAccountLength() - 3), account.Substring(3, 3));
                 }
                 else {
-                    splitterString = string.Format(StringTable.iv(1764300246), trimmedString.Substring(0, 3), trimmedString.Substring(3, 3), new string('0', GetContext().GetDatabase().GetAccountLength() - 3));
+                    formatted = string.Format(StringTable.iv(1764300246), account.Substring(0, 3), account.Substring(3, 3), new string('0', GetContext().GetDatabase().GetAccountLength() - 3));
                 }
             }
         }
-        return splitterString;
+        return formatted;
     }
 
-    private DataRow FindOrCreateMonthRow(QueryResult item, DataTable table)
+    private DataRow FindOrCreateMonthRow(QueryResult record, DataTable table)
     {
-        DataRow dataRow = null;
-        DataRow[] dataRowArray = null;
-        string str = string.Empty;
+        DataRow monthRow = null;
+        DataRow[] monthRows = null;
+        string monthKey = string.Empty;
         // Month key: year plus the formatted month of the record date. This must match the
         // "/"-split parsing in ComputeResults and BuildReport.
-        str = string.Format(StringTable.iv(1764300230), item.Field(dateColumn).AsDateTime().Year, item.Field(dateColumn).AsDateTime().ToString(StringTable.iv(1764300276)));
-        dataRowArray = table.Select(string.Format(StringTable.iv(1764294704), str));
-        if (dataRowArray.Length == 0)
+        monthKey = string.Format(StringTable.iv(1764300230), record.Field(dateColumn).AsDateTime().Year, record.Field(dateColumn).AsDateTime().ToString(StringTable.iv(1764300276)));
+        monthRows = table.Select(string.Format(StringTable.iv(1764294704), monthKey));
+        if (monthRows.Length == 0)
         {
-            dataRow = CreateMonthRow(table, str);
+            monthRow = CreateMonthRow(table, monthKey);
         }
         else
         {
-            dataRow = dataRowArray[0];
+            monthRow = monthRows[0];
         }
-        return dataRow;
+        return monthRow;
     }
 
     private DataRow CreateMonthRow(DataTable table, string klic)
