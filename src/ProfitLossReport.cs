@@ -944,57 +944,53 @@ internal sealed class ProfitLossReport
         return dataRow;
     }
 
-    private bool IsValidRecord(QueryResult o)
+    private bool IsValidRecord(QueryResult record)
     {
-        bool flag;
-        flag = false;
-        if (o.Field(StringTable.iv(1764300269)).AsBoolean())
+        bool valid;
+        valid = false;
+        if (record.Field(StringTable.iv(1764300269)).AsBoolean())
         {
-            return flag;
+            return valid;
         }
 
-        if (o.Field(StringTable.iv(1764300263)).AsBoolean())
+        if (record.Field(StringTable.iv(1764300263)).AsBoolean())
         {
-            return flag;
+            return valid;
         }
 
         // Records other than the special opening type need a non-empty value in this field.
         // Missing, inactive or draft records are all skipped.
-        if (o.Field(StringTable.iv(1764300361)).AsString() != StringTable.iv(1764300357) && string.IsNullOrEmpty(o.Field(StringTable.iv(1764294756)).AsString()))
+        if (record.Field(StringTable.iv(1764300361)).AsString() != StringTable.iv(1764300357) && string.IsNullOrEmpty(record.Field(StringTable.iv(1764294756)).AsString()))
         {
-            return flag;
+            return valid;
         }
 
-        if (ExcludesDrafts() && o.Field(StringTable.iv(1764300361)).AsString() == StringTable.iv(1764300050))
+        if (ExcludesDrafts() && record.Field(StringTable.iv(1764300361)).AsString() == StringTable.iv(1764300050))
         {
-            return flag;
+            return valid;
         }
-        flag = true;
-        return flag;
+        valid = true;
+        return valid;
     }
 
     private bool LoadCategories()
     {
-        string[] funkce = null;
-        bool flag = false;
-        DataTable item = workData.Tables[StringTable.iv(1764300538)];
-        ConditionList queryy = null;
-        bool flag1 = false;
-        PeriodRecord bzVar = null;
-        QueryResult evVar;
-        foreach (var item1 in periods)
+        string[] filters = null;
+        bool completed = false;
+        DataTable categories = workData.Tables[StringTable.iv(1764300538)];
+        ConditionList conditions = null;
+        QueryResult record;
+        foreach (var period in periods)
         {
             if (GetContext().IsCancelled())
             {
-                flag1 = flag;
-                return flag1;
+                return completed;
             }
 
-            bzVar = item1;
-            funkce = new string[] { string.Format(StringTable.iv(1764294863), bzVar.Number), StringTable.iv(1764300043), StringTable.iv(1764300094) };
-            queryy = RecordQueries.HashUtil.BuildConditions(funkce);
-            evVar = RecordQueries.FetchFirstRecord(GetContext().GetDatabase().GetConnection(), StringTable.iv(1764300079), queryy, null, null, 0, -1);
-            if (evVar == null)
+            filters = new string[] { string.Format(StringTable.iv(1764294863), period.Number), StringTable.iv(1764300043), StringTable.iv(1764300094) };
+            conditions = RecordQueries.HashUtil.BuildConditions(filters);
+            record = RecordQueries.FetchFirstRecord(GetContext().GetDatabase().GetConnection(), StringTable.iv(1764300079), conditions, null, null, 0, -1);
+            if (record == null)
             {
                 continue;
             }
@@ -1003,128 +999,125 @@ internal sealed class ProfitLossReport
             {
                 if (GetContext().IsCancelled())
                 {
-                    flag1 = flag;
-                    return flag1;
+                    return completed;
                 }
 
                 // Default is true; only code 4 makes it false. Any other code also counts as the
                 // true case.
-                bool flag2 = true;
-                if (evVar.Field(StringTable.iv(1764300126)).AsInt32() == 3)
+                bool unpaid = true;
+                if (record.Field(StringTable.iv(1764300126)).AsInt32() == 3)
                 {
-                    flag2 = true;
+                    unpaid = true;
                 }
 
-                if (evVar.Field(StringTable.iv(1764300126)).AsInt32() == 4)
+                if (record.Field(StringTable.iv(1764300126)).AsInt32() == 4)
                 {
-                    flag2 = false;
+                    unpaid = false;
                 }
-                if (flag2 && !CanIncludeUnpaid() || !flag2 && !CanIncludePaid())
+                if (unpaid && !CanIncludeUnpaid() || !unpaid && !CanIncludePaid())
                 {
                     continue;
                 }
 
                 // An account is added only once across all periods; later duplicates are ignored.
-                if (item.Select(string.Format(StringTable.iv(1764300390), new object[] { evVar.Field(StringTable.iv(1764296629)).AsString() })).Length == 0)
+                if (categories.Select(string.Format(StringTable.iv(1764300390), new object[] { record.Field(StringTable.iv(1764296629)).AsString() })).Length == 0)
                 {
-                    DataRow dataRow = item.NewRow();
+                    DataRow dataRow = categories.NewRow();
                     dataRow[StringTable.iv(1764310478)] = Guid.NewGuid();
-                    dataRow[StringTable.iv(1764296629)] = evVar.Field(StringTable.iv(1764296629)).AsString();
-                    dataRow[StringTable.iv(1764299397)] = evVar.Field(StringTable.iv(1764299397)).AsString();
+                    dataRow[StringTable.iv(1764296629)] = record.Field(StringTable.iv(1764296629)).AsString();
+                    dataRow[StringTable.iv(1764299397)] = record.Field(StringTable.iv(1764299397)).AsString();
                     // Category type 3 maps to Cost and everything else to Revenue.
-                    dataRow[StringTable.iv(1764300644)] = evVar.Field(StringTable.iv(1764300111)).AsInt32() == 3 ? AccountingCategory.Cost : AccountingCategory.Revenue;
-                    dataRow[StringTable.iv(1764300157)] = flag2;
-                    dataRow[StringTable.iv(1764300560)] = evVar.Field(StringTable.iv(1764300143)).AsString();
-                    item.Rows.Add(dataRow);
+                    dataRow[StringTable.iv(1764300644)] = record.Field(StringTable.iv(1764300111)).AsInt32() == 3 ? AccountingCategory.Cost : AccountingCategory.Revenue;
+                    dataRow[StringTable.iv(1764300157)] = unpaid;
+                    dataRow[StringTable.iv(1764300560)] = record.Field(StringTable.iv(1764300143)).AsString();
+                    categories.Rows.Add(dataRow);
                 }
             }
-            while (evVar.Read());
+            while (record.Read());
         }
-        flag = true;
-        return flag;
+        completed = true;
+        return completed;
     }
 
     private List<PeriodRecord> GetPeriods()
     {
-        PeriodRecord bzVar = null;
-        List<PeriodRecord> zs = new List<PeriodRecord>();
-        foreach (var item in GetContext().GetDatabase().GetConnection().ReadRecords())
+        List<PeriodRecord> overlapping = new List<PeriodRecord>();
+        foreach (var period in GetContext().GetDatabase().GetConnection().ReadRecords())
         {
-            bzVar = item;
-            bool flag = true;
-            if (bzVar.StartDate > periodEnd)
+            bool overlaps = true;
+            if (period.StartDate > periodEnd)
             {
-                flag = false;
+                overlaps = false;
             }
-            else if (bzVar.EndDate < periodStart)
+            else if (period.EndDate < periodStart)
             {
-                flag = false;
+                overlaps = false;
             }
-            if (!flag)
+            if (!overlaps)
             {
                 continue;
             }
-            zs.Add(bzVar);
+            overlapping.Add(period);
         }
         // If no period overlaps the year, the context's fallback period is used, so later queries
         // still have a period number.
-        if (zs.Count == 0)
+        if (overlapping.Count == 0)
         {
-            zs.Add(GetContext().GetDatabase().GetCurrentPeriod());
+            overlapping.Add(GetContext().GetDatabase().GetCurrentPeriod());
         }
-        return zs;
+        return overlapping;
     }
 
     private void CreateWorkData()
     {
         workData = new DataSet();
-        DataTable dataTable = new DataTable(StringTable.iv(1764300538));
-        dataTable.Columns.Add(StringTable.iv(1764310478), typeof(Guid));
-        dataTable.Columns.Add(StringTable.iv(1764296629), typeof(string));
-        dataTable.Columns.Add(StringTable.iv(1764299397), typeof(string));
-        dataTable.Columns.Add(StringTable.iv(1764300644), typeof(int));
-        dataTable.Columns.Add(StringTable.iv(1764300157), typeof(bool));
-        dataTable.Columns.Add(StringTable.iv(1764300560), typeof(string));
-        workData.Tables.Add(dataTable);
-        DataTable dataTable1 = new DataTable(StringTable.iv(1764299096));
-        dataTable1.Columns.Add(StringTable.iv(1764310478), typeof(Guid));
-        dataTable1.Columns.Add(StringTable.iv(1764294813), typeof(string));
-        dataTable1.Columns.Add(StringTable.iv(1764299397), typeof(string));
-        dataTable1.Columns.Add(StringTable.iv(1764300560), typeof(string));
-        dataTable1.Columns.Add(StringTable.iv(1764300686), typeof(decimal));
-        dataTable1.Columns.Add(StringTable.iv(1764299128), typeof(decimal));
-        dataTable1.Columns.Add(StringTable.iv(1764300734), typeof(decimal));
-        dataTable1.Columns.Add(StringTable.iv(1764300718), typeof(decimal));
-        dataTable1.Columns.Add(StringTable.iv(1764299112), typeof(decimal));
-        dataTable1.Columns.Add(StringTable.iv(1764300765), typeof(decimal));
-        dataTable1.Columns.Add(StringTable.iv(1764300748), typeof(decimal));
-        dataTable1.Columns.Add(StringTable.iv(1764299111), typeof(decimal));
-        dataTable1.Columns.Add(StringTable.iv(1764300797), typeof(decimal));
-        dataTable1.Columns.Add(StringTable.iv(1764300782), typeof(decimal));
-        workData.Tables.Add(dataTable1);
-        DataTable dataTable2 = new DataTable(StringTable.iv(1764299241));
-        dataTable2.Columns.Add(StringTable.iv(1764310478), typeof(Guid));
-        dataTable2.Columns.Add(StringTable.iv(1764300659), typeof(Guid));
-        dataTable2.Columns.Add(StringTable.iv(1764298858), typeof(decimal));
-        dataTable2.Columns.Add(StringTable.iv(1764298853), typeof(decimal));
-        dataTable2.Columns.Add(StringTable.iv(1764298875), typeof(decimal));
-        dataTable2.Columns.Add(StringTable.iv(1764298838), typeof(decimal));
-        dataTable2.Columns.Add(StringTable.iv(1764298817), typeof(decimal));
-        dataTable2.Columns.Add(StringTable.iv(1764298791), typeof(decimal));
-        dataTable2.Columns.Add(StringTable.iv(1764300703), typeof(decimal));
-        dataTable2.Columns.Add(StringTable.iv(1764300435), typeof(Guid));
-        dataTable2.Columns.Add(StringTable.iv(1764299397), typeof(string));
-        dataTable2.Columns.Add(StringTable.iv(1764300644), typeof(int));
-        dataTable2.Columns.Add(StringTable.iv(1764300559), typeof(string));
-        dataTable2.Columns.Add(StringTable.iv(1764300309), typeof(int));
-        DataColumn[] dataColumn = new DataColumn[3];
-        dataColumn[0] = dataTable2.Columns[StringTable.iv(1764300659)];
-        dataColumn[1] = dataTable2.Columns[StringTable.iv(1764300435)];
-        dataColumn[2] = dataTable2.Columns[StringTable.iv(1764310478)];
+        DataTable categories = new DataTable(StringTable.iv(1764300538));
+        categories.Columns.Add(StringTable.iv(1764310478), typeof(Guid));
+        categories.Columns.Add(StringTable.iv(1764296629), typeof(string));
+        categories.Columns.Add(StringTable.iv(1764299397), typeof(string));
+        categories.Columns.Add(StringTable.iv(1764300644), typeof(int));
+        categories.Columns.Add(StringTable.iv(1764300157), typeof(bool));
+        categories.Columns.Add(StringTable.iv(1764300560), typeof(string));
+        workData.Tables.Add(categories);
+        DataTable months = new DataTable(StringTable.iv(1764299096));
+        months.Columns.Add(StringTable.iv(1764310478), typeof(Guid));
+        months.Columns.Add(StringTable.iv(1764294813), typeof(string));
+        months.Columns.Add(StringTable.iv(1764299397), typeof(string));
+        months.Columns.Add(StringTable.iv(1764300560), typeof(string));
+        months.Columns.Add(StringTable.iv(1764300686), typeof(decimal));
+        months.Columns.Add(StringTable.iv(1764299128), typeof(decimal));
+        months.Columns.Add(StringTable.iv(1764300734), typeof(decimal));
+        months.Columns.Add(StringTable.iv(1764300718), typeof(decimal));
+        months.Columns.Add(StringTable.iv(1764299112), typeof(decimal));
+        months.Columns.Add(StringTable.iv(1764300765), typeof(decimal));
+        months.Columns.Add(StringTable.iv(1764300748), typeof(decimal));
+        months.Columns.Add(StringTable.iv(1764299111), typeof(decimal));
+        months.Columns.Add(StringTable.iv(1764300797), typeof(decimal));
+        months.Columns.Add(StringTable.iv(1764300782), typeof(decimal));
+        workData.Tables.Add(months);
+        DataTable balances = new DataTable(StringTable.iv(1764299241));
+        balances.Columns.Add(StringTable.iv(1764310478), typeof(Guid));
+        balances.Columns.Add(StringTable.iv(1764300659), typeof(Guid));
+        balances.Columns.Add(StringTable.iv(1764298858), typeof(decimal));
+        balances.Columns.Add(StringTable.iv(1764298853), typeof(decimal));
+        balances.Columns.Add(StringTable.iv(1764298875), typeof(decimal));
+        balances.Columns.Add(StringTable.iv(1764298838), typeof(decimal));
+        balances.Columns.Add(StringTable.iv(1764298817), typeof(decimal));
+        balances.Columns.Add(StringTable.iv(1764298791), typeof(decimal));
+        balances.Columns.Add(StringTable.iv(1764300703), typeof(decimal));
+        balances.Columns.Add(StringTable.iv(1764300435), typeof(Guid));
+        balances.Columns.Add(StringTable.iv(1764299397), typeof(string));
+        balances.Columns.Add(StringTable.iv(1764300644), typeof(int));
+        balances.Columns.Add(StringTable.iv(1764300559), typeof(string));
+        balances.Columns.Add(StringTable.iv(1764300309), typeof(int));
+        DataColumn[] primaryKey = new DataColumn[3];
+        primaryKey[0] = balances.Columns[StringTable.iv(1764300659)];
+        primaryKey[1] = balances.Columns[StringTable.iv(1764300435)];
+        primaryKey[2] = balances.Columns[StringTable.iv(1764310478)];
         // The key is month row, category and own Guid. Because the Guid is always new, the key
         // never rejects duplicates; lookups rely on Select filters instead.
-        dataTable2.PrimaryKey = dataColumn;
-        workData.Tables.Add(dataTable2);
+        balances.PrimaryKey = primaryKey;
+        workData.Tables.Add(balances);
     }
 
     private void AddDefaultItems()
