@@ -15,7 +15,7 @@ internal sealed class ReportOptionsDialog : Form
     private System.Windows.Forms.CheckBox chkCurrentYear;
     private System.Windows.Forms.CheckBox chkPreviousYear;
     private System.Windows.Forms.DataGridView gridItems;
-    private ProfitLossReport fsParams;
+    private ProfitLossReport report;
 
     public ReportOptionsDialog()
     {
@@ -24,7 +24,7 @@ internal sealed class ReportOptionsDialog : Form
 
     public void SetReport(ProfitLossReport report)
     {
-        fsParams = report;
+        this.report = report;
     }
 
     private void btnOK_Click(object sender, EventArgs e)
@@ -32,7 +32,7 @@ internal sealed class ReportOptionsDialog : Form
         // Moving focus and ending the edit commits a cell still being typed.
         toolStrip1.Select();
         gridItems.EndEdit();
-        fValidate();
+        WriteBack();
         DialogResult = DialogResult.OK;
     }
 
@@ -43,22 +43,22 @@ internal sealed class ReportOptionsDialog : Form
 
     private void ReportOptionsDialog_Load(object sender, EventArgs e)
     {
-        Text = fsParams.GetReportTitle();
-        chkCurrentYear.Checked = fsParams.GetIncludeCurrentYear();
-        chkPreviousYear.Checked = fsParams.GetIncludePreviousYear();
+        Text = report.GetReportTitle();
+        chkCurrentYear.Checked = report.GetIncludeCurrentYear();
+        chkPreviousYear.Checked = report.GetIncludePreviousYear();
         // Each grid row keeps its item's id in Tag; rows the user adds have none.
-        foreach (DataRow row in fsParams.GetResultTable().Rows)
+        foreach (DataRow row in report.GetResultTable().Rows)
             gridItems.Rows[gridItems.Rows.Add(row[StringTable.iv(1764299397)], row[StringTable.iv(1764299424)])].Tag = row[StringTable.iv(1764310478)];
     }
 
     /// <summary>
     /// Writes the flags and the grid's items back, numbering the items in their order from 1.
     /// </summary>
-    private void fValidate()
+    private void WriteBack()
     {
-        fsParams.SetIncludeCurrentYear(chkCurrentYear.Checked);
-        fsParams.SetIncludePreviousYear(chkPreviousYear.Checked);
-        DataTable target = fsParams.GetResultTable();
+        report.SetIncludeCurrentYear(chkCurrentYear.Checked);
+        report.SetIncludePreviousYear(chkPreviousYear.Checked);
+        DataTable target = report.GetResultTable();
         target.Rows.Clear();
         int order = 0;
         foreach (DataGridViewRow line in gridItems.Rows) {
